@@ -537,6 +537,11 @@ namespace ZALNENO
             FillFromArray(ByteArray, offset);
         }
 
+        unsafe public BuoyLog()
+        {
+            BRL = (BuoyRunLog*)Marshal.AllocHGlobal(256).ToPointer();
+        }
+
         unsafe protected virtual void Dispose(Boolean disposing)
         {
             Marshal.FreeHGlobal(new IntPtr(BRL));

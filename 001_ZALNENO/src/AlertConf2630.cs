@@ -31,7 +31,7 @@ namespace ZALNENO
             int i = 0, j = 0, k = 0;
             do
             {
-                arAmpLimit ampLimit = new arAmpLimit((config_AmpLimit_lg_t*)((int)alertConf + j));
+                arAmpLimit ampLimit = new arAmpLimit((config_AmpLimit_lg_t*)((nint)alertConf + j));
                 AeratorAmpLimits[k] = ampLimit;
                 ++k;
                 // The stride is 6 bytes, so entries sit at 0, 6, …, 66, each holding Low, Mid and
@@ -41,9 +41,9 @@ namespace ZALNENO
 
 
             // Each limit is two bytes, Setpoint then Reset.
-            DoTrend = new spLimit((config_Limit_t*)((int)alertConf + 72));
-            Prior24Temp = new spLimit((config_Limit_t*)((int)alertConf + 74));
-            Prior24DO = new spLimit((config_Limit_t*)((int)alertConf + 76));
+            DoTrend = new spLimit((config_Limit_t*)((nint)alertConf + 72));
+            Prior24Temp = new spLimit((config_Limit_t*)((nint)alertConf + 74));
+            Prior24DO = new spLimit((config_Limit_t*)((nint)alertConf + 76));
 
             Buoy = new buoyAlerts[2];
             k = 0;
@@ -51,7 +51,7 @@ namespace ZALNENO
 
             do
             {
-                buoyAlerts alert = new buoyAlerts((config_Buoy_Alerts_t*)((int)alertConf + i + 78));
+                buoyAlerts alert = new buoyAlerts((config_Buoy_Alerts_t*)((nint)alertConf + i + 78));
                 Buoy[k] = alert;
                 ++k;
                 // Buoy sections are 24 bytes each, at 78 and 102. The second ends at 126, directly
@@ -89,7 +89,7 @@ namespace ZALNENO
         public unsafe void FillFromArray(byte[] ByteArray, int offset)
         {
             // The block must end the array exactly. Offset 4 needs a 132-byte array.
-            if (ByteArray.Length != ((int)offset + 128))
+            if (ByteArray.Length != ((nint)offset + 128))
             {
                 throw (new System.Exception("Length must be " + 128));
             }
@@ -113,7 +113,7 @@ namespace ZALNENO
         /// </summary>
         public unsafe bool CrcValid()
         {
-            return (UTLS.ComputeChecksum((sbyte*)alertConf, 126) == *(ushort*)((int)alertConf + 126));
+            return (UTLS.ComputeChecksum((sbyte*)alertConf, 126) == *(ushort*)((nint)alertConf + 126));
         }
 
         /// <summary>
@@ -121,12 +121,12 @@ namespace ZALNENO
         /// </summary>
         public unsafe void SetCRC()
         {
-            *(ushort*)((int)alertConf + 126) = UTLS.ComputeChecksum((sbyte*)alertConf, 126);
+            *(ushort*)((nint)alertConf + 126) = UTLS.ComputeChecksum((sbyte*)alertConf, 126);
         }
 
         public unsafe ushort crc()
         {
-            return *(ushort*)((int)alertConf + 126);
+            return *(ushort*)((nint)alertConf + 126);
         }
 
         public unsafe ushort crc_rev()
@@ -200,24 +200,24 @@ namespace ZALNENO
             {
                 get
                 {
-                    return *(ushort*)((int)ampsPtr + 2);
+                    return *(ushort*)((nint)ampsPtr + 2);
 
                 }
                 set
                 {
-                    *(ushort*)((int)ampsPtr + 2) = value;
+                    *(ushort*)((nint)ampsPtr + 2) = value;
                 }
             }
             public unsafe ushort High
             {
                 get
                 {
-                    return *(ushort*)((int)ampsPtr + 4);
+                    return *(ushort*)((nint)ampsPtr + 4);
 
                 }
                 set
                 {
-                    *(ushort*)((int)ampsPtr + 4) = value;
+                    *(ushort*)((nint)ampsPtr + 4) = value;
                 }
 
             }
@@ -329,11 +329,11 @@ namespace ZALNENO
             {
                 Ptr = ptr;
                 testAmpLimit = new buoyAmpLimit((config_AmpLimit_sm_t*)(ptr));
-                calAmpLimit = new buoyAmpLimit((config_AmpLimit_sm_t*)((int)Ptr + 3));
+                calAmpLimit = new buoyAmpLimit((config_AmpLimit_sm_t*)((nint)Ptr + 3));
                 // LowDO and IntLowDO are two-byte spLimits and sit back to back after the two
                 // three-byte amp limits.
-                LowDO = new spLimit((config_Limit_t*)((int)Ptr + 6));
-                IntLowDO = new spLimit((config_Limit_t*)((int)Ptr + 8));
+                LowDO = new spLimit((config_Limit_t*)((nint)Ptr + 6));
+                IntLowDO = new spLimit((config_Limit_t*)((nint)Ptr + 8));
             }
 
             public buoyAlerts()
@@ -345,90 +345,90 @@ namespace ZALNENO
             {
                 get
                 {
-                    return *(ushort*)((int)Ptr + 10);
+                    return *(ushort*)((nint)Ptr + 10);
                 }
                 set
                 {
-                    *(ushort*)((int)Ptr + 10) = value;
+                    *(ushort*)((nint)Ptr + 10) = value;
                 }
             }
             public unsafe ushort cableTempDiffMax
             {
                 get
                 {
-                    return *(ushort*)((int)Ptr + 12);
+                    return *(ushort*)((nint)Ptr + 12);
                 }
                 set
                 {
-                    *(ushort*)((int)Ptr + 12) = value;
+                    *(ushort*)((nint)Ptr + 12) = value;
                 }
             }
             public unsafe ushort cableProbeDiffMax
             {
                 get
                 {
-                    return *(ushort*)((int)Ptr + 14);
+                    return *(ushort*)((nint)Ptr + 14);
                 }
                 set
                 {
-                    *(ushort*)((int)Ptr + 14) = value;
+                    *(ushort*)((nint)Ptr + 14) = value;
                 }
             }
             public unsafe ushort probeUnstableLimit
             {
                 get
                 {
-                    return *(ushort*)((int)Ptr + 16);
+                    return *(ushort*)((nint)Ptr + 16);
                 }
                 set
                 {
-                    *(ushort*)((int)Ptr + 16) = value;
+                    *(ushort*)((nint)Ptr + 16) = value;
                 }
             }
             public unsafe short probeMV_min
             {
                 get
                 {
-                    return *(short*)((int)Ptr + 18);
+                    return *(short*)((nint)Ptr + 18);
                 }
                 // Writes the same 16 bits as the signed value. −5 is stored as 0xFFFB and reads
                 // back as −5.
                 set
                 {
-                    *(ushort*)((int)Ptr + 18) = (ushort)value;
+                    *(ushort*)((nint)Ptr + 18) = (ushort)value;
                 }
             }
             public unsafe short probeMV_max
             {
                 get
                 {
-                    return *(short*)((int)Ptr + 20);
+                    return *(short*)((nint)Ptr + 20);
                 }
                 set
                 {
-                    *(ushort*)((int)Ptr + 20) = (ushort)value;
+                    *(ushort*)((nint)Ptr + 20) = (ushort)value;
                 }
             }
             public unsafe byte testDropMax
             {
                 get
                 {
-                    return *(byte*)((int)Ptr + 22);
+                    return *(byte*)((nint)Ptr + 22);
                 }
                 set
                 {
-                    *(byte*)((int)Ptr + 22) = value;
+                    *(byte*)((nint)Ptr + 22) = value;
                 }
             }
             public unsafe byte calChangeMax
             {
                 get
                 {
-                    return *(byte*)((int)Ptr + 23);
+                    return *(byte*)((nint)Ptr + 23);
                 }
                 set
                 {
-                    *(byte*)((int)Ptr + 23) = value;
+                    *(byte*)((nint)Ptr + 23) = value;
                 }
             }
         }

@@ -72,7 +72,7 @@ namespace ZALNENO
            Encoding.UTF8.GetBytes("BootF--\r").CopyTo(ByteArray, 0);
 
            // The 80-byte header of page p starts at 20 + p × 4176, just past the 20-byte head.
-           IntPtr dataPtr = (IntPtr)(Page * 4176 + (int)EncryptedFile + 20);
+           IntPtr dataPtr = (IntPtr)(Page * 4176 + (nint)EncryptedFile + 20);
            Marshal.Copy(dataPtr, ByteArray, 8, 80);
 
             return ByteArray;
@@ -83,7 +83,7 @@ namespace ZALNENO
             byte[] ByteArray = new byte[88];
             Encoding.UTF8.GetBytes("BootFL-\r").CopyTo(ByteArray, 0);
 
-            IntPtr dataPtr = (IntPtr)(Page * 4176 + (int)EncryptedFile + 20);
+            IntPtr dataPtr = (IntPtr)(Page * 4176 + (nint)EncryptedFile + 20);
             Marshal.Copy(dataPtr, ByteArray, 8, 80);
 
             return ByteArray;
@@ -95,7 +95,7 @@ namespace ZALNENO
             // Frames follow the page header. Page 1, frame 2 reads from 4176 + 100 + 512 = 4788.
             // Each page holds 4176 − 80 = 4096 frame bytes, so Frame runs 0..15 and Page 0..111 to
             // stay inside the image.
-            IntPtr dataPtr = (IntPtr)(Frame * 256 + ((int)EncryptedFile + Page * 4176) + 100);
+            IntPtr dataPtr = (IntPtr)(Frame * 256 + ((nint)EncryptedFile + Page * 4176) + 100);
             Marshal.Copy(dataPtr, ByteArray, 0, 256);
 
             return ByteArray;

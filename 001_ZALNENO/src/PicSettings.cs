@@ -60,7 +60,7 @@ namespace ZALNENO
 
         public unsafe bool CrcValid()
         {
-            return (UTLS.ComputeChecksum((sbyte*)LS, 216) == *(ushort*)((int)LS + 216));
+            return (UTLS.ComputeChecksum((sbyte*)LS, 216) == *(ushort*)((nint)LS + 216));
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace ZALNENO
         /// </summary>
         public unsafe void SetCRC()
         {
-            *(ushort*)((int)LS + 216) = UTLS.ComputeChecksum((sbyte*)LS, 216);
+            *(ushort*)((nint)LS + 216) = UTLS.ComputeChecksum((sbyte*)LS, 216);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace ZALNENO
         /// </summary>
         public unsafe ushort crc()
         {
-            return *(ushort*)((int)LS + 216);
+            return *(ushort*)((nint)LS + 216);
         }
 
         public unsafe ushort crc_rev()

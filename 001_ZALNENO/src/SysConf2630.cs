@@ -27,11 +27,11 @@ namespace ZALNENO
         {
             get
             {
-                return (OPERATION_MODE)(*(byte*)((int)sysConf + 4));
+                return (OPERATION_MODE)(*(byte*)((nint)sysConf + 4));
             }
             set
             {
-                *(byte*)((int)sysConf + 4) = (byte)value;
+                *(byte*)((nint)sysConf + 4) = (byte)value;
             }
         }
 
@@ -39,22 +39,22 @@ namespace ZALNENO
         {
             get
             {
-                return *(ushort*)((int)sysConf + 6);
+                return *(ushort*)((nint)sysConf + 6);
             }
             set
             {
-                *(ushort*)((int)sysConf + 6) = value;
+                *(ushort*)((nint)sysConf + 6) = value;
             }
         }
         public unsafe ushort neutralThreshold
         {
             get
             {
-                return *(ushort*)((int)sysConf + 8);
+                return *(ushort*)((nint)sysConf + 8);
             }
             set
             {
-                *(ushort*)((int)sysConf + 8) = value;
+                *(ushort*)((nint)sysConf + 8) = value;
             }
         }
 
@@ -62,11 +62,11 @@ namespace ZALNENO
         {
             get
             {
-                return (TEMP_UNIT)(*(byte*)((int)sysConf + 116));
+                return (TEMP_UNIT)(*(byte*)((nint)sysConf + 116));
             }
             set
             {
-                *(byte*)((int)sysConf + 116) = (byte)value;
+                *(byte*)((nint)sysConf + 116) = (byte)value;
             }
         }
 
@@ -74,11 +74,11 @@ namespace ZALNENO
         {
             get
             {
-                return (LOGGING_T)(*(byte*)((int)sysConf + 117));
+                return (LOGGING_T)(*(byte*)((nint)sysConf + 117));
             }
             set
             {
-                *(byte*)((int)sysConf + 117) = (byte)value;
+                *(byte*)((nint)sysConf + 117) = (byte)value;
             }
         }
 
@@ -86,11 +86,11 @@ namespace ZALNENO
         {
             get
             {
-                return (BATTERY_T)(*(byte*)((int)sysConf + 118));
+                return (BATTERY_T)(*(byte*)((nint)sysConf + 118));
             }
             set
             {
-                *(byte*)((int)sysConf + 118) = (byte)value;
+                *(byte*)((nint)sysConf + 118) = (byte)value;
             }
         }
 
@@ -98,11 +98,11 @@ namespace ZALNENO
         {
             get
             {
-                return (LEGACY_MODE)(*(byte*)((int)sysConf + 119));
+                return (LEGACY_MODE)(*(byte*)((nint)sysConf + 119));
             }
             set
             {
-                *(byte*)((int)sysConf + 119) = (byte)value;
+                *(byte*)((nint)sysConf + 119) = (byte)value;
             }
         }
 
@@ -119,7 +119,7 @@ namespace ZALNENO
             int i = 0, j = 0, k = 0;
             do
             {
-                ctConfig ct = new ctConfig((config_CT_t*)((int)sysConf + j + 56));
+                ctConfig ct = new ctConfig((config_CT_t*)((nint)sysConf + j + 56));
                 ctRings[k] = ct;
                 ++k;
                 // CT entries are 3 bytes each. The twelve sit at 56, 59, …, 89 and end at 91, just
@@ -129,11 +129,11 @@ namespace ZALNENO
 
             // Generator takes bytes 38..40, Time 41..42, Communication 44..54, Location 92..95 and
             // solarSensor 96..99.
-            Generator = new generatorConfig((config_Generator_t*)((int)sysConf + 38));
-            Time = new timeConfig((config_Time_t*)((int)sysConf + 41));
-            Communication = new comConfig((config_COMS_t*)((int)sysConf + 44));
-            Location = new locationConfig((config_Loc_t*)((int)sysConf  + 92));
-            solarSensor = new pvConfig((config_PV_t*)((int)sysConf + 96));
+            Generator = new generatorConfig((config_Generator_t*)((nint)sysConf + 38));
+            Time = new timeConfig((config_Time_t*)((nint)sysConf + 41));
+            Communication = new comConfig((config_COMS_t*)((nint)sysConf + 44));
+            Location = new locationConfig((config_Loc_t*)((nint)sysConf + 92));
+            solarSensor = new pvConfig((config_PV_t*)((nint)sysConf + 96));
 
             Buoy = new buoyConfig[2];
             k = 0;
@@ -141,7 +141,7 @@ namespace ZALNENO
 
             do
             {
-                buoyConfig bouy = new buoyConfig((config_Buoy_Configs_t*)((int)sysConf + i + 10));
+                buoyConfig bouy = new buoyConfig((config_Buoy_Configs_t*)((nint)sysConf + i + 10));
                 Buoy[k] = bouy;
                 ++k;
                 // Buoy sections are 14 bytes each, at 10 and 24, filling 10..37 up to Generator at
@@ -179,7 +179,7 @@ namespace ZALNENO
         {
             // The block must end the array exactly. Offset 8 needs a 132-byte array, and any other
             // length throws.
-            if (ByteArray.Length != ((int)offset + 124))
+            if (ByteArray.Length != ((nint)offset + 124))
             {
                 throw (new System.Exception("Length must be " + 124));
             }
@@ -200,17 +200,17 @@ namespace ZALNENO
         public unsafe bool CrcValid()
         {
             // The checksum covers bytes 0..119 only. Call SetCRC after changing any field or view.
-            return (UTLS.ComputeChecksum((sbyte*)sysConf, 120) == *(ushort*)((int)sysConf + 120));
+            return (UTLS.ComputeChecksum((sbyte*)sysConf, 120) == *(ushort*)((nint)sysConf + 120));
         }
 
         public unsafe void SetCRC()
         {
-            *(ushort*)((int)sysConf + 120) = UTLS.ComputeChecksum((sbyte*)sysConf, 120);
+            *(ushort*)((nint)sysConf + 120) = UTLS.ComputeChecksum((sbyte*)sysConf, 120);
         }
 
         public unsafe ushort crc()
         {
-            return *(ushort*)((int)sysConf + 120);
+            return *(ushort*)((nint)sysConf + 120);
         }
 
         public unsafe ushort crc_rev()
@@ -339,77 +339,77 @@ namespace ZALNENO
             {
                 get
                 {
-                    return (BUOY_CONF)(*(byte*)((int)confPtr + 1));
+                    return (BUOY_CONF)(*(byte*)((nint)confPtr + 1));
                 }
                 set
                 {
-                    *(byte*)((int)confPtr + 1) = (byte)value;
+                    *(byte*)((nint)confPtr + 1) = (byte)value;
                 }
             }
             public unsafe ushort TopResistance
             {
                 get
                 {
-                    return *(ushort*)((int)confPtr + 2);
+                    return *(ushort*)((nint)confPtr + 2);
                 }
                 set
                 {
-                    *(ushort*)((int)confPtr + 2) = value;
+                    *(ushort*)((nint)confPtr + 2) = value;
                 }
             }
             public unsafe ushort ProbeResistance25C
             {
                 get
                 {
-                    return *(ushort*)((int)confPtr + 4);
+                    return *(ushort*)((nint)confPtr + 4);
                 }
                 set
                 {
-                    *(ushort*)((int)confPtr + 4) = value;
+                    *(ushort*)((nint)confPtr + 4) = value;
                 }
             }
             public unsafe ushort Beta25_85
             {
                 get
                 {
-                    return *(ushort*)((int)confPtr + 6);
+                    return *(ushort*)((nint)confPtr + 6);
                 }
                 set
                 {
-                    *(ushort*)((int)confPtr + 6) = value;
+                    *(ushort*)((nint)confPtr + 6) = value;
                 }
             }
             public unsafe ushort TempCal
             {
                 get
                 {
-                    return *(ushort*)((int)confPtr + 8);
+                    return *(ushort*)((nint)confPtr + 8);
                 }
                 set
                 {
-                    *(ushort*)((int)confPtr + 8) = value;
+                    *(ushort*)((nint)confPtr + 8) = value;
                 }
             }
             public unsafe ushort TempCompensation
             {
                 get
                 {
-                    return *(ushort*)((int)confPtr + 10);
+                    return *(ushort*)((nint)confPtr + 10);
                 }
                 set
                 {
-                    *(ushort*)((int)confPtr + 10) = value;
+                    *(ushort*)((nint)confPtr + 10) = value;
                 }
             }
             public unsafe ushort Salinity
             {
                 get
                 {
-                    return *(ushort*)((int)confPtr + 12);
+                    return *(ushort*)((nint)confPtr + 12);
                 }
                 set
                 {
-                    *(ushort*)((int)confPtr + 12) = value;
+                    *(ushort*)((nint)confPtr + 12) = value;
                 }
             }
         }
@@ -721,11 +721,11 @@ namespace ZALNENO
             {
                 get
                 {
-                    return *(ushort*)((int)confPtr + 2);
+                    return *(ushort*)((nint)confPtr + 2);
                 }
                 set
                 {
-                    *(ushort*)((int)confPtr + 2) = value;
+                    *(ushort*)((nint)confPtr + 2) = value;
                 }
             }
         }

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using ZALNENO;
+using PGroup = ZALNENO;
+using SystemType = ZALNENO.SystemTypeM;
 
 namespace ZALNENO
 {

@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace ZALNENO
+{
+    /// <summary>
+    /// The native memory helpers the library calls (C++ operator new and delete in the native
+    /// module), as managed code that runs under Mono: every block comes from the process heap.
+    /// </summary>
+    internal static unsafe class Module1
+    {
+        public static void* @new(uint size) { return Marshal.AllocHGlobal((int)size).ToPointer(); }
+        public static void delete(void* block) { Marshal.FreeHGlobal((IntPtr)block); }
+        public static void* new_(uint size) { return @new(size); }
+        public static void Do_Delete(void* block) { delete(block); }
+        public static void* id(uint size) { return @new(size); }
+        public static void ie(void* block) { delete(block); }
+    }
+}

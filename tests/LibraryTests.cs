@@ -1,0 +1,102 @@
+using System;
+using Xunit;
+using ZALNENO;
+
+namespace Quaroza.Tests
+{
+    /// <summary>The controller data library as the program uses it.</summary>
+    public class LibraryTests
+    {
+        /// <summary>A 96-byte "StaE" record: DO 7.50, temperature 21.5, aerator 1 running at 12.3 A, low DO alarm on buoy 1.</summary>
+        internal static byte[] StatusRecord()
+        {
+            byte[] record = new byte[96];
+            var alarms = new ALARMS(0UL);
+            alarms.LowDo(0, true);
+            BitConverter.GetBytes(alarms.Allbits).CopyTo(record, 8);
+            BitConverter.GetBytes((ushort)750).CopyTo(record, 24);
+            BitConverter.GetBytes((short)215).CopyTo(record, 28);
+            BitConverter.GetBytes((ushort)(123 | 1 << 14)).CopyTo(record, 34);
+            return record;
+        }
+
+        [Fact]
+        public void StatusRecordDecodesIntoThePondDisplay()
+        {
+            var info = new DispInfo(2);
+            I_MonitorStatus status = new ExtStatus(StatusRecord(), 0);
+            info.setFromQuarozaStructCommon(1, ref status, -60);
+
+            var pond = info.Pond[1];
+            Assert.Equal(750, pond.get_DO(0));
+            Assert.Equal(215, pond.get_Temp(0));
+            Assert.Equal(123, pond.AeratorAmps(0));
+            Assert.Equal(UTLS.IndicatorColors.green, pond.Indicators(0));
+            Assert.True(pond.Alarm);
+            Assert.False(pond.CommunicationError);
+            Assert.Equal(0, info.Pond[0].get_DO(0));
+        }
+
+        [Fact]
+        public void PondNameAndIdReadBack()
+        {
+            var config = new PondConfig(3);
+            config.Pond[2].CopyIn = new byte[428];
+            config.Pond[2].Name = "North pond äé";
+            config.Pond[2].PondID = 1695;
+            Assert.Equal("North pond äé", config.Pond[2].Name);
+            Assert.Equal("12F", config.Pond[2].Pond_ID);
+
+            config.Pond[2].Name = "A name longer than the field";
+            Assert.Equal("A name longer t", config.Pond[2].Name);
+            Assert.Equal("12F", config.Pond[2].Pond_ID);
+        }
+
+        [Fact]
+        public void SettingsChecksumsFollowTheBytes()
+        {
+            var points = new SetPoints(new byte[SetPoints.SizeOf()], 0);
+            points.SetCRC();
+            Assert.True(points.CrcValid());
+            byte[] changed = points.ArrayFromStruct();
+            changed[3] ^= 1;
+            Assert.False(new SetPoints(changed, 0).CrcValid());
+
+            byte[] raw = new byte[Timers.SizeOf()];
+            raw[96] = 0x21;
+            var timers = new Timers(raw, 0);
+            Assert.False(timers.CrcValid());
+            timers.SetCRC();
+            Assert.True(timers.CrcValid());
+            byte[] timerBytes = timers.ArrayFromStruct();
+            timerBytes[100] = 7;
+            Assert.False(new Timers(timerBytes, 0).CrcValid());
+        }
+
+        [Fact]
+        public void PackedDatesReadBack()
+        {
+            var when = new DateTime(2024, 5, 6, 7, 8, 9);
+            var set = new TimeSet();
+            set.SetTime(when);
+            Assert.Equal(when, set.TimeDate());
+
+            var gmt = new GmtTimeSet();
+            gmt.SetUtcTime(when, 5, true);
+            Assert.Equal(when, gmt.TimeDate());
+            Assert.Equal(when.AddHours(-4), gmt.TimeDateBox());
+        }
+
+        [Fact]
+        public void DescriptorBitsSitWhereTheTableSays()
+        {
+            var bits = new DispInfo(1).BitInfo;
+            Assert.Equal(0, bits.Loc(Names.AeratorLow));
+            Assert.Equal(12, bits.Loc(Names.AeratorHigh));
+            Assert.Equal(24, bits.Loc(Names.TestLow));
+            Assert.Equal(63, bits.Loc(Names.SystemError));
+            Assert.Equal(127, bits.Loc(Names.future3));
+            Assert.Equal(172, bits.Loc(Names.Space20));
+        }
+    }
+}
