@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
 using DevExpress.XtraNavBar;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors;
 
 using Quaroza;

@@ -8,13 +8,13 @@ namespace Quaroza {
 	/// An indicator tile made of a rounded gradient panel with a centred label on top, both docked
 	/// to fill the control.
 	/// </summary>
-	public class AmpButtonLight : DevExpress.XtraEditors.XtraUserControl {
+	public class AmpButton : DevExpress.XtraEditors.XtraUserControl {
 
 		private System.ComponentModel.IContainer components = null;
 		private CustomPanelLight customPanel1;
 		public DevExpress.XtraEditors.LabelControl labelControl1;
 
-		public AmpButtonLight() {
+		public AmpButton() {
 			InitializeComponent();
 		}
 
@@ -37,6 +37,11 @@ namespace Quaroza {
 			set {
 				this.labelControl1.ToolTip = value;
 			}
+		}
+
+		public string tooltip {
+			get { return HoverTip; }
+			set { HoverTip = value; }
 		}
 
 		string text = "Text";
@@ -251,12 +256,12 @@ namespace Quaroza {
 			this.labelControl1.Text = "35.5";
 			this.labelControl1.Resize += new System.EventHandler(this.labelControl1_Resize);
 			// 
-			// AmpButtonLight
+			// AmpButton
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.customPanel1);
-			this.Name = "AmpButtonLight";
+			this.Name = "AmpButton";
 			this.Size = new System.Drawing.Size(300, 150);
 			this.customPanel1.ResumeLayout(false);
 			this.ResumeLayout(false);

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Text;
-using Logging;
+using static Quaroza.Logging;
 
 namespace Quaroza
 {

@@ -413,53 +413,11 @@ namespace Quaroza
                     int x2 = (borderRect.Width - 1) - borderAdjust;
                     int y2 = (borderRect.Height - 1) - borderAdjust;
                     // Each corner whose CornerCurveMode flag is set gets an arc of diameter curve
-                    // * 2; unset corners get a 1 px arc so the path still joins as a near-square
-                    // corner.
-                    int num5 = 1;
-
-                    if ((_CurveMode & CornerCurveMode.TopRight) != 0)
+                    // * 2; unset corners get a 1 px arc (RoundRect.Create draws the outline).
+                    using (GraphicsPath rounded = RoundRect.Create(Rectangle.FromLTRB(borderAdjust, borderAdjust, x2, y2), curve, _CurveMode))
                     {
-                        num5 = curve * 2;
+                        borderPath.AddPath(rounded, false);
                     }
-                    else
-                    {
-                        num5 = 1;
-                    }
-                    // Arcs are added clockwise from the top-right so that CloseFigure joins them
-                    // into one outline.
-                    borderPath.AddArc(x2 - num5, borderAdjust, num5, num5, 270f, 90f);
-
-                    if ((_CurveMode & CornerCurveMode.BottomRight) != 0)
-                    {
-                        num5 = curve * 2;
-                    }
-                    else
-                    {
-                        num5 = 1;
-                    }
-                    borderPath.AddArc(x2 - num5, y2 - num5, num5, num5, 0f, 90f);
-
-                    if ((_CurveMode & CornerCurveMode.BottomLeft) != 0)
-                    {
-                        num5 = curve * 2;
-                    }
-                    else
-                    {
-                        num5 = 1;
-                    }
-                    borderPath.AddArc(borderAdjust, y2 - num5, num5, num5, 90f, 90f);
-
-                    if ((_CurveMode & CornerCurveMode.TopLeft) != 0)
-                    {
-                        num5 = curve * 2;
-                    }
-                    else
-                    {
-                        num5 = 1;
-                    }
-                    borderPath.AddArc(borderAdjust, borderAdjust, num5, num5, 180f, 90f);
-
-                    borderPath.CloseFigure();
                 }
             }
             catch (Exception)

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using Logging;
+using static Quaroza.Logging;
 using Quaroza.Radio_Communication;
 using ZALNENO;
 using DevExpress.XtraBars;

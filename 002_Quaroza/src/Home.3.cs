@@ -1,4 +1,3 @@
-using Aerware_Messaging;
 
 using DevExpress.XtraBars;
 using DevExpress.XtraBars.Alerter;

@@ -1,5 +1,4 @@
 using Quaroza.Program_Forms;
-using AudioManager;
 using DevExpress.XtraEditors;
 using System;
 using System.ComponentModel;
@@ -405,9 +404,9 @@ namespace Quaroza
     private void barViewLogFolderClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
     {
       // The parent directory of LogPaths is created first, so explorer gets an existing location.
-      if (!Directory.Exists(Path.GetDirectoryName(this.LogPaths)))
-        Directory.CreateDirectory(Path.GetDirectoryName(this.LogPaths));
-      Process.Start("explorer.exe", this.LogPaths);
+      if (!Directory.Exists(Path.GetDirectoryName(LogPaths)))
+        Directory.CreateDirectory(Path.GetDirectoryName(LogPaths));
+      Process.Start("explorer.exe", LogPaths);
     }
 
     private void barCheckLogRadio_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

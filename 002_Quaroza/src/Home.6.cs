@@ -17,18 +17,6 @@ namespace Quaroza
     {
         #region Fields
 
-        public WebPhone WebVoiceProcess;
-
-        /// <summary>
-        /// Either both fields are set or both are null. The license lookups below null both on any
-        /// failure.
-        /// </summary>
-        struct _LicenseStruct
-        {
-            public EncryptedLicense _license;
-            public LicenseInformation License;
-        }
-
         #endregion Fields
 
         #region Methods
@@ -685,7 +673,7 @@ namespace Quaroza
             }
         }
 
-        private _LicenseStruct GetLicenseByFile(String licenseFile)
+        private static _LicenseStruct GetLicenseByFile(String licenseFile)
         {
             EncryptedLicenseProvider encryptedLicenseProvider = new EncryptedLicenseProvider();
             EncryptedLicense license;
@@ -715,7 +703,7 @@ namespace Quaroza
             return temp;
         }
 
-        private _LicenseStruct GetLicenseByKey(String licenseKey)
+        private static _LicenseStruct GetLicenseByKey(String licenseKey)
         {
             EncryptedLicenseProvider encryptedLicenseProvider = new EncryptedLicenseProvider();
             EncryptedLicense license;

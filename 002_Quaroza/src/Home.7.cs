@@ -18,7 +18,6 @@ using System.Drawing.Imaging;
 using System.Media;
 using Quaroza.Licensing;
 using Quaroza.Program_Forms;
-using Extensions;
 using UpgradeManager;
 
 namespace Quaroza

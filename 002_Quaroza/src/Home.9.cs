@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevExpress.Skins;
 using DevExpress.LookAndFeel;
-using Lorratix;
 using MQTTnet;
 using MQTTnet.Client;
 using DevExpress.XtraGrid.Columns;

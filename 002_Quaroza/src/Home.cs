@@ -7,23 +7,16 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Media;
 
-using AudioManager;
 
 using DevExpress.XtraBars;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
-using DevExpress.Utils.Paint;
 using DevExpress.Skins;
-using DevExpress.Data;
-using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
 using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Handler;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.StyleFormatConditions;
-using DevExpress.XtraGrid.FilterEditor;
 using DevExpress.XtraGrid;
 
 
@@ -95,7 +88,7 @@ namespace Quaroza
         public object ConfigurationLock = new object();
         public object flashlock = new object();
         public object Downloadlock = new object();
-        public object LicenseLock = new object();
+        public static object LicenseLock = new object();
         public object Alarmconfiglock = new object();
 
         object littlelock = new object();//stopwatch lock

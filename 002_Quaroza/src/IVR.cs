@@ -1,4 +1,4 @@
-using Quaroza.Logging;
+using static Quaroza.Logging;
 using System;
 using System.IO;
 using System.Linq;

@@ -11,7 +11,6 @@ using License_Info;
 using Rebex.Mail;
 using Rebex.Net;
 using Quaroza_Cpp;
-using CommandStatus = Quaroza.CommunicationProcess.CommandStatus;
 using DispInfo = Quaroza_Cpp.AC2610.DispInfo;
 using FIRMWARE = Quaroza_Cpp.AC2610.FIRMWARE;
 using ItemType = Quaroza_Cpp.AC2610.ItemType;
@@ -674,7 +673,7 @@ namespace Quaroza
 
             try
             {
-                lock (MP.LicenseLock)
+                lock (Home.LicenseLock)
                 {
                     string location = Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + "\\Quaroza\\Quaroza.lic";
 

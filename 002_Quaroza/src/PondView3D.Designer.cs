@@ -19,12 +19,12 @@ namespace Quaroza
             this.defaultToolTipController1 = new DevExpress.Utils.DefaultToolTipController(this.components);
             this.pondPanel = new CustomPondPanel();
             this.progressBarBatt = new DevExpress.XtraEditors.ProgressBarControl();
-            this.IND6 = new AmpButtonLight();
-            this.IND5 = new AmpButtonLight();
-            this.IND4 = new AmpButtonLight();
-            this.IND3 = new AmpButtonLight();
-            this.IND2 = new AmpButtonLight();
-            this.IND1 = new AmpButtonLight();
+            this.IND6 = new AmpButton();
+            this.IND5 = new AmpButton();
+            this.IND4 = new AmpButton();
+            this.IND3 = new AmpButton();
+            this.IND2 = new AmpButton();
+            this.IND1 = new AmpButton();
             this.TempLabel = new DevExpress.XtraEditors.LabelControl();
             this.DOlabel = new DevExpress.XtraEditors.LabelControl();
             this.PondName = new DevExpress.XtraEditors.LabelControl();
@@ -110,7 +110,7 @@ namespace Quaroza
             this.IND6.RenderFast = false;
             this.IND6.Size = new System.Drawing.Size(93, 44);
             this.IND6.SoftColors = false;
-            this.IND6.State = AmpButtonLight.IndicatorColors.Green;
+            this.IND6.State = AmpButton.IndicatorColors.Green;
             this.IND6.TabIndex = 14;
             this.IND6.TextValue = "Text";
             this.IND6.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PondView_MouseClick);
@@ -134,7 +134,7 @@ namespace Quaroza
             this.IND5.RenderFast = false;
             this.IND5.Size = new System.Drawing.Size(93, 44);
             this.IND5.SoftColors = false;
-            this.IND5.State = AmpButtonLight.IndicatorColors.Green;
+            this.IND5.State = AmpButton.IndicatorColors.Green;
             this.IND5.TabIndex = 13;
             this.IND5.TextValue = "Text";
             this.IND5.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PondView_MouseClick);
@@ -158,7 +158,7 @@ namespace Quaroza
             this.IND4.RenderFast = false;
             this.IND4.Size = new System.Drawing.Size(93, 44);
             this.IND4.SoftColors = false;
-            this.IND4.State = AmpButtonLight.IndicatorColors.Green;
+            this.IND4.State = AmpButton.IndicatorColors.Green;
             this.IND4.TabIndex = 12;
             this.IND4.TextValue = "Text";
             this.IND4.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PondView_MouseClick);
@@ -182,7 +182,7 @@ namespace Quaroza
             this.IND3.RenderFast = false;
             this.IND3.Size = new System.Drawing.Size(93, 44);
             this.IND3.SoftColors = false;
-            this.IND3.State = AmpButtonLight.IndicatorColors.Green;
+            this.IND3.State = AmpButton.IndicatorColors.Green;
             this.IND3.TabIndex = 11;
             this.IND3.TextValue = "Text";
             this.IND3.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PondView_MouseClick);
@@ -206,7 +206,7 @@ namespace Quaroza
             this.IND2.RenderFast = false;
             this.IND2.Size = new System.Drawing.Size(93, 44);
             this.IND2.SoftColors = false;
-            this.IND2.State = AmpButtonLight.IndicatorColors.Green;
+            this.IND2.State = AmpButton.IndicatorColors.Green;
             this.IND2.TabIndex = 10;
             this.IND2.TextValue = "Text";
             this.IND2.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PondView_MouseClick);
@@ -230,7 +230,7 @@ namespace Quaroza
             this.IND1.RenderFast = false;
             this.IND1.Size = new System.Drawing.Size(93, 44);
             this.IND1.SoftColors = false;
-            this.IND1.State = AmpButtonLight.IndicatorColors.Green;
+            this.IND1.State = AmpButton.IndicatorColors.Green;
             this.IND1.TabIndex = 9;
             this.IND1.TextValue = "Text";
             this.IND1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PondView_MouseClick);
@@ -335,12 +335,12 @@ namespace Quaroza
         private DevExpress.XtraEditors.LabelControl PondName;
         private DevExpress.XtraEditors.LabelControl TempLabel;
         private DevExpress.XtraEditors.LabelControl DOlabel;
-        private AmpButtonLight IND1;
-        private AmpButtonLight IND6;
-        private AmpButtonLight IND5;
-        private AmpButtonLight IND4;
-        private AmpButtonLight IND3;
-        private AmpButtonLight IND2;
+        private AmpButton IND1;
+        private AmpButton IND6;
+        private AmpButton IND5;
+        private AmpButton IND4;
+        private AmpButton IND3;
+        private AmpButton IND2;
         private DevExpress.Utils.DefaultToolTipController defaultToolTipController1;
         private DevExpress.XtraEditors.ProgressBarControl progressBarBatt;
     }

@@ -9,14 +9,7 @@ using DevExpress.Utils;
 using DevExpress.XtraBars;
 using System.Threading;
 using System.Security.Permissions;
-using common;
-using DevExpress.Blob;
-using DevExpress.Utils.Drawing;
-using DevExpress.Utils.Gesture;
-using DevExpress.Utils.Paint;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Registrator;
-using DevExpress.XtraEditors.ViewInfo;
 using MQTTnet.Protocol;
 
 using UTLS = AC2610.UTLS;
@@ -76,10 +69,10 @@ namespace Quaroza
         private DevExpress.Utils.ToolTipTitleItem titleItem3 = new DevExpress.Utils.ToolTipTitleItem();
         private DevExpress.Utils.ToolTipTitleItem titleItemInfo = new DevExpress.Utils.ToolTipTitleItem();
         bool renderfast;
-        AmpButtonLight[] _Indicators;
+        AmpButton[] _Indicators;
         private bool AlternateAeration;
         public bool[] AeratorEnables = new bool[12];
-        AmpButtonLight.IndicatorColors[] AeratorColors = new AmpButtonLight.IndicatorColors[12];
+        AmpButton.IndicatorColors[] AeratorColors = new AmpButton.IndicatorColors[12];
         string[] AeratorAmps = new string[12];
         string[] AeratorToolTips = new string[12];
 
@@ -98,12 +91,12 @@ namespace Quaroza
             RingColor = System.Drawing.Color.Green;
             // Index i maps to IND(i+1), top to bottom. ShowAeration and the harvest slot 5 rely on
             // this order.
-            _Indicators = new AmpButtonLight[] { IND1, IND2, IND3, IND4, IND5, IND6 };
+            _Indicators = new AmpButton[] { IND1, IND2, IND3, IND4, IND5, IND6 };
             pondPanel.RightIndicatorColor = System.Drawing.Color.Yellow;
             pondPanel.LeftIndicatorColor = System.Drawing.Color.Red;
             for (int i = 0; i < 6; i++)
             {
-                _Indicators[i].State = AmpButtonLight.IndicatorColors.Gray;
+                _Indicators[i].State = AmpButton.IndicatorColors.Gray;
                 _Indicators[i].TextValue = "";
                 _Indicators[i].MouseDoubleClick += PondView_MouseDoubleClick;
                 _Indicators[i].MouseClick += PondView_MouseClick;
@@ -300,7 +293,7 @@ namespace Quaroza
                             {
                                 // Disabled slots stay visible as grey "Not used" so the column
                                 // keeps its layout.
-                                _Indicators[i].State = AmpButtonLight.IndicatorColors.Gray;
+                                _Indicators[i].State = AmpButton.IndicatorColors.Gray;
                                 _Indicators[(int)i].TextValue = "";
                                 _Indicators[(int)i].HoverTip = "Not used";
                                 _Indicators[(int)i].Visible = true;
@@ -322,7 +315,7 @@ namespace Quaroza
                             }
                             else
                             {
-                                _Indicators[(int)i].State = AmpButtonLight.IndicatorColors.Gray;
+                                _Indicators[(int)i].State = AmpButton.IndicatorColors.Gray;
                                 _Indicators[(int)i].TextValue = "";
                                 _Indicators[(int)i].HoverTip = "Not used";
                                 _Indicators[(int)i].Visible = true;
@@ -346,7 +339,7 @@ namespace Quaroza
                         }
                         else
                         {
-                            _Indicators[(int)i].State = AmpButtonLight.IndicatorColors.Gray;
+                            _Indicators[(int)i].State = AmpButton.IndicatorColors.Gray;
                             _Indicators[(int)i].TextValue = "";
                             _Indicators[(int)i].HoverTip = "Not used";
                             _Indicators[(int)i].Visible = true;
@@ -357,32 +350,32 @@ namespace Quaroza
             }
         }
 
-        private AmpButtonLight.IndicatorColors A1
+        private AmpButton.IndicatorColors A1
         {
             get { return IND1.State; }
             set { IND1.State = value; IND1.Invalidate(); }
         }
-        private AmpButtonLight.IndicatorColors A2
+        private AmpButton.IndicatorColors A2
         {
             get { return IND2.State; }
             set { IND2.State = value; IND2.Invalidate(); }
         }
-        private AmpButtonLight.IndicatorColors A3
+        private AmpButton.IndicatorColors A3
         {
             get { return IND3.State; }
             set { IND3.State = value; IND3.Invalidate(); }
         }
-        private AmpButtonLight.IndicatorColors A4
+        private AmpButton.IndicatorColors A4
         {
             get { return IND4.State; }
             set { IND4.State = value; IND4.Invalidate(); }
         }
-        private AmpButtonLight.IndicatorColors A5
+        private AmpButton.IndicatorColors A5
         {
             get { return IND5.State; }
             set { IND5.State = value; IND5.Invalidate(); }
         }
-        private AmpButtonLight.IndicatorColors A6
+        private AmpButton.IndicatorColors A6
         {
             get { return IND6.State; }
             set { IND6.State = value; IND6.Invalidate(); }

@@ -41,7 +41,7 @@ namespace Quaroza
 			return true;
 		}
 
-		public enum LogThread { None, Wireless, Alarms, IVR, WebIVR, Logs, WebLogs, WatchDog, MainUI, ServiceRecords, Mqtt }
+		public enum LogThread { None, Wireless, Alarms, IVR, WebIVR, Logs, WebLogs, WatchDog, MainUI, ServiceRecords, Mqtt, FirebaseDB }
 
 		public enum LogTypes { Program, AC2610, ThreadState }
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Management;
 using System.Windows.Forms;
-using DevExpress.Data.Filtering;
 using DevExpress.Skins;
 using DevExpress.Utils;
 using DevExpress.XtraBars;

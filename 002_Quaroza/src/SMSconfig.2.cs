@@ -1,5 +1,4 @@
 using Quaroza.Properties;
-using AudioManager;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
@@ -9,7 +8,6 @@ using MQTTnet.Protocol;
 using Rebex;
 using Rebex.Legacy;
 using Rebex.Mail;
-using SoundUtilities;
 using System;
 using System.IO;
 using System.IO.Ports;

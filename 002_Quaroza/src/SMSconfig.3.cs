@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Text;
 using System.Windows.Forms;
-using AwMs;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Microsoft.Speech.Synthesis;

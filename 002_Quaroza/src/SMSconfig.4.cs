@@ -15,8 +15,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Nodes;
 using System.Security.Cryptography.X509Certificates;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Registrator;
-using DevExpress.Data;
 using System.Runtime.Remoting.Channels;
 
 namespace Quaroza

@@ -504,6 +504,8 @@ namespace Quaroza
         {
             this.gridControl3.RefreshDataSource();
         }
+        private void gridView4_CustomDrawGroupRow(object sender, RowObjectCustomDrawEventArgs e) { }
+        private void gridView4_CustomRowFilter(object sender, RowFilterEventArgs e) { }
         private void gridView4_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e)
         {
             if (e.RowHandle >= 0)

@@ -2,7 +2,7 @@ using ZALNENO;
 using DevExpress.XtraEditors;
 using System;
 using System.Windows.Forms;
-using Wireless;
+using static Quaroza.Wireless;
 
 namespace Quaroza
 {

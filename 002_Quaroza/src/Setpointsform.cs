@@ -78,11 +78,6 @@ namespace Quaroza
             openFileDialog.AutoUpgradeEnabled = false;
         }
 
-        private void xtraTabControl1_SelectedPageChanged(object sender, EventArgs e)
-        {
-            PanelLayout();
-        }
-
         /// <summary>
         /// Scrolling aerator slider panel and updating panel controls.
         /// </summary>

@@ -10,8 +10,8 @@ namespace Quaroza
         public SkinManager()
         {
             // The skin assembly must be registered before the skin name can be selected.
-            DevExpress.Skins.SkinManager.Default.RegisterAssembly(typeof(aerwareSkin).Assembly);
-            WindowsFormsSettings.DefaultLookAndFeel.SetSkinStyle("Aerware Light", "Default");
+            DevExpress.Skins.SkinManager.Default.RegisterAssembly(typeof(lorratixSkin).Assembly);
+            WindowsFormsSettings.DefaultLookAndFeel.SetSkinStyle("Lorratix Light", "Default");
         }
     }
 }

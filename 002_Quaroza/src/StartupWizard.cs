@@ -254,6 +254,8 @@ namespace Quaroza
             MP.ShowSMS();
         }
 
+        private void StartupWizard_FormClosed(object sender, FormClosedEventArgs e) { }
+
         private void StartupWizard_HelpButtonClicked(object sender, CancelEventArgs e)
         {
             Help.ShowHelp(new Control(), MyHelp.Location(), HelpNavigator.TopicId, "2125");

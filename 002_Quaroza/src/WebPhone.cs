@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using Quaroza.HttpUpload;
 
-using Logging;
+using static Quaroza.Logging;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,5 @@
 using Quaroza.Radio_Communication;
-using Quaroza.Radio_Communication.Packet;
+using static Quaroza.Radio_Communication.Packet;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

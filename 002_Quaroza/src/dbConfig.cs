@@ -273,7 +273,7 @@ namespace Quaroza
           // Elements are joined by ":" using each element's ToString. The reader splits on ":" and
           // passes each piece to the string constructor of _DailySnooze, so those two formats must
           // match and must not contain ":".
-          cmd.Parameters.AddWithValue("SETTING", string.Join(":", daily));
+          cmd.Parameters.AddWithValue("SETTING", string.Join<_DailySnooze>(":", daily));
           cmd.ExecuteNonQuery();
           break;
         case "_singlesnooze":
@@ -291,7 +291,7 @@ namespace Quaroza
                             $"@SETTING)";
           // Same rule as above: _SingleSnooze's ToString and its string constructor must
           // round-trip without using ":".
-          cmd.Parameters.AddWithValue("SETTING", string.Join(":", single));
+          cmd.Parameters.AddWithValue("SETTING", string.Join<_SingleSnooze>(":", single));
           cmd.ExecuteNonQuery();
           break;
         default:
@@ -585,8 +585,9 @@ namespace Quaroza
       return null;
     }
     /// <summary>
-    /// The value from the export is assigned as is, with no conversion. A null value or a missing
-    /// field leaves the setting unchanged, and a type mismatch is only logged.
+    /// The value from the export is assigned as is, except that an enum is carried over by value
+    /// into the setting's own enum type. A null value or a missing field leaves the setting
+    /// unchanged, and a type mismatch is only logged.
     /// </summary>
     private static void readMemberFromExport(FieldInfo Field, object export)
     {
@@ -600,6 +601,7 @@ namespace Quaroza
           Console.WriteLine("{0} column not found", Field.Name);
           return;
         }
+        if (Field.FieldType.IsEnum && exported.GetType().IsEnum) exported = Enum.ToObject(Field.FieldType, exported);
         Field.SetValue(null, exported);
       }
       catch (Exception e)
