@@ -199,7 +199,7 @@ namespace Quaroza
             this.backgroundWorker2 = new System.ComponentModel.BackgroundWorker();
             this.popupMenuHarvest = new DevExpress.XtraBars.PopupMenu(this.components);
             this.guiTimer = new System.Windows.Forms.Timer(this.components);
-            this.skinManager1 = new SkinManager.SkinManager();
+            this.skinManager1 = new SkinManager();
             this.barButtonItem7 = new DevExpress.XtraBars.BarButtonItem();
             ((System.ComponentModel.ISupportInitialize)(this.timer1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.Flasher)).BeginInit();
