@@ -15,6 +15,8 @@ namespace Quaroza
         // The maintenance time-out: polls come back but the pond's data is stale, which marks a
         // communication error (the alert-level companion of NoPolls).
         public const Names POLLS_ERROR = Names.ComError;
+        // No radio connected to the PC; its message setting is the communication-error one.
+        public const Names NO_COMM_ERROR = Names.ComError;
         public const Names SEINE_MODE = Names.SeineMode;
         public const Names REPEAT_LOW_DO = Names.DoReAlarm;
         public const Names REPEAT_INT_LOW_DO = Names.NorvizoIntLowDo;

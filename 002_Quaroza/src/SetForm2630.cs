@@ -462,7 +462,7 @@ namespace Quaroza
                 byte[] data = System.IO.File.ReadAllBytes(openFileDialog.FileName);
                 // The bytes are parsed once only to check their CRC. Settings is filled only when
                 // it matches, so a failed check leaves the current values untouched.
-                ZALNENO.MainSettings testFile = new ZALNENO.MainSettings(data);
+                ZALNENO.AlertConf2630 testFile = new ZALNENO.AlertConf2630(data);
                 if (testFile.CrcValid())
                 {
                     lock (Settings.ThreadLock)

@@ -1,5 +1,4 @@
 using ZALNENO;
-using Aeration_Graph;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -20,8 +19,8 @@ namespace Quaroza
     {
         private bool[] AeratorCheck1 = new bool[6];
         private bool[] AeratorCheck2 = new bool[6];
-        private Aeration_Graph.SingleSlider[] AeratorSlides = new Aeration_Graph.SingleSlider[12];
-        private Aeration_Graph.SingleSlider[] TractorSlides = new Aeration_Graph.SingleSlider[3];
+        private SingleSlider[] AeratorSlides = new SingleSlider[12];
+        private SingleSlider[] TractorSlides = new SingleSlider[3];
         private ListBoxControl[] BoxFill = new ListBoxControl[6];
         private Home MP;
         private bool IsLoading;
@@ -54,9 +53,9 @@ namespace Quaroza
             //Create user interface for sliders
             for (int a = 0; a < 12; a++)
             {
-                AeratorSlides[a] = new Aeration_Graph.SingleSlider();
+                AeratorSlides[a] = new SingleSlider();
                 AeratorSlides[a].AeratorName = "Aerator " + (a + 1);
-                AeratorSlides[a].NewClickEvent += new Aeration_Graph.SingleSlider.NewClickHandler(SliderCallBackClickEvent);
+                AeratorSlides[a].NewClickEvent += new SingleSlider.NewClickHandler(SliderCallBackClickEvent);
                 AeratorSlides[a].AeratorNumber = a;
             }
             xtraScrollableControl1.Controls.AddRange(AeratorSlides);

@@ -515,42 +515,42 @@ namespace Quaroza
             {
                 // All six setting blocks must be in the database with valid CRCs. Missing any one
                 // leaves the earlier config file as it was.
-                ZALNENO.SetPoints2630 sp = new ZALNENO.SetPoints2630(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SETPOINT_2630));
+                ZALNENO.SetPoints2630 sp = new ZALNENO.SetPoints2630(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SENT_SETPOINTS));
                 if (!sp.CrcValid())
                 {
                     Console.WriteLine("2630 {0} Invalid DB sp", pond_id);
                     return;
                 }
 
-                ZALNENO.Timers timers = new ZALNENO.Timers(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.TIMER));
+                ZALNENO.Timers timers = new ZALNENO.Timers(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SENT_TIMERS));
                 if (!timers.CrcValid())
                 {
                     Console.WriteLine("2630 {0} Invalid DB tm", pond_id);
                     return;
                 }
 
-                ZALNENO.SolarMixers mixers = new ZALNENO.SolarMixers(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SOLAR));
+                ZALNENO.SolarMixers mixers = new ZALNENO.SolarMixers(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SENT_SOLARMIX));
                 if (!mixers.CrcValid())
                 {
                     Console.WriteLine("2630 {0} Invalid DB smx", pond_id);
                     return;
                 }
 
-                ZALNENO.SmartAeration smartAeration = new ZALNENO.SmartAeration(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SMART));
+                ZALNENO.SmartAeration smartAeration = new ZALNENO.SmartAeration(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SENT_SMART_AER));
                 if (!smartAeration.CrcValid())
                 {
                     Console.WriteLine("2630 {0} Invalid DB sma", pond_id);
                     return;
                 }
 
-                ZALNENO.SysConf2630 mainSets = new ZALNENO.SysConf2630(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SYSTEM));
+                ZALNENO.SysConf2630 mainSets = new ZALNENO.SysConf2630(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SENT_SYSTEM));
                 if (!mainSets.CrcValid())
                 {
                     Console.WriteLine("2630 {0} Invalid DB sys", pond_id);
                     return;
                 }
 
-                ZALNENO.AlertConf2630 localSets = new ZALNENO.AlertConf2630(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.ALERT));
+                ZALNENO.AlertConf2630 localSets = new ZALNENO.AlertConf2630(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.Gen2Status.SENT_TYPES.SENT_ALERTS));
                 if (!localSets.CrcValid())
                 {
                     Console.WriteLine("2630 {0} Invalid DB alConf", pond_id);
@@ -609,60 +609,60 @@ namespace Quaroza
                     ZALNENO.SetPoints2630 set = (ZALNENO.SetPoints2630)config;
                     // Writes and rebuilds only when a CRC differs, so repeated reads of the same
                     // settings do not rewrite the database or file.
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SETPOINT_2630, false) != set.crc() || 
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SETPOINT_2630, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SETPOINTS, false) != set.crc() || 
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SETPOINTS, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SETPOINT_2630, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SENT_SETPOINTS, set.crc(), set.crc_rev());
                         BuildConfigFile2630(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.Timers)
                 {
                     ZALNENO.Timers set = (ZALNENO.Timers)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.TIMER, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.TIMER, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_TIMERS, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_TIMERS, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.TIMER, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SENT_TIMERS, set.crc(), set.crc_rev());
                         BuildConfigFile2630(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.SolarMixers)
                 {
                     ZALNENO.SolarMixers set = (ZALNENO.SolarMixers)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SOLAR, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SOLAR, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SOLARMIX, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SOLARMIX, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SOLAR, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SENT_SOLARMIX, set.crc(), set.crc_rev());
                         BuildConfigFile2630(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.SmartAeration)
                 {
                     ZALNENO.SmartAeration set = (ZALNENO.SmartAeration)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SMART, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SMART, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SMART_AER, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SMART_AER, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SMART, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SENT_SMART_AER, set.crc(), set.crc_rev());
                         BuildConfigFile2630(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.SysConf2630)
                 {
                     ZALNENO.SysConf2630 set = (ZALNENO.SysConf2630)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SYSTEM, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SYSTEM, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SYSTEM, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_SYSTEM, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SYSTEM, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SENT_SYSTEM, set.crc(), set.crc_rev());
                         BuildConfigFile2630(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.AlertConf2630)
                 {
                     ZALNENO.AlertConf2630 set = (ZALNENO.AlertConf2630)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.ALERT, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.ALERT, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_ALERTS, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.Gen2Status.SENT_TYPES.SENT_ALERTS, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.ALERT, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.Gen2Status.SENT_TYPES.SENT_ALERTS, set.crc(), set.crc_rev());
                         BuildConfigFile2630(pondIndex);
                     }
                 }
@@ -691,28 +691,28 @@ namespace Quaroza
 
             try
             {
-                ZALNENO.SetPoints sp = new ZALNENO.SetPoints(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.SETPOINT_2620));
+                ZALNENO.SetPoints sp = new ZALNENO.SetPoints(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_SETPOINTS));
                 if (!sp.CrcValid())
                 {
                     Console.WriteLine("2620 {0} Invalid DB sp", pond_id);
                     return;
                 }
 
-                ZALNENO.Timers timers = new ZALNENO.Timers(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.TIMER));
+                ZALNENO.Timers timers = new ZALNENO.Timers(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_TIMERS));
                 if (!timers.CrcValid())
                 {
                     Console.WriteLine("2620 {0} Invalid DB tm", pond_id);
                     return;
                 }
 
-                ZALNENO.MainSettings mainSets = new ZALNENO.MainSettings(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.MAIN));
+                ZALNENO.MainSettings mainSets = new ZALNENO.MainSettings(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_MAINSETTINGS));
                 if (!mainSets.CrcValid())
                 {
                     Console.WriteLine("2620 {0} Invalid DB ms", pond_id);
                     return;
                 }
 
-                ZALNENO.PicSettings localSets = new ZALNENO.PicSettings(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.LOCAL));
+                ZALNENO.PicSettings localSets = new ZALNENO.PicSettings(dbPondData.ReadBinaryFromDb((ushort)MP.PondConfig.Pond[pondIndex].PondID, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_PICSETTINGS));
                 if (!localSets.CrcValid())
                 {
                     Console.WriteLine("2620 {0} Invalid DB loc", pond_id);
@@ -772,8 +772,8 @@ namespace Quaroza
             // range. It starts at the zero enum value, so the first call moves on to the next
             // type.
             configTracker[pond]++;
-            if (configTracker[pond] >= ZALNENO.ExtStatusV1.SENT_TYPES.MAX_TYPES)
-                configTracker[pond] = ZALNENO.ExtStatusV1.SENT_TYPES.SETPOINT_2620;
+            if (configTracker[pond] >= ZALNENO.ExtStatusV1.SENT_TYPES.SENT_LENGTH)
+                configTracker[pond] = ZALNENO.ExtStatusV1.SENT_TYPES.SENT_SETPOINTS;
 
             DateTime lastSetFromTime = dbPondData.ReadConfigLastSync((ushort)MP.PondConfig.Pond[pond].PondID, configTracker[pond]);
 
@@ -805,40 +805,40 @@ namespace Quaroza
                 if (config is ZALNENO.SetPoints)
                 {
                     ZALNENO.SetPoints set = (ZALNENO.SetPoints)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SETPOINT_2620, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SETPOINT_2620, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_SETPOINTS, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_SETPOINTS, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.SETPOINT_2620, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.SENT_SETPOINTS, set.crc(), set.crc_rev());
                         BuildConfigFile2620(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.Timers)
                 {
                     ZALNENO.Timers set = (ZALNENO.Timers)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.TIMER, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.TIMER, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_TIMERS, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_TIMERS, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.TIMER, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.SENT_TIMERS, set.crc(), set.crc_rev());
                         BuildConfigFile2620(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.MainSettings)
                 {
                     ZALNENO.MainSettings set = (ZALNENO.MainSettings)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.MAIN, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.MAIN, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_MAINSETTINGS, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_MAINSETTINGS, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.MAIN, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.SENT_MAINSETTINGS, set.crc(), set.crc_rev());
                         BuildConfigFile2620(pondIndex);
                     }
                 }
                 else if (config is ZALNENO.PicSettings)
                 {
                     ZALNENO.PicSettings set = (ZALNENO.PicSettings)config;
-                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.LOCAL, false) != set.crc() ||
-                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.LOCAL, true) != set.crc_rev())
+                    if (dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_PICSETTINGS, false) != set.crc() ||
+                        dbPondData.ReadConfigCrc(pond_id, ZALNENO.ExtStatusV1.SENT_TYPES.SENT_PICSETTINGS, true) != set.crc_rev())
                     {
-                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.LOCAL, set.crc(), set.crc_rev());
+                        dbPondData.WriteBinaryToDb(pond_id, set.ArrayFromStruct(), ZALNENO.ExtStatusV1.SENT_TYPES.SENT_PICSETTINGS, set.crc(), set.crc_rev());
                         BuildConfigFile2620(pondIndex);
                     }
                 }
@@ -4260,16 +4260,16 @@ namespace Quaroza
 
             switch (type)
             {
-                case ZALNENO.ExtStatusV1.SENT_TYPES.SETPOINT_2620:
+                case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_SETPOINTS:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.Points), 2, 400);     
                     break;
-                case ZALNENO.ExtStatusV1.SENT_TYPES.TIMER:
+                case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_TIMERS:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.Times), 2, 400);      
                     break;
-                case ZALNENO.ExtStatusV1.SENT_TYPES.MAIN:
+                case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_MAINSETTINGS:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.Mode), 2, 400);
                     break;
-                case ZALNENO.ExtStatusV1.SENT_TYPES.LOCAL:
+                case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_PICSETTINGS:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.Localsets), 2, 400);
                     break;
                 // Types this method cannot fetch return true, so the caller still rebuilds the
@@ -4289,7 +4289,7 @@ namespace Quaroza
                 {
                     switch (type)
                     {
-                        case ZALNENO.ExtStatusV1.SENT_TYPES.SETPOINT_2620:
+                        case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_SETPOINTS:
                             ZALNENO.SetPoints new_pt = new ZALNENO.SetPoints(Reply.RFdata, 8);
                             if (new_pt.CrcValid())
                             {
@@ -4302,7 +4302,7 @@ namespace Quaroza
                                 return true;
                             }
                             break;
-                        case ZALNENO.ExtStatusV1.SENT_TYPES.TIMER:
+                        case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_TIMERS:
                             ZALNENO.Timers new_tm = new ZALNENO.Timers(Reply.RFdata, 8);
                             if (new_tm.CrcValid())
                             {
@@ -4313,7 +4313,7 @@ namespace Quaroza
                                 return true;
                             }
                             break;
-                        case ZALNENO.ExtStatusV1.SENT_TYPES.MAIN:
+                        case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_MAINSETTINGS:
                             ZALNENO.MainSettings new_ms = new ZALNENO.MainSettings(Reply.RFdata, 8);
                             if (new_ms.CrcValid())
                             {
@@ -4323,7 +4323,7 @@ namespace Quaroza
                                 return true;
                             }
                             break;
-                        case ZALNENO.ExtStatusV1.SENT_TYPES.LOCAL:
+                        case ZALNENO.ExtStatusV1.SENT_TYPES.SENT_PICSETTINGS:
                             ZALNENO.PicSettings new_ls = new ZALNENO.PicSettings(Reply.RFdata, 8);
                             if (new_ls.CrcValid())
                             {
@@ -4359,22 +4359,22 @@ namespace Quaroza
 
             switch (type)
             {
-                case ZALNENO.Gen2Status.SENT_TYPES.SETPOINT_2630:
+                case ZALNENO.Gen2Status.SENT_TYPES.SENT_SETPOINTS:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.SetPoint2630), 2, 400);        //get buoy info 2 tries.  if fails the settings will still be valid
                     break;
-                case ZALNENO.Gen2Status.SENT_TYPES.TIMER:
+                case ZALNENO.Gen2Status.SENT_TYPES.SENT_TIMERS:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.Times), 2, 400);      //get buoy info 2 tries.  if fails the settings will still be valid
                     break;
-                case ZALNENO.Gen2Status.SENT_TYPES.SOLAR:
+                case ZALNENO.Gen2Status.SENT_TYPES.SENT_SOLARMIX:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.SolarStruct), 2, 400);      //get buoy info 2 tries.  if fails the settings will still be valid
                     break;
-                case ZALNENO.Gen2Status.SENT_TYPES.SMART:
+                case ZALNENO.Gen2Status.SENT_TYPES.SENT_SMART_AER:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.SmartAeration), 2, 400);
                     break;
-                case ZALNENO.Gen2Status.SENT_TYPES.SYSTEM:
+                case ZALNENO.Gen2Status.SENT_TYPES.SENT_SYSTEM:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.SystemConf), 2, 400);
                     break;
-                case ZALNENO.Gen2Status.SENT_TYPES.ALERT:
+                case ZALNENO.Gen2Status.SENT_TYPES.SENT_ALERTS:
                     Reply = TXRXBlock(new ZALNENO.CMD(pondIndex, ZALNENO.CMD.Top.Read, ZALNENO.CMD.cmd.AlertConf), 2, 400);
                     break;
                 default:
@@ -4392,7 +4392,7 @@ namespace Quaroza
                 {
                     switch (type)
                     {
-                        case ZALNENO.Gen2Status.SENT_TYPES.SETPOINT_2630:
+                        case ZALNENO.Gen2Status.SENT_TYPES.SENT_SETPOINTS:
                             ZALNENO.SetPoints2630 new_pt = new ZALNENO.SetPoints2630(Reply.RFdata, 8);
                             if (new_pt.CrcValid())
                             {
@@ -4402,7 +4402,7 @@ namespace Quaroza
                                 return true;
                             }
                             break;
-                        case ZALNENO.Gen2Status.SENT_TYPES.TIMER:
+                        case ZALNENO.Gen2Status.SENT_TYPES.SENT_TIMERS:
                             ZALNENO.Timers new_tm = new ZALNENO.Timers(Reply.RFdata, 8);
                             if (new_tm.CrcValid())
                             {
@@ -4412,7 +4412,7 @@ namespace Quaroza
                                 return true;
                             }
                             break;
-                        case ZALNENO.Gen2Status.SENT_TYPES.SOLAR:
+                        case ZALNENO.Gen2Status.SENT_TYPES.SENT_SOLARMIX:
                             ZALNENO.SolarMixers new_mx = new ZALNENO.SolarMixers(Reply.RFdata, 8);
                             if (new_mx.CrcValid())
                             {
@@ -4423,7 +4423,7 @@ namespace Quaroza
                             }
 
                             break;
-                        case ZALNENO.Gen2Status.SENT_TYPES.SMART:
+                        case ZALNENO.Gen2Status.SENT_TYPES.SENT_SMART_AER:
                             ZALNENO.SmartAeration new_sa = new ZALNENO.SmartAeration(Reply.RFdata, 8);
                             if (new_sa.CrcValid())
                             {
@@ -4433,7 +4433,7 @@ namespace Quaroza
                                 return true;
                             }
                             break;
-                        case ZALNENO.Gen2Status.SENT_TYPES.SYSTEM:
+                        case ZALNENO.Gen2Status.SENT_TYPES.SENT_SYSTEM:
                             ZALNENO.SysConf2630 new_ms = new ZALNENO.SysConf2630(Reply.RFdata, 8);
                             if (new_ms.CrcValid())
                             {
@@ -4444,7 +4444,7 @@ namespace Quaroza
                             }
 
                             break;
-                        case ZALNENO.Gen2Status.SENT_TYPES.ALERT:
+                        case ZALNENO.Gen2Status.SENT_TYPES.SENT_ALERTS:
                             ZALNENO.AlertConf2630 new_ls = new ZALNENO.AlertConf2630(Reply.RFdata, 8);
                             if (new_ls.CrcValid())
                             {

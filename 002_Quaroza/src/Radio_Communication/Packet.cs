@@ -42,7 +42,7 @@ namespace Quaroza.Radio_Communication
                 _DA = DestinationAddress;
                 _SA = SourceAddress;
                 _Option = AckOption;
-                _data = Encoding.Default.GetBytes(data);
+                _data = Encoding.GetEncoding(28591).GetBytes(data);
             }
 
             public API_TX(ushort DestinationAddress, ushort SourceAddress, byte[] data)
@@ -69,7 +69,7 @@ namespace Quaroza.Radio_Communication
                 _DA = (ushort)DestinationAddress;
                 _SA = (ushort)SourceAddress;
                 _Option = Packet.API_TX.Option.Disable_ACK;
-                _data = Encoding.Default.GetBytes(data);
+                _data = Encoding.GetEncoding(28591).GetBytes(data);
             }
      
             public ushort Destination_address
@@ -332,7 +332,7 @@ namespace Quaroza.Radio_Communication
 
             public string RFdataToString
             {
-                get { return Encoding.Default.GetString(_RFdata); }
+                get { return Encoding.GetEncoding(28591).GetString(_RFdata); }
             }
 
             public int FrameID
@@ -399,10 +399,9 @@ namespace Quaroza.Radio_Communication
 
             public void StreamInput(string SerialStream)
             {
-                // Encoding.Default is the system ANSI code page. Binary bytes in a string only
-                // survive if the caller built that string with the same encoding, and bytes that
-                // have no mapping are altered.
-                byte[] SerialByte = Encoding.Default.GetBytes(SerialStream);
+                // Latin-1 (28591) maps all 256 byte values one to one, so binary bytes survive if
+                // the caller built the string with the same encoding (the port's Encoding).
+                byte[] SerialByte = Encoding.GetEncoding(28591).GetBytes(SerialStream);
                 for (int i = 0; i < SerialByte.Length; i++)
                 {
                     Parser(SerialByte[i]);
@@ -630,7 +629,7 @@ namespace Quaroza.Radio_Communication
 
             public void StreamInput(string SerialStream)
             {
-                byte[] SerialByte = Encoding.Default.GetBytes(SerialStream);
+                byte[] SerialByte = Encoding.GetEncoding(28591).GetBytes(SerialStream);
                 for (int i = 0; i < SerialByte.Length; i++)
                 {
                     Parser(SerialByte[i]);

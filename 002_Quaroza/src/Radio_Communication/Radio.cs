@@ -366,6 +366,7 @@ namespace Quaroza.Radio_Communication
         {
             Clock.Interval = 100;
             Clock.Enabled = true;
+            if (RxPoll == null) RxPoll = new System.Threading.Timer(PollPorts, null, 20, 20);
 
             try
             {
@@ -379,7 +380,7 @@ namespace Quaroza.Radio_Communication
                 Uart.Parity = Parity.None;
                 Uart.StopBits = StopBits.One;
                 Uart.ParityReplace = 0xFF;
-                Uart.Encoding = Encoding.Default;
+                Uart.Encoding = Encoding.GetEncoding(28591);
                 Uart.DataReceived += Uart_DataReceived;
                 Uart.WriteTimeout = 5000;
                 Uart.Open();
@@ -407,7 +408,7 @@ namespace Quaroza.Radio_Communication
                 Uart2.Parity = Parity.None;
                 Uart2.StopBits = StopBits.One;
                 Uart2.ParityReplace = 0xFF;
-                Uart2.Encoding = Encoding.Default;
+                Uart2.Encoding = Encoding.GetEncoding(28591);
                 Uart2.DataReceived += Uart_DataReceived;
                 Uart2.WriteTimeout = 5000;
                 Uart2.Open();
@@ -477,6 +478,14 @@ namespace Quaroza.Radio_Communication
             return (true);        
         }
 
+        // Mono on Linux never raises DataReceived, so this timer hands waiting bytes to the same handler.
+        private System.Threading.Timer RxPoll;
+        private void PollPorts(object state)
+        {
+            foreach (SerialPort port in new[] { Uart, Uart2 })
+                try { if (port.IsOpen && port.BytesToRead > 0) Uart_DataReceived(port, null); } catch { }
+        }
+
         private void Uart_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             bool LegacyCom;
@@ -527,7 +536,7 @@ namespace Quaroza.Radio_Communication
 
             try
             {
-                byte[] Data = Encoding.Default.GetBytes(Buffer);
+                byte[] Data = Encoding.GetEncoding(28591).GetBytes(Buffer);
 
                 for (int i = 0; i < Data.Length; i++)
                 {
@@ -630,7 +639,7 @@ namespace Quaroza.Radio_Communication
         {
             if (DebugPacket || AwConfig.View.LogRadioTraffic)
             {
-                string Data = Encoding.Default.GetString(TXPacket.Data);
+                string Data = Encoding.GetEncoding(28591).GetString(TXPacket.Data);
                 Data = Data.Replace((char)0x00, '0');
                 if (Data.Length > 12)
                 {
@@ -853,11 +862,11 @@ namespace Quaroza.Radio_Communication
                 // Waits up to about 1.5 s for "OK" anywhere in the reply buffer.
                 do
                 {
-                } while (cnt() < 15 && !Encoding.Default.GetString(ProgramData).Contains("OK"));
+                } while (cnt() < 15 && !Encoding.GetEncoding(28591).GetString(ProgramData).Contains("OK"));
 
                 lock (RxLock)
                 {
-                    if (!Encoding.Default.GetString(ProgramData).Contains("OK"))
+                    if (!Encoding.GetEncoding(28591).GetString(ProgramData).Contains("OK"))
                     {
                         // Without an "OK" the modem is still in data mode, so incoming data is
                         // sent back to the decoders.
@@ -902,7 +911,7 @@ namespace Quaroza.Radio_Communication
 
         public static byte[] GetBytes(string text)
         {
-            return Encoding.Default.GetBytes(text);
+            return Encoding.GetEncoding(28591).GetBytes(text);
         }
 
         public void initradio()
