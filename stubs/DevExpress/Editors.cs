@@ -355,6 +355,7 @@ namespace DevExpress.XtraEditors
         public LabelControl()
         {
             AutoSize = true;
+            BackColor = Color.Transparent;
             Appearance = new AppearanceObject();
             Appearance.Changed += (s, e) =>
             {
