@@ -60,6 +60,8 @@ namespace ZALNENO
             } while (i < 2 * 24);
         }
 
+        public AlertConf2630(byte[] ByteArray) : this(ByteArray, 0) { }
+
         public AlertConf2630(byte[] ByteArray, int offset)
         {
             createObjects();
@@ -85,6 +87,8 @@ namespace ZALNENO
         {
             return 128;
         }
+
+        public void FillFromArray(byte[] ByteArray) { FillFromArray(ByteArray, 0); }
 
         public unsafe void FillFromArray(byte[] ByteArray, int offset)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 
@@ -115,6 +116,7 @@ namespace ZALNENO
         /// </summary>
         public byte MemLoc1
         {
+            get { return (byte)(MemLoc >> 8); }
             // Clear the high byte first so earlier bits do not survive the OR.
             set { MemLoc &= 0x00FF; MemLoc |= (ushort)(value << 8); }
         }
@@ -139,6 +141,16 @@ namespace ZALNENO
         /// </summary>
         public SemaphoreSlim semaphore = new SemaphoreSlim(0, 1);
 
+        /// <summary>
+        /// The request bytes: 'A','E','R', Main, Sub, MemLoc1 (high), MemLoc2 (low), MemLoc3, the
+        /// same header a write sends, then recordValue (little-endian) for a long request.
+        /// </summary>
+        public byte[] CmdStr()
+        {
+            byte[] head = { (byte)'A', (byte)'E', (byte)'R', (byte)Main, (byte)Sub, MemLoc1, MemLoc2, MemLoc3 };
+            return longCmd ? head.Concat(BitConverter.GetBytes(recordValue)).ToArray() : head;
+        }
+
         public enum Top
         {
             Completed,
@@ -148,7 +160,9 @@ namespace ZALNENO
             /// Values are the ASCII letters 'r' and 'w'.
             /// </summary>
             NewRead = 'r',
-            NewWrite = 'w'
+            NewWrite = 'w',
+            // Names used by callers written against another generation.
+            Read = NewRead, Write = NewWrite, Ready = Completed, Failed = Error, NoResponse = NoReply
         }
 
         public enum cmd
@@ -201,6 +215,17 @@ namespace ZALNENO
             RH_G2_SETPOINTS = 160,
             RH_G2_SYSTEM,
             RH_G2_SP_ALERTS,
+            // Names used by callers written against another generation (see
+            // docs-name-judgements.md). Declared last so the implicit codes above do not move.
+            Test = SetMode, xModeChange = SetTest, Limits = LocalSet, Mode = MainSettings,
+            Points = SetPoints, Times = Timers, Exstatus = Status, Unixtime = GMT_Time,
+            Checked_Breaker = Breaker, Syslog = SysLog, Alarms = Alarm, Alerts = Alert,
+            xBuoyRun = BuoyRunChart, Exstatus2 = Ext_Status, CalLog = Cal_Log, arq = ARQ,
+            PickAndChoose = PickChoose, AerRunReasonLog = AeratorLog, Localsets = SystemSettings,
+            Gen2Status = Gen2_Status, SolarStruct = Solar_Mixer, SmartAeration = Smart_Aeration,
+            SmartStats = Smart_Stats, FirmwareTx = Firmware, xSysLogLine = SysLogLine,
+            Status2 = RH_EXT_STATUS_V1, SetPoint2630 = RH_G2_SETPOINTS, SystemConf = RH_G2_SYSTEM,
+            AlertConf = RH_G2_SP_ALERTS,
         }
         public enum AerwareID
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
@@ -24,7 +25,8 @@ namespace ZALNENO
                 Ptr = ptr;
             }
 
-            [IndexerName("Bit")]
+            public bool get_Bit(int B) { return this[B]; }
+            public void set_Bit(int B, bool value) { this[B] = value; }
             public unsafe bool this[int B]
             {
                 [return: MarshalAs(UnmanagedType.U1)]
@@ -558,6 +560,14 @@ namespace ZALNENO
                 }
             }
 
+            /// <summary>
+            /// The set bits of OutgoingRecordValue, each given as its bit number.
+            /// </summary>
+            public string[] OutRecordStrings
+            {
+                get { return Enumerable.Range(0, 32).Where(b => ((OutgoingRecordValue >> b) & 1u) != 0).Select(b => b.ToString()).ToArray(); }
+            }
+
             public unsafe uint OutgoingRecordValue
             {
                 get
@@ -621,7 +631,7 @@ namespace ZALNENO
                 return (AttachStates)(*(int*)((byte*)PC + Value * 4 + 112));
             }
 
-            [IndexerName("AeratorReadyState")]
+            public bool get_AeratorReadyState(int Value) { return this[Value]; }
             public unsafe bool this[int Value]
             {
                 [return: MarshalAs(UnmanagedType.U1)]
@@ -1251,6 +1261,34 @@ namespace ZALNENO
             return array;
         }
 
+        /// <summary>
+        /// True when no set alarm bit of the pond still waits for its OK.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool CheckAllAlarmOK(int pond) { return AllAcknowledged(Pond[pond].AL_Values, Pond[pond].AL_OK, ItemType.Alarm); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool CheckAllAlertOK(int pond) { return AllAcknowledged(Pond[pond].AL_Values, Pond[pond].AL_OK, ItemType.Alert); }
+
+        /// <summary>
+        /// True when every bit set for sending (AL_Set) has been spoken to the sentinel IVR.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool CheckAllIvrOK(int pond) { return AllAcknowledged(Pond[pond].AL_Set, Pond[pond].SentinelIVR, ItemType.None); }
+
+        // level None checks every bit; otherwise only bits of that descriptor level.
+        private bool AllAcknowledged(_BitAccess set, _BitAccess done, ItemType level)
+        {
+            for (int bit = 0; bit < ABits; bit++)
+            {
+                if (set[bit] && !done[bit] && (level == ItemType.None || BitInfo.AlertLevel(bit) == level))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         public byte[] pendingOkBits(int pond)
         {
             byte[] pending = new byte[24];
@@ -1348,6 +1386,66 @@ namespace ZALNENO
             }
             while (aerator < 12);
             return count;
+        }
+
+        /// <summary>
+        /// Stores a 96-byte "St" status. polled tells whether the packet answers this pond's own
+        /// poll; the record is filled the same either way.
+        /// </summary>
+        public unsafe void SetFromQuarozaStruct(int Pond, ref ExtStatus LStatus, int rssi, [MarshalAs(UnmanagedType.U1)] bool polled)
+        {
+            I_MonitorStatus status = LStatus;
+            setFromQuarozaStructCommon(Pond, ref status, rssi);
+            SetFromStatusExtras(Pond, LStatus.DO_BOOST(), LStatus.TimeDate);
+        }
+
+        public unsafe void SetFromQuarozaStruct(int Pond, ref ExtStatusV1 LStatus, int rssi)
+        {
+            I_MonitorStatus status = LStatus;
+            setFromQuarozaStructCommon(Pond, ref status, rssi);
+            SetFromStatusExtras(Pond, LStatus.DO_BOOST(), LStatus.TimeDate);
+            this.Pond[Pond].timePeriod = LStatus.timePeriod();
+            SetFarRssi(Pond, LStatus.rssi());
+        }
+
+        public unsafe void SetFromGen2Struct(int Pond, ref Gen2Status LStatus, int rssi)
+        {
+            I_MonitorStatus status = LStatus;
+            setFromQuarozaStructCommon(Pond, ref status, rssi);
+            SetFromStatusExtras(Pond, LStatus.DO_BOOST(), LStatus.TimeDate);
+            this.Pond[Pond].timePeriod = LStatus.timePeriod();
+            SetFarRssi(Pond, LStatus.rssi());
+            _Access pond = this.Pond[Pond];
+            pond.firmware2630 = (uint)LStatus.IntVersion();
+            pond.solarEna = LStatus.SolarEnabled();
+            pond.solarRadiance = (uint)LStatus.solarRadiance();
+            pond.baroPressure = (uint)LStatus.baroPressure();
+            pond.mainsVoltage = (uint)LStatus.mainsVoltage();
+            pond.smartBoost = LStatus.smartBoost();
+        }
+
+        /// <summary>
+        /// Writes the DO boost (228) and the controller clock's offset from this PC in minutes
+        /// (272) that every status format carries.
+        /// </summary>
+        private unsafe void SetFromStatusExtras(int Pond, int doBoost, DateTime controllerTime)
+        {
+            byte* entry = (byte*)MyDispInfo + Pond * 1904;
+            *(int*)(entry + 228) = doBoost;
+            *(int*)(entry + 272) = (int)Math.Round((controllerTime - DateTime.Now).TotalMinutes);
+        }
+
+        /// <summary>
+        /// The far-end RSSI joins the eight-sample history at 1804, newest first.
+        /// </summary>
+        private unsafe void SetFarRssi(int Pond, int farRssi)
+        {
+            byte* entry = (byte*)MyDispInfo + Pond * 1904;
+            for (int i = 7; i > 0; i--)
+            {
+                entry[1804 + i] = entry[1803 + i];
+            }
+            entry[1804] = (byte)farRssi;
         }
 
         public unsafe void setFromQuarozaStructCommon(int Pond, ref I_MonitorStatus LStatus, int rssi)

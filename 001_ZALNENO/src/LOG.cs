@@ -103,6 +103,14 @@ namespace ZALNENO
             return (this.LogItems[Location].Error & 0x1ff);
         }
 
+        /// <summary>
+        /// TempO2 bits 0 to 11, below the buoy 0 oxygen, flag aerators 0 to 11 as running.
+        /// </summary>
+        public unsafe bool Aerator(int Location, int Aerator)
+        {
+            return ((this.LogItems[Location].TempO2 >> Aerator) & 1) != 0;
+        }
+
         public static int SizeOf()
         {
             return (BlockSize * 12);

@@ -128,6 +128,8 @@ namespace ZALNENO
         /// <summary>
         /// Creates and initializes a managed MainSettings object.
         /// </summary>
+        public MainSettings(byte[] ByteArray) : this(ByteArray, 0) { }
+
         public unsafe MainSettings(byte[] ByteArray, int offset)
         {
             MS = (MAINSETTINGS*)Module1.@new((uint)sizeof(MAINSETTINGS));

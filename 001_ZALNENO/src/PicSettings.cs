@@ -10,6 +10,8 @@ namespace ZALNENO
     {
         private unsafe LocalSettings* LS;
 
+        public PicSettings(byte[] ByteArray) : this(ByteArray, 0) { }
+
         public unsafe PicSettings(byte[] ByteArray, int offset)
         {
             LS = (LocalSettings*)Module1.@new(220);

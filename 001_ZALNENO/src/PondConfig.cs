@@ -63,6 +63,11 @@ namespace ZALNENO
                 }
             }
 
+            /// <summary>
+            /// Zeroes the whole record, so the pond reads as disabled with empty names.
+            /// </summary>
+            public void ClearAll() { CopyIn = new byte[428]; }
+
             public unsafe bool Enabled
             {
                 [return: MarshalAs(UnmanagedType.U1)]

@@ -438,7 +438,8 @@ namespace ZALNENO
 			return *((byte*)this.MySetPoints + Pos + 156);
 		}
 
-		[IndexerName("TractorSetDownMain")]
+		public int get_TractorSetDownMain(int Pos) { return this[Pos]; }
+		public void set_TractorSetDownMain(int Pos, int value) { this[Pos] = value; }
 		public unsafe int this[int Pos]
 		{
 			get
@@ -476,6 +477,8 @@ namespace ZALNENO
 		{
 			*(sbyte*)((byte*)this.MySetPoints + Pos + 156) = unchecked((sbyte)value);
 		}
+
+		public SetPoints(byte[] ByteArray) : this(ByteArray, 0) { }
 
 		public unsafe SetPoints(byte[] ByteArray, int offset)
 		{

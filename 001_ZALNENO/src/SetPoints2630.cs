@@ -48,6 +48,8 @@ namespace ZALNENO
             GC.KeepAlive(this);
         }
 
+        public SetPoints2630(byte[] ByteArray) : this(ByteArray, 0) { }
+
         public SetPoints2630(byte[] ByteArray, int offset)
         {
             createObjects();

@@ -11,7 +11,8 @@ public class SetTest : IDisposable
 		None,
 		Test,
 		Cal,
-		RockPumps
+		RockPumps,
+		START_TEST = Test, START_CAL = Cal, CYCLE_PUMPS = RockPumps
 	}
 
 	public int Buoy;

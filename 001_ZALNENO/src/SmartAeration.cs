@@ -74,6 +74,8 @@ namespace ZALNENO
             }
         }
 
+        public SmartAeration(byte[] ByteArray) : this(ByteArray, 0) { }
+
         public unsafe SmartAeration(byte[] ByteArray, int offset)
         {
             // The setting pointers are 8 bytes apart from offset 4, matching the _SmartSetting

@@ -158,6 +158,19 @@ public unsafe class SolarMixers : IDisposable
 		return ((*((byte *)this.TMR + Aerator + 36) >> 2) & 1) != 0;
 	}
 
+	// Setters for the three attach bits read above.
+	public void Mixer1_attached(int Aerator, bool value) { SetAttached(Aerator, 1, value); }
+	public void Mixer2_attached(int Aerator, bool value) { SetAttached(Aerator, 2, value); }
+	public void Mixer3_attached(int Aerator, bool value) { SetAttached(Aerator, 4, value); }
+
+	private unsafe void SetAttached(int Aerator, int mask, bool value)
+	{
+		byte* flags = (byte *)this.TMR + Aerator + 36;
+		*flags = (byte)(value ? *flags | mask : *flags & ~mask);
+	}
+
+	public SolarMixers(byte[] ByteArray) : this(ByteArray, 0) { }
+
 	public unsafe SolarMixers(byte[] ByteArray, int offset)
 	{
 		this.TMR = (config_SolarMixer_t *)(void *)Module1.@new(50u);

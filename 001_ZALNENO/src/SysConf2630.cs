@@ -150,6 +150,8 @@ namespace ZALNENO
             } while (i < 2 * 14);
         }
 
+        public SysConf2630(byte[] ByteArray) : this(ByteArray, 0) { }
+
         public SysConf2630(byte[] ByteArray, int offset)
         {
             createObjects();

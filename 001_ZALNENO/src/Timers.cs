@@ -23,7 +23,10 @@ namespace ZALNENO
             SplitDaily   = 4,
             SplitMult    = 5,
             DailyWkd     = 6,
-            User         = 7
+            User         = 7,
+            // Names used by callers written against other generations (see docs-name-judgements.md).
+            Frequency = Single, Day = Daily, Week = Multi, BiWeek = SplitDaily, Month = SplitMult,
+            Weekdays = DailyWkd, SplitPondDaily = SplitDaily, SplitPondMulti = SplitMult, DailyDays = DailyWkd
         }
         #endregion 
         #region Managed subclasses
@@ -127,7 +130,8 @@ namespace ZALNENO
             /// Set to true if the timer runs on this day. Day uses
             /// the Microsoft convention if Sunday = 0, Saturday = 6.
             /// </summary>
-            [System.Runtime.CompilerServices.IndexerName("WeekDay")]
+            public bool get_WeekDay(int Day) { return this[Day]; }
+            public void set_WeekDay(int Day, bool value) { this[Day] = value; }
             public unsafe bool this[int Day]
             {
                 // Day selects bit Day of byte 14, the byte Started also reads and writes; writing
@@ -193,9 +197,25 @@ namespace ZALNENO
             return ( (((*(sbyte*)((byte*)TMR + Aerator + 96)) & (0x20)) >> 5) != 0);
         }
 
+        // Setters for the six flag bits read above.
+        public void Single1(int Aerator, bool value) { SetFlag(Aerator, 0x01, value); }
+        public void Single2(int Aerator, bool value) { SetFlag(Aerator, 0x02, value); }
+        public void Daily1(int Aerator, bool value) { SetFlag(Aerator, 0x04, value); }
+        public void Daily2(int Aerator, bool value) { SetFlag(Aerator, 0x08, value); }
+        public void Multi1(int Aerator, bool value) { SetFlag(Aerator, 0x10, value); }
+        public void Multi2(int Aerator, bool value) { SetFlag(Aerator, 0x20, value); }
+
+        private unsafe void SetFlag(int Aerator, int mask, bool value)
+        {
+            byte* flags = (byte*)TMR + Aerator + 96;
+            *flags = (byte)(value ? *flags | mask : *flags & ~mask);
+        }
+
         /// <summary>
         /// Creates and initializes a managed TIMER object.
         /// </summary>
+        public Timers(byte[] ByteArray) : this(ByteArray, 0) { }
+
         public unsafe Timers(byte[] ByteArray, int offset)
         {
             TMR = (TIMERS*) Module1.@new((uint)sizeof(TIMERS));

@@ -483,6 +483,14 @@ namespace ZALNENO
             }
         }
 
+        /// <summary>
+        /// The described bits, in order, that are enabled, used by Quaroza and of the given level.
+        /// </summary>
+        public int[] QuarozaBits(ItemType level)
+        {
+            return Enumerable.Range(0, BitPosition).Where(b => Enabled(b) && QuarozaBit(b) && AlertLevel(b) == level).ToArray();
+        }
+
         #endregion Functions supporting the descriptor bits
 
         #region DIspose

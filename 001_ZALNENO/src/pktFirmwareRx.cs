@@ -13,7 +13,8 @@ namespace ZALNENO
 		{
 			FIRMWARE_STATE_ACK,
 			FIRMWARE_STATE_NAK,
-			FIRMWARE_STATE_ERR
+			FIRMWARE_STATE_ERR,
+			ACK = FIRMWARE_STATE_ACK, NAK = FIRMWARE_STATE_NAK, Error = FIRMWARE_STATE_ERR
 		}
 
 		public unsafe firmware_reply_t* rxPacket;

@@ -16,7 +16,9 @@ namespace ZALNENO
 			FIRMWARE_WRITE,
 			FIRMWARE_VALIDATE,
 			FIRMWARE_CRC,
-			FIRMWARE_PROGRAM
+			FIRMWARE_PROGRAM,
+			Open = FIRMWARE_OPEN, Program = FIRMWARE_WRITE, Validate = FIRMWARE_VALIDATE, CheckCRC = FIRMWARE_CRC,
+			UpgradeFirmware = FIRMWARE_PROGRAM
 		}
 
 		public unsafe firmware_cmd_t* txPacket;
@@ -116,6 +118,10 @@ namespace ZALNENO
 			}
 		}
 
+		/// <summary>
+		/// A zeroed command, to be filled field by field and sealed with SetCRC.
+		/// </summary>
+		public pktFirmwareTx() : this(new byte[208], 0) { }
 		public unsafe pktFirmwareTx(byte[] ByteArray, int offset)
 		{
 			firmware_cmd_t* firmwareCmdPtr = (firmware_cmd_t*)Module1.@new(208u);
@@ -169,6 +175,13 @@ namespace ZALNENO
 			return array;
 		}
 
+		/// <summary>
+		/// Stores the checksum of bytes 0 to 203 at 204, the value CrcValid checks.
+		/// </summary>
+		public unsafe void SetCRC()
+		{
+			*(int*)((byte*)this.txPacket + 204) = UTLS.ComputeChecksum((sbyte*)this.txPacket, 204);
+		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public unsafe bool CrcValid()
 		{

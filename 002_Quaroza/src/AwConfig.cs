@@ -269,6 +269,7 @@ namespace Quaroza
             public static string HostName = "www.farmportal.example";
             public static string Username = "User Name";
             public static string Password = "";
+            public static string RecordURL = "https://monitor.example/service-api/monitor-records.php";
             public static string FarmName = "Displayed farm name";
             public static int UpdateFreq = 5;
             public static int ChartHours = 24;

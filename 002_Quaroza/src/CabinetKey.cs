@@ -30,7 +30,8 @@ namespace Quaroza
         public const Names AERATOR_RM_LOW_AMP = Names.NorvizoLowAmps;
         public const Names INVALID_DO = Names.FirmWareGlitch;
         public const Names AERATOR_ON_HAND = Names.RunningNoCmd;
-        public const Names NORVIZO_MAINT_MODE = Names.Maintenance;
+        // The Norvizo service alert, UOV (maintenance group); Maintenance is the Quaroza one.
+        public const Names NORVIZO_MAINT_MODE = Names.UOV;
         public const Names MAIN_POWER_RESTORED = Names.LinePowerOn;
         public const Names HARDWARE_ERROR = Names.SystemError;
         public const Names NEUTRAL_VOLTAGE_ERROR = Names.NeutralHigh;

@@ -516,7 +516,7 @@ namespace Quaroza
             guiQueueWrite(guiHelper.worktype.setUpdatePondWork, Pond);
         }
 
-        public void AppendMessage(string caption, string text, string link, bool beep)
+        public void AppendMessage(string caption, string text, string link = "", bool beep = false)
         {
             guiQueueWrite(guiHelper.worktype.AppendMessage, new guiMessage(caption, text, link, beep));
         }

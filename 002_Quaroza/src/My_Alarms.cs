@@ -10,10 +10,8 @@ using Infralution.Licensing;
 using License_Info;
 using Rebex.Mail;
 using Rebex.Net;
-using Quaroza_Cpp;
-using DispInfo = Quaroza_Cpp.AC2610.DispInfo;
-using FIRMWARE = Quaroza_Cpp.AC2610.FIRMWARE;
-using ItemType = Quaroza_Cpp.AC2610.ItemType;
+using DispInfo = ZALNENO.DispInfo;
+using FIRMWARE = ZALNENO.FIRMWARE;
 using Microsoft.Win32.SafeHandles;
 
 namespace Quaroza
@@ -1349,39 +1347,39 @@ namespace Quaroza
                         {
 							if (MP.My_info.Pond[Pond].get_DO(0) <= MP.PondConfig.Pond[Pond].LowDoAlarm)
 							{
-								MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(DispInfo.Names.Low_DO), true);
-								MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(DispInfo.Names.Low_DO), DateTime.Now);
+								MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(ZALNENO.Names.Low_DO), true);
+								MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(ZALNENO.Names.Low_DO), DateTime.Now);
 							}
 							else
 							{
-								DateTime LowTime = MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(DispInfo.Names.Low_DO)).AddMinutes(minutesBeforeReset);
+								DateTime LowTime = MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(ZALNENO.Names.Low_DO)).AddMinutes(minutesBeforeReset);
 								if (DateTime.Now > LowTime)
 								{
-									MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(DispInfo.Names.Low_DO), false);
+									MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(ZALNENO.Names.Low_DO), false);
 								}
 							}
 
                             
 							if (MP.My_info.Pond[Pond].get_DO(0) <= MP.PondConfig.Pond[Pond].IntLowDoAlarm)
 							{
-								MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(DispInfo.Names.Int_Low_DO), true);
-								MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(DispInfo.Names.Int_Low_DO), DateTime.Now);
+								MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(ZALNENO.Names.Int_Low_DO), true);
+								MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(ZALNENO.Names.Int_Low_DO), DateTime.Now);
 							}
 							else
 							{
-								DateTime LowTime = MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(DispInfo.Names.Int_Low_DO)).AddMinutes(minutesBeforeResetILDO);
+								DateTime LowTime = MP.My_info.Pond[Pond].AL_Time(bitInfo.Loc(ZALNENO.Names.Int_Low_DO)).AddMinutes(minutesBeforeResetILDO);
 								if (DateTime.Now > LowTime)
 								{
-									MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(DispInfo.Names.Int_Low_DO), false);
+									MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(ZALNENO.Names.Int_Low_DO), false);
 								}
 							}
 
-                            if(MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(DispInfo.Names.Low_DO))==false)
+                            if(MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(ZALNENO.Names.Low_DO))==false)
                             {
                                 MP.My_info.Pond[Pond].ReAlarmed(0, false);
                                 MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(CabinetKey.REPEAT_LOW_DO), false);
                             }
-                            if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(DispInfo.Names.Low_DO)) == true && 
+                            if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(ZALNENO.Names.Low_DO)) == true && 
                                 MP.My_info.Pond[Pond].get_DO(0) <= MP.PondConfig.Pond[Pond].get_ReAlarmPoint(0) &&
                                 MP.PondConfig.Pond[Pond].get_ReAlarmPoint(0) > 0 &&
                                 MP.My_info.Pond[Pond].ReAlarmed(0) == false)
@@ -1396,12 +1394,12 @@ namespace Quaroza
                         {   // check valid buoys or attached probes only
                             for (int i = 0; i < 2; i++)
                             {
-                                if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(DispInfo.Names.Low_DO) + i) == false)
+                                if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(ZALNENO.Names.Low_DO) + i) == false)
                                 {
                                    MP.My_info.Pond[Pond].ReAlarmed(i, false);
                                    MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc(CabinetKey.REPEAT_LOW_DO) + i, false);
                                 }
-                                if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(DispInfo.Names.Low_DO) + i) == true &&
+                                if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(ZALNENO.Names.Low_DO) + i) == true &&
                                     MP.My_info.Pond[Pond].get_DO(i) <= MP.PondConfig.Pond[Pond].get_ReAlarmPoint(i) &&
                                     MP.PondConfig.Pond[Pond].get_ReAlarmPoint(i) > 0 &&
                                     MP.My_info.Pond[Pond].ReAlarmed(i) == false)
@@ -1413,7 +1411,7 @@ namespace Quaroza
                             }
                         }
 
-                        if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc((DispInfo.Names)CabinetKey.LOSS_OF_AERATION)) == false)
+                        if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc((ZALNENO.Names)CabinetKey.LOSS_OF_AERATION)) == false)
                         {  // when there is no critical alarm, reset the accumulation of lacking reality number
                             MP.My_info.Pond[Pond].set_TrackedRollover(0, 0);  
                             MP.My_info.Pond[Pond].set_TrackedRollover(1, 0);
@@ -1423,9 +1421,9 @@ namespace Quaroza
                         // So test for whether to look for this specific buoy.
                         if (calType == AwConfig.Alarm.CAL_TYPE.Disabled || MP.PondConfig.Pond[Pond].HarvestBuoy == true) // no calc desired
                         {
-                            MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((DispInfo.Names)CabinetKey.LOSS_OF_AERATION), false);
+                            MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((ZALNENO.Names)CabinetKey.LOSS_OF_AERATION), false);
                         }
-                        else if (!MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc((DispInfo.Names)CabinetKey.LOW_MAINTENANCE_CABINET)))
+                        else if (!MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc((ZALNENO.Names)CabinetKey.LOW_MAINTENANCE_CABINET)))
                         {
                             bool Buoy1_IsChecked = false;
                             bool Buoy2_IsChecked = false;
@@ -1459,7 +1457,7 @@ namespace Quaroza
                                 {
                                     MP.My_info.Pond[Pond].set_TrackedRollover(0, 0);
                                     MP.My_info.Pond[Pond].set_TrackedRollover(1, 0);
-                                    MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((DispInfo.Names)CabinetKey.LOSS_OF_AERATION), false); // return back to normal
+                                    MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((ZALNENO.Names)CabinetKey.LOSS_OF_AERATION), false); // return back to normal
                                 }
                             }
                             else
@@ -1473,7 +1471,7 @@ namespace Quaroza
                             bool change = false;
                             if (Buoy1_IsChecked && b1tab.calcReady < minVdc[b1tab.attached - 1])
                             {
-                                MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((DispInfo.Names)CabinetKey.LOSS_OF_AERATION), true); // set critical alarm
+                                MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((ZALNENO.Names)CabinetKey.LOSS_OF_AERATION), true); // set critical alarm
                                 if (b1tab.calcLacking > MP.My_info.Pond[Pond].get_TrackedRollover(DispInfo._Access.BUOY_1))
                                 {
                                     change = true;
@@ -1483,7 +1481,7 @@ namespace Quaroza
                             }
                             if (Buoy2_IsChecked && b2tab.calcReady < minVdc[b2tab.attached - 1])
                             {
-                                MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((DispInfo.Names)CabinetKey.LOSS_OF_AERATION), true); // set critical alarm
+                                MP.My_info.Pond[Pond].AL_Values.set_Bit(bitInfo.Loc((ZALNENO.Names)CabinetKey.LOSS_OF_AERATION), true); // set critical alarm
                                 if (b2tab.calcLacking > MP.My_info.Pond[Pond].get_TrackedRollover(DispInfo._Access.BUOY_2))
                                 {
                                     change = true;
@@ -1492,7 +1490,7 @@ namespace Quaroza
                             }
                             if (change)
                             {
-                                ClearAlarmAcks(Pond, bitInfo.Loc((DispInfo.Names)CabinetKey.LOSS_OF_AERATION));
+                                ClearAlarmAcks(Pond, bitInfo.Loc((ZALNENO.Names)CabinetKey.LOSS_OF_AERATION));
                                 MP.Saveponds();
                             }
 
@@ -1723,9 +1721,9 @@ namespace Quaroza
                                         changed[Bit] = true; // set the flag for an immediate message
                                         MP.My_info.Pond[Pond].AL_Set.set_Bit(Bit, true); // we can change maint time in alarm configuration
                                         // reset lowest- last alarm has been triggered.
-                                        if (bitInfo.PositionName(Bit) == DispInfo.Names.Low_DO)
+                                        if (bitInfo.PositionName(Bit) == ZALNENO.Names.Low_DO)
                                         {   
-                                            if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(DispInfo.Names.Low_DO)))
+                                            if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(ZALNENO.Names.Low_DO)))
                                             {
                                                 MP.My_info.Pond[Pond].LastDoAlarmValue(0, MP.My_info.Pond[Pond].get_DO(0));
                                             }
@@ -1734,9 +1732,9 @@ namespace Quaroza
                                                 MP.My_info.Pond[Pond].LastDoAlarmValue(1, MP.My_info.Pond[Pond].get_DO(1));
                                             }
                                         }
-                                        else if (bitInfo.PositionName(Bit) == DispInfo.Names.Int_Low_DO)
+                                        else if (bitInfo.PositionName(Bit) == ZALNENO.Names.Int_Low_DO)
                                         {   
-                                            if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(DispInfo.Names.Int_Low_DO)))
+                                            if (MP.My_info.Pond[Pond].AL_Values.get_Bit(bitInfo.Loc(ZALNENO.Names.Int_Low_DO)))
                                             {
                                                 MP.My_info.Pond[Pond].LastIntDoAlarmValue(0, MP.My_info.Pond[Pond].get_DO(0));
                                             }
@@ -1745,7 +1743,7 @@ namespace Quaroza
                                                 MP.My_info.Pond[Pond].LastIntDoAlarmValue(1, MP.My_info.Pond[Pond].get_DO(1));
                                             }
                                         }
-                                        else if (bitInfo.PositionName(Bit) == DispInfo.Names.Muffin_Light)
+                                        else if (bitInfo.PositionName(Bit) == ZALNENO.Names.Muffin_Light)
                                         {
                                             MP.My_info.Pond[Pond].LastDoAlarmValue(0, MP.My_info.Pond[Pond].get_DO(0));
                                         }
@@ -1753,15 +1751,15 @@ namespace Quaroza
                                         {
                                             MP.My_info.Pond[Pond].LastIntDoAlarmValue(0, MP.My_info.Pond[Pond].get_DO(0));
                                         }
-                                        else if (bitInfo.PositionName(Bit) == DispInfo.Names.Lowamp ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Ovr_Amp ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Aerator_RM_Overamp ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Cal_Lowamp ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Cal_High_Amps ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Cal_Overamp_Reset ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Test_Lowamp ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Test_High_Amps ||
-                                                 bitInfo.PositionName(Bit) == DispInfo.Names.Test_Overamp_Reset)
+                                        else if (bitInfo.PositionName(Bit) == ZALNENO.Names.Lowamp ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Ovr_Amp ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Aerator_RM_Overamp ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Cal_Lowamp ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Cal_High_Amps ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Cal_Overamp_Reset ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Test_Lowamp ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Test_High_Amps ||
+                                                 bitInfo.PositionName(Bit) == ZALNENO.Names.Test_Overamp_Reset)
                                         {
                                             MP.My_info.Pond[Pond].VdataRx = false;
                                         }
@@ -1836,99 +1834,99 @@ namespace Quaroza
 
             switch (holder)
             {
-                case DispInfo.Names.Aerator_RM_Overamp:
+                case ZALNENO.Names.Aerator_RM_Overamp:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].AeratorBlowAmps(offset), 1);
                     }
                     return message + MP.PondConfig.Pond[ID].get_AeratorName(offset) + " Overamp reset" + message2;
-                case DispInfo.Names.Lowamp:
+                case ZALNENO.Names.Lowamp:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].AeratorBlowAmps(offset), 1);
                     }
                     return  message + MP.PondConfig.Pond[ID].get_AeratorName(offset) + " low amp reset" + message2; 
-                case DispInfo.Names.On_Hand_Ro:
+                case ZALNENO.Names.On_Hand_Ro:
                     return message + MP.PondConfig.Pond[ID].get_AeratorName(offset) + " Amp sensor error";
-                case DispInfo.Names.Ovr_Amp:
+                case ZALNENO.Names.Ovr_Amp:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].AeratorBlowAmps(offset), 1);
                     }
                     return message + MP.PondConfig.Pond[ID].get_AeratorName(offset) + " high amps" + message2;
-                case DispInfo.Names.Low_RunMo:
+                case ZALNENO.Names.Low_RunMo:
                     return  message + " Barometer out of range";
-                case DispInfo.Names.Power_fail: // Low Battery result.
+                case ZALNENO.Names.Power_fail: // Low Battery result.
                     return  message + " Failing battery";
-                case DispInfo.Names.Bromine_Alarm:
+                case ZALNENO.Names.Bromine_Alarm:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Low Bromine alarm";
-                case DispInfo.Names.Low_TrameVolt:
+                case ZALNENO.Names.Low_TrameVolt:
                     return  message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Low cal voltage";
-                case DispInfo.Names.Health_Bit_1:
+                case ZALNENO.Names.Health_Bit_1:
                     return message + " Probe voltage unstable during cal(C1)";
-                case DispInfo.Names.Health_Bit_2:
+                case ZALNENO.Names.Health_Bit_2:
                     return message + " Probe temp not stable during cal(C2)";
-                case DispInfo.Names.Health_Bit_3:
+                case ZALNENO.Names.Health_Bit_3:
                     return message + " Probe voltage low during cal(C3)";
-                case DispInfo.Names.Health_Bit_7:
+                case ZALNENO.Names.Health_Bit_7:
                     return message + " CABL error";
-                case DispInfo.Names.Buoy_Read_Q:
+                case ZALNENO.Names.Buoy_Read_Q:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " probe signal alert";
-                case DispInfo.Names.Buoy_Temp_Q:
+                case ZALNENO.Names.Buoy_Temp_Q:
                     return  message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " temp signal alert";
-                case DispInfo.Names.Cal_Overamp_Reset:
+                case ZALNENO.Names.Cal_Overamp_Reset:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].CalBlowAmps(offset), 2);
                     }
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " cal over amp reset" + message2;
-                case DispInfo.Names.Cal_Lowamp:
+                case ZALNENO.Names.Cal_Lowamp:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].CalBlowAmps(offset), 2);
                     }
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " cal low amp reset" + message2;
-                case DispInfo.Names.Cal_High_Amps:
+                case ZALNENO.Names.Cal_High_Amps:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].CalBlowAmps(offset), 2);
                     }
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " cal high amps" + message2;
-                case DispInfo.Names.Time_Set_Err:
+                case ZALNENO.Names.Time_Set_Err:
                     return message + "System clock error";
-                case DispInfo.Names.Seriously_Wrong:
+                case ZALNENO.Names.Seriously_Wrong:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Probe unresponsive";
-                case DispInfo.Names.Big_Diff_Between:
+                case ZALNENO.Names.Big_Diff_Between:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Calibration change excessive";
                 case CabinetKey.CLOCK_MISMATCH:
                     return message + "Clock not in sync with PC";
                 case CabinetKey.CO2_ERROR_MSG:
                     return message + "Co2 probe error";
-                case DispInfo.Names.Switch_Alarm:
+                case ZALNENO.Names.Switch_Alarm:
                     return message + "Communication error";
-                case DispInfo.Names.Door_chimed:
+                case ZALNENO.Names.Door_chimed:
                     return message + "Digital input error";
-                case DispInfo.Names.Can_Err_E1:
+                case ZALNENO.Names.Can_Err_E1:
                     return message + " Probe voltage outside normal(E1)";
-                case DispInfo.Names.Can_Err_E2:
+                case ZALNENO.Names.Can_Err_E2:
                     return message + " Temperature outside 0-50(E2)";
-                case DispInfo.Names.Can_Err_E3:
+                case ZALNENO.Names.Can_Err_E3:
                     return message + " Temperature outside defines(E3)";
-                case DispInfo.Names.Can_Err_E4:
+                case ZALNENO.Names.Can_Err_E4:
                     return message + " Unit ADC unresponsive(E4)";
-                case DispInfo.Names.CAL_Pump_Err:
+                case ZALNENO.Names.CAL_Pump_Err:
                     return message + " Calibration pump current (ERCP)";
-                case DispInfo.Names.SMP_Pump_Err:
+                case ZALNENO.Names.SMP_Pump_Err:
                     return message + " Sample pump current out of tolerance(ERSP)";
-                case DispInfo.Names.Generator_ON:
+                case ZALNENO.Names.Generator_ON:
                     return message + " Generator is in operation";
                 case CabinetKey.REPEAT_INT_LOW_DO:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(0) + " Intermediate low DO " + (MP.My_info.Pond[ID].LastIntDoAlarmValue(0) / 10) + '.' + (MP.My_info.Pond[ID].LastIntDoAlarmValue(0) % 10);
-                case DispInfo.Names.Low_DO:
+                case ZALNENO.Names.Low_DO:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Low DO " + (MP.My_info.Pond[ID].LastDoAlarmValue(offset) / 10) + '.' + (MP.My_info.Pond[ID].LastDoAlarmValue(offset) % 10);
                 case CabinetKey.REPEAT_LOW_DO:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Critical Low DO " + (MP.My_info.Pond[ID].LastDoAlarmValue(offset) / 10) + '.' + (MP.My_info.Pond[ID].LastDoAlarmValue(offset) % 10);
-                case DispInfo.Names.Service_Alert:
+                case ZALNENO.Names.Service_Alert:
                     return  message + " Service mode warning";
                 case CabinetKey.NO_POLLS_RETURNED:
                     return  message + " No Polls returned";
@@ -1936,21 +1934,21 @@ namespace Quaroza
                     return message + " No line power";
                 case CabinetKey.LOW_VOLTAGE:
                     return message + " Power Supply low voltage";
-                case DispInfo.Names.Prior_24:
+                case ZALNENO.Names.Prior_24:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Prior 24 comparison";
                 case CabinetKey.OUT_OF_RANGE:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " probe out of range";
-                case DispInfo.Names.Unstable_Probe:
+                case ZALNENO.Names.Unstable_Probe:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " unstable probe" ;
-                case DispInfo.Names.Rapid_Trend:
+                case ZALNENO.Names.Rapid_Trend:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Rapid DO trend" ;
                 case CabinetKey.AERATOR_RM_HIGH_AMP:
                     return message + MP.PondConfig.Pond[ID].get_AeratorName(offset) + " high amps";
                 case CabinetKey.AERATOR_RM_LOW_AMP:
                     return message + MP.PondConfig.Pond[ID].get_AeratorName(offset) + " low amps"; 
-                case DispInfo.Names.Int_Low_DO:
+                case ZALNENO.Names.Int_Low_DO:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " Intermediate low DO " + (MP.My_info.Pond[ID].LastIntDoAlarmValue(offset) /10) + '.' + ( MP.My_info.Pond[ID].LastIntDoAlarmValue(offset) % 10);
-                case DispInfo.Names.Muffin_Light: // DO valid but indistinquishable between water DO and probe voltage timeout
+                case ZALNENO.Names.Muffin_Light: // DO valid but indistinquishable between water DO and probe voltage timeout
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(0) + " low DO " + (MP.My_info.Pond[ID].LastDoAlarmValue(0) / 10) + '.' + (MP.My_info.Pond[ID].LastDoAlarmValue(0) % 10);
                 case CabinetKey.INVALID_DO:
                     return message + "Unknown DO value due to firmware or service";
@@ -1969,28 +1967,28 @@ namespace Quaroza
                         strSeine = "Seine mode enabled for " + ((int)numHours).ToString() + " Hours";
                     }
                     return message + strSeine;
-                case DispInfo.Names.Water_Temperature:
+                case ZALNENO.Names.Water_Temperature:
                     return  message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " temp out of range";
-                case DispInfo.Names.Test_Overamp_Reset:
+                case ZALNENO.Names.Test_Overamp_Reset:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].TestBlowAmps(offset), 2);
                     }
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " test over amp reset" + message2;
-                case DispInfo.Names.Test_Lowamp:
+                case ZALNENO.Names.Test_Lowamp:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].TestBlowAmps(offset), 2);
                     }
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " test low amp reset" + message2;
-                case DispInfo.Names.Test_High_Amps:
+                case ZALNENO.Names.Test_High_Amps:
                     if (MP.My_info.Pond[ID].VdataRx == true)
                     {
                         message2 += " " + Logging.PondXmlFilter.NumToString(MP.My_info.Pond[ID].TestBlowAmps(offset), 2);
                     }
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " test high amps" + message2;
 
-                case DispInfo.Names.Can_Err_CAL:
+                case ZALNENO.Names.Can_Err_CAL:
                     return message + " Unlinked remote";
                 case CabinetKey.LOW_MAINTENANCE_CABINET:
                     return message + " Last Aerator down";
@@ -1998,9 +1996,9 @@ namespace Quaroza
                     return message + " Critical Aeration loss";
                 case CabinetKey.NORVIZO_MAINT_MODE:
                     return message + " Norvizo Maintenance mode?";
-                case DispInfo.Names.Buos_Pressure:
+                case ZALNENO.Names.Buos_Pressure:
                     return message + MP.PondConfig.Pond[ID].get_BuoyName(offset) + " water in buoy";
-                case DispInfo.Names.Test_no_Buffer:
+                case ZALNENO.Names.Test_no_Buffer:
                     return message + " System message testing.";
                 case CabinetKey.MAIN_POWER_RESTORED:
                     return message + " Line power back on.";
@@ -2034,7 +2032,7 @@ namespace Quaroza
                 message += " No polls DO? " + VoiceCommands.IntToDecimalString(MP.My_info.Pond[pond].get_DO(0), 1) + '\n';
                 return message;
             }
-            else if (MP.My_info.Pond[pond].AL_Values.get_Bit(MP.My_info.BitInfo.Loc((DispInfo.Names)CabinetKey.INVALID_DO)))
+            else if (MP.My_info.Pond[pond].AL_Values.get_Bit(MP.My_info.BitInfo.Loc((ZALNENO.Names)CabinetKey.INVALID_DO)))
             {
                 message += " Unknown DO? ";
                 message += VoiceCommands.IntToDecimalString(MP.My_info.Pond[pond].get_DO(0), 1);
@@ -2288,7 +2286,7 @@ namespace Quaroza
                     lock (AwConfig.Alarm.ThreadLock)
                     {
                         if (AwConfig.Email.mailEnabled[manager] && AwConfig.Email.mailTo[manager] != "" &&
-                            AwConfig.Alarm.GetAlarmEnables(bitInfo.Loc(DispInfo.Names.No_Line_Power), AwConfig.Alarm.PositionType.mail + manager) &&
+                            AwConfig.Alarm.GetAlarmEnables(bitInfo.Loc(ZALNENO.Names.No_Line_Power), AwConfig.Alarm.PositionType.mail + manager) &&
                            PowerStatusMessageQueue[manager] && !PowerStatusMessageSent[manager])
                         {
                             if (manager == 0)
@@ -2337,7 +2335,7 @@ namespace Quaroza
                             lock (AwConfig.Alarm.ThreadLock)
                             {
                                 if (AwConfig.Email.mailEnabled[manager] && AwConfig.Email.mailTo[manager] != "" &&
-                                    AwConfig.Alarm.GetAlarmEnables(bitInfo.Loc((DispInfo.Names)CabinetKey.NO_COMM_ERROR), AwConfig.Alarm.PositionType.mail + manager))
+                                    AwConfig.Alarm.GetAlarmEnables(bitInfo.Loc((ZALNENO.Names)CabinetKey.NO_COMM_ERROR), AwConfig.Alarm.PositionType.mail + manager))
                                 {
                                     if ((MessageQueue[manager].currentMsgLeng + strMsg.Length) > 159)	// if adding the next message will
                                     {												// overburden our 160 limit for a text
@@ -2360,7 +2358,7 @@ namespace Quaroza
                 {
                     lock (AwConfig.Sentinel.ThreadLock)
                     {
-                        if (AwConfig.Sentinel.GetAlarmEnables(bitInfo.Loc((DispInfo.Names)CabinetKey.NO_COMM_ERROR), i) &&
+                        if (AwConfig.Sentinel.GetAlarmEnables(bitInfo.Loc((ZALNENO.Names)CabinetKey.NO_COMM_ERROR), i) &&
                             AwConfig.Sentinel.EmailEnabled[i] &&
                             AwConfig.Sentinel.EmailTo[i] != "" &&
                             MessageQueue[4 + i].Quantity < 5 && MessageQueue[4 + i].Total_messages < 19)

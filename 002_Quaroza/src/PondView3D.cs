@@ -12,23 +12,7 @@ using System.Security.Permissions;
 using DevExpress.XtraEditors;
 using MQTTnet.Protocol;
 
-using UTLS = AC2610.UTLS;
-using MODBUS = AC2610.MODBUS;
-
-using NWSALARM = AC2610.NWSALARM;
-
-using M202 = AC2610.QuarozaLib.Monitor202;
-using C69 = AC2610.QuarozaLib.C69;
-using DAT = AC2610.QuarozaLib.DAT;
-using ADL = AC2610.QuarozaLib.ADL;
-using N300 = AC2610.QuarozaLib.N300;
-using MON = AC2610.QuarozaLib.MONITORLIB;
-using CTRL = AC2610.QuarozaLib.CONTROLLERLIB;
-using En = AC2610.UTLS.En;
-using LIBRARY_GENERIC = AC2610.UTLS.LIBRARY_GENERIC;
-using AXERON = AC2610.AXERON;
-using DD = AC2610.DESCRIPTIONS_DAT;
-using DD1 = AC2610.DESCRIPTIONS1_DAT;
+using UTLS = ZALNENO.UTLS;
 
 namespace Quaroza
 {
@@ -200,14 +184,14 @@ namespace Quaroza
         /// </summary>
         public void SetIndicators(int Aerator, UTLS.IndicatorColors MyColor)
         {
-            AeratorColors[Aerator] = MyColor;
+            AeratorColors[Aerator] = (AmpButton.IndicatorColors)MyColor;
         }
         /// <summary>
         /// Uses slot 5, the same slot as the sixth aerator. In harvest mode it colours IND6.
         /// </summary>
         public void SetHarvestIndicator(UTLS.IndicatorColors MyColor)
         {
-            AeratorColors[5] = MyColor;
+            AeratorColors[5] = (AmpButton.IndicatorColors)MyColor;
         }
 
         /// <summary>

@@ -15,7 +15,6 @@ namespace Quaroza
 	public class ServiceRecords
     {
 		private static readonly string RecordLogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Quaroza\\\\Logs\\\\Records\\\\");
-		private static readonly string RecordURL = "https://monitor.example/service-api/monitor-records.php";
 
 		public TraceItem Trace = new TraceItem();
 		private volatile bool abort;
@@ -120,7 +119,7 @@ namespace Quaroza
 
 			string postData = jsonSend.ToString();
 
-			GenericHttp.Response response = GenericHttp.HttpPost(RecordURL, postData, "application/json");
+			GenericHttp.Response response = GenericHttp.HttpPost(AwConfig.WebPage.RecordURL, postData, "application/json");
 			if (response == null) { ProgLog.WriteProgLog(ProgLog.LogThread.ServiceRecords, "Unable to connect to server."); return; }
 			// On any failure the pending bits stay set, so the same records are sent again on the
 			// next scan.

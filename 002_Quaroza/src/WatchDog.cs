@@ -40,7 +40,7 @@ namespace Quaroza
              new WatchItem(MP.AlarmThread, AlarmTimeout, A.Trace, ProgLog.LogThread.Alarms, true),
              new WatchItem(MP.CommThread, WirelessTimeout, C.Trace, ProgLog.LogThread.Wireless, true),
              new WatchItem(MP.IVRThread, IVRTimeout, MP.VoiceProcess.Trace, ProgLog.LogThread.IVR, true),
-             new WatchItem(MP.WebIVRThread, IVRTimeout, MP.WebVoiceProcess.Trace, ProgLog.LogThread.IVR, true),
+             new WatchItem(MP.WebIVRThread, IVRTimeout, MP.WebVoiceProcess.Trace, ProgLog.LogThread.WebIVR, true),
              new WatchItem(MP.ServiceThread, IVRTimeout, MP.ServiceProcess.Trace, ProgLog.LogThread.ServiceRecords, true),
              new WatchItem(MP.LogThread, LogThreadTimeout, MP.LogProcess.TraceLog, ProgLog.LogThread.Logs, true),
              new WatchItem(MP.LogWebThread, WebThreadTimeout, MP.LogProcess.TraceWeb, ProgLog.LogThread.WebLogs, true),
@@ -233,6 +233,8 @@ namespace Quaroza
                     break;
 
                 case ProgLog.LogThread.WebIVR:
+                    MP.WebIVRThread = new Thread(MP.WebVoiceProcess.StatusLoop);
+                    UpdateThread = MP.WebIVRThread;
                     break;
 
                 case ProgLog.LogThread.IVR:
@@ -248,6 +250,11 @@ namespace Quaroza
                 case ProgLog.LogThread.WebLogs:
                     MP.LogWebThread = new Thread(MP.LogProcess.WebPageLoop);
                     UpdateThread = MP.LogWebThread;
+                    break;
+
+                case ProgLog.LogThread.ServiceRecords:
+                    MP.ServiceThread = new Thread(MP.ServiceProcess.StatusLoop);
+                    UpdateThread = MP.ServiceThread;
                     break;
 
                 case ProgLog.LogThread.FirebaseDB:

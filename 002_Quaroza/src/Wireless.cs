@@ -902,7 +902,7 @@ namespace Quaroza
             ms.Write(header, 0, header.Length);
             ms.Write(data, 0, data.Length);
 
-            MyRadio.SendPacket(new API_TX(TargetId, 0xFF00, ms.ToArray()));
+            MyRadio.SendPacket(new API_TX(TargetId, (ushort)0xFF00, ms.ToArray()));
             ms.Dispose();
 
             Thread.Sleep(50);
