@@ -4,6 +4,8 @@ using DevExpress.XtraEditors;
 using Infralution.Licensing;
 using License_Info;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Quaroza.Tests")]
+
 namespace Quaroza
 {
     static class Program
