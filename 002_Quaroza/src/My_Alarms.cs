@@ -195,6 +195,7 @@ namespace Quaroza
                     Trace.Trace = "CheckAbort";
                     if (abort)
                     {
+                        Playlow(false); // a sound still looping would keep the process from ending
                         break; // to exit the alarm thread.
                     }
 
