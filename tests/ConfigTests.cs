@@ -11,12 +11,10 @@ namespace Quaroza.Tests
     public class ConfigTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "qz-config-" + Guid.NewGuid().ToString("N"));
-        private readonly string port = AwConfig.Radio.Port1name;
-        private readonly Color period = AwConfig.View.Period2;
-        private readonly int[] cal = (int[])AwConfig.Alarm.CAL.Clone();
 
         public ConfigTests()
         {
+            ProgramHost.NewMachine();
             Directory.CreateDirectory(folder);
             dbConfig.dbFileName = Path.Combine(folder, "Quaroza.db");
             dbConfig.dbFileNameBackup = Path.Combine(folder, "QuarozaBackup.db");
@@ -24,9 +22,6 @@ namespace Quaroza.Tests
 
         public void Dispose()
         {
-            AwConfig.Radio.Port1name = port;
-            AwConfig.View.Period2 = period;
-            AwConfig.Alarm.CAL = cal;
             Directory.Delete(folder, true);
         }
 

@@ -23,9 +23,27 @@ namespace Quaroza.Tests
         public readonly List<string> Dialogs = new List<string>();
         private readonly Thread ui;
 
-        /// <summary>Empties the data folder, as on a machine where the program never ran.</summary>
+        /// <summary>The settings as the program starts with them, before any test changed one.</summary>
+        private static readonly Dictionary<System.Reflection.FieldInfo, object> Defaults = Settings(typeof(AwConfig)).ToDictionary(f => f, f => Copy(f.GetValue(null)));
+
+        private static IEnumerable<System.Reflection.FieldInfo> Settings(Type group)
+        {
+            const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            return group.GetFields(all).Where(f => !f.IsLiteral && !f.IsInitOnly).Concat(group.GetNestedTypes(all).SelectMany(Settings));
+        }
+
+        private static object Copy(object value)
+        {
+            return value is Array array ? array.Clone() : value;
+        }
+
+        /// <summary>
+        /// Empties the data folder, as on a machine where the program never ran, and gives the
+        /// settings their starting values again.
+        /// </summary>
         public static void NewMachine()
         {
+            foreach (var setting in Defaults) setting.Key.SetValue(null, Copy(setting.Value));
             Directory.CreateDirectory(DataFolder);
             foreach (string folder in Directory.GetDirectories(DataFolder)) Directory.Delete(folder, true);
             foreach (string file in Directory.GetFiles(DataFolder)) File.Delete(file);

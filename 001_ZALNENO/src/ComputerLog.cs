@@ -775,6 +775,27 @@ namespace ZALNENO
 					return ((byte)((*(UInt16 *)((nint)Ptr + 26)) >> (4*4-1)) & 1) != 0;
 				}
 			}
+
+			// The graph grid shows these two columns, as in the Norvizo and Amps interfaces.
+			unsafe 
+			public string Date
+			{
+				get {
+					if ((*(int *)((nint)Ptr + 44) & 2) != 0)
+						return UTLS.UtcTimeConversion( *(DATETIME *)Ptr ).ToShortDateString();
+					return UTLS.TimeConversion( *(DATETIME *)Ptr ).ToShortDateString();
+				}
+			}
+
+			unsafe 
+			public string Time
+			{
+				get {
+					if ((*(int *)((nint)Ptr + 44) & 2) != 0)
+						return UTLS.UtcTimeConversion( *(DATETIME *)Ptr ).ToShortTimeString();
+					return UTLS.TimeConversion( *(DATETIME *)Ptr ).ToShortTimeString();
+				}
+			}
 		}//End class Interface
 		
 		/// <summary>

@@ -779,6 +779,7 @@ namespace ZALNENO
             // UInt32.MaxValue instead of wrapping around to a small block.
             UInt32 si = (UInt32)TotalPonds <= 10034970u ? (UInt32)TotalPonds * 428 : UInt32.MaxValue;
             MyPondConfig = (_PondConfig*)Marshal.AllocHGlobal((IntPtr)(long)si);
+            for (long b = 0; b < si; b++) ((byte*)MyPondConfig)[b] = 0; // a new install saves unset fields (aerators 7-12): no heap leftovers
             // A TotalPonds of zero gives an empty array, and the loop below is skipped.
             Pond = new PondConfig._Access[TotalPonds - 1 + 1];
             TotalLength = TotalPonds;

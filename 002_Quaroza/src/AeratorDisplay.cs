@@ -15,6 +15,7 @@ namespace Quaroza
         public AeratorDisplay()
         {
             TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 1, RowCount = 12 };
+            table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             for (int i = 0; i < 6; i++)
             {
                 table.RowStyles.Add(new RowStyle(SizeType.AutoSize));

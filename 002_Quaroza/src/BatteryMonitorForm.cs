@@ -41,7 +41,15 @@ namespace Quaroza
 
         private void ShowPower()
         {
-            PowerStatus status = SystemInformation.PowerStatus;
+            PowerStatus status;
+            try { status = SystemInformation.PowerStatus; }
+            catch (NotImplementedException)
+            {
+                // Mono reports no power state on X11.
+                powerLine.Text = charge.Text = remaining.Text = "Unknown";
+                refresh.Stop();
+                return;
+            }
             powerLine.Text = status.PowerLineStatus.ToString();
             int percent = (int)(status.BatteryLifePercent * 100);
             level.Value = Math.Max(0, Math.Min(100, percent));

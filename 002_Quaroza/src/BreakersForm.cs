@@ -88,6 +88,9 @@ namespace Quaroza
             }
             breakers = shown.ToArray();
             records = trips.ToArray();
+            // An empty last row takes the spare height, so the last breaker keeps its 38 pixels.
+            table.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            table.RowCount = table.RowStyles.Count;
             table.ResumeLayout();
         }
 

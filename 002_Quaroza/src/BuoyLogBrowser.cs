@@ -97,6 +97,9 @@ namespace Quaroza
             {
                 status.Text += "No calibration history.";
             }
+            // A chart without its log would draw empty buffers: hide it.
+            testChart.Visible = !status.Text.Contains("No test log");
+            calChart.Visible = !status.Text.Contains("No calibration");
             testChart.Invalidate();
             calChart.Invalidate();
         }

@@ -730,7 +730,7 @@ namespace Quaroza
                             {
                                 // The chart image is looked up by the pond's built file name. If
                                 // it cannot be loaded, the graph is turned off for that pond only.
-                                PondIcon[i].GraphImage = new Bitmap(WebPicturePath + PondFileNameBuilder.BuildName(PondConfig.Pond[i].Name) + ".png");
+                                PondIcon[i].GraphImage = new Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(WebPicturePath + PondFileNameBuilder.BuildName(PondConfig.Pond[i].Name) + ".png"))); // libgdiplus would take the '\' path literally
                                 PondIcon[i].ViewGraph = true;
                                 PondIcon[i].Renew();
                             }
@@ -1111,6 +1111,7 @@ namespace Quaroza
                         AwConfig.DbVersion.version = "1.00";  //must be there or db won't be written back
                         dbConfig.Save();  //must save after setting, otherwise we won't know this is a new config
                         PrintStatus("Configuration imported");
+                        LoadConfigValues();
                         return;
                     }
                     else

@@ -406,7 +406,8 @@ namespace Quaroza
       // The parent directory of LogPaths is created first, so explorer gets an existing location.
       if (!Directory.Exists(Path.GetDirectoryName(LogPaths)))
         Directory.CreateDirectory(Path.GetDirectoryName(LogPaths));
-      Process.Start("explorer.exe", LogPaths);
+      try { Process.Start("explorer.exe", LogPaths); }
+      catch (System.ComponentModel.Win32Exception) { XtraMessageBox.Show("Log folder: " + LogPaths); } // no explorer (Mono)
     }
 
     private void barCheckLogRadio_CheckedChanged(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

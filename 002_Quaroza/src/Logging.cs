@@ -591,7 +591,7 @@ namespace Quaroza
             try
             {
                 ChartPix.DrawChart(ChartGraph, System.Drawing.Color.FromArgb(224, 224, 224), new Rectangle(new Point(0, 0), ChartBitmap.Size), 0, ChartHours * 4, false, 1.0f);
-                ChartBitmap.Save(SavePath + "Web\\" + PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                using (FileStream png = File.Create(SavePath + "Web\\" + PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + ".png")) ChartBitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png); // a stream: libgdiplus would take the '\' path literally
                 // 24 × 32 = 768 slots, which at 96 a day is the last 8 days in chart order.
                 File.WriteAllBytes(SavePath + "Web\\" + PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + ".dat", ChartPix.LocalLog.ArrayFromLogOrd(24*32));
                 
@@ -640,7 +640,7 @@ namespace Quaroza
             Bitmap ChartBitmap = new Bitmap(500, 380);
             Graphics ChartGraph = Graphics.FromImage(ChartBitmap);
             CalChartPix.DrawChart(ChartGraph, System.Drawing.Color.FromArgb(224, 224, 224), new Rectangle(new Point(0, 0), ChartBitmap.Size),  false);
-            ChartBitmap.Save(BuoyLogPath + Logging.PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) +"_CalHistory" + Buoy.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
+            using (FileStream png = File.Create(BuoyLogPath + Logging.PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) +"_CalHistory" + Buoy.ToString() + ".png")) ChartBitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png); // a stream: libgdiplus would take the '\' path literally
             ChartBitmap.Dispose();
             ChartGraph.Dispose();
         }
@@ -677,7 +677,7 @@ namespace Quaroza
             Bitmap ChartBitmap = new Bitmap(500, 380);
             Graphics ChartGraph = Graphics.FromImage(ChartBitmap);
             BuoyChartPix.DrawChart(ChartGraph, System.Drawing.Color.FromArgb(224, 224, 224), new Rectangle(new Point(0, 0), ChartBitmap.Size), false);
-            ChartBitmap.Save(BuoyLogPath + Logging.PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + "_Buoy" + Buoy.ToString() + "_" + Hour.ToString() + ".png", System.Drawing.Imaging.ImageFormat.Png);
+            using (FileStream png = File.Create(BuoyLogPath + Logging.PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + "_Buoy" + Buoy.ToString() + "_" + Hour.ToString() + ".png")) ChartBitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png); // a stream: libgdiplus would take the '\' path literally
             ChartBitmap.Dispose();
             ChartGraph.Dispose();
         }
@@ -1037,6 +1037,7 @@ namespace Quaroza
             html.Replace("HtmlBodyHere", ThePondHtml.ToString());
             try
             {
+                Directory.CreateDirectory(BuoyLogPath); // on a new machine the chart pass below makes it only after this
                 System.IO.File.WriteAllText(BuoyLogPath + "BuoyInfo.html", html.ToString());
             }
             catch
@@ -1217,7 +1218,7 @@ namespace Quaroza
                 ChartPix.DrawChart(ChartGraph, System.Drawing.Color.FromArgb(224, 224, 224), new Rectangle(new Point(0, 0), ChartBitmap.Size), 0, MyChartHours * 3, false, 1.0f);
                 try
                 {
-                    ChartBitmap.Save(SavePath + "Web\\" + PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                    using (FileStream png = File.Create(SavePath + "Web\\" + PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + ".png")) ChartBitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png); // a stream: libgdiplus would take the '\' path literally
                     // 576 slots at 72 a day is 8 days.
                     File.WriteAllBytes(SavePath + "Web\\" + PondFileNameBuilder.BuildName(MP.PondConfig.Pond[pond].Name) + ".dat", ChartPix.LocalLog.ArrayFromLogOrd(576));
                }
@@ -1556,7 +1557,7 @@ namespace Quaroza
             builder.Append("</CommStatus>\n");
             builder.Append("\t<Power>\n");
             builder.Append("\t\t<State>");
-            PowerStatus status = SystemInformation.PowerStatus;
+            PowerStatus status = NativeMethods.GetPowerStatus();
             switch (status.PowerLineStatus)
             {
                 case PowerLineStatus.Online:

@@ -35,6 +35,20 @@ namespace Quaroza
         }
         public static uint SetThreadExecutionState(EXECUTION_STATE esFlags) { return SetThreadExecutionState((uint)esFlags); }
         public static uint SetThreadExecutionState(ES esFlags) { return SetThreadExecutionState((uint)esFlags); }
+
+        /// <summary>
+        /// The computer's power state. Mono's X11 driver has none and throws; there the state is
+        /// Unknown, with no battery (its own internal constructor).
+        /// </summary>
+        public static System.Windows.Forms.PowerStatus GetPowerStatus()
+        {
+            try { return System.Windows.Forms.SystemInformation.PowerStatus; }
+            catch (NotImplementedException)
+            {
+                return (System.Windows.Forms.PowerStatus)Activator.CreateInstance(typeof(System.Windows.Forms.PowerStatus), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
+                    new object[] { System.Windows.Forms.BatteryChargeStatus.NoSystemBattery, -1, 1f, -1, System.Windows.Forms.PowerLineStatus.Unknown }, null);
+            }
+        }
     }
 }
 

@@ -89,7 +89,6 @@ namespace Quaroza
             number.DecimalPlaces = decimals;
             number.Increment = decimals == 0 ? 1m : (decimal)Math.Pow(0.1, decimals);
             number.Width = 90;
-            number.TextAlign = HorizontalAlignment.Right;
             return number;
         }
 

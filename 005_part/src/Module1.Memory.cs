@@ -9,7 +9,13 @@ namespace ZALNENO
     /// </summary>
     internal static unsafe class Module1
     {
-        public static void* @new(uint size) { return Marshal.AllocHGlobal((int)size).ToPointer(); }
+        public static void* @new(uint size)
+        {
+            // Zeroed, so records never written (log slots, unset fields) read as zero, not heap leftovers.
+            byte* block = (byte*)Marshal.AllocHGlobal((int)size).ToPointer();
+            for (uint i = 0; i < size; i++) block[i] = 0;
+            return block;
+        }
         public static void delete(void* block) { Marshal.FreeHGlobal((IntPtr)block); }
         public static void* new_(uint size) { return @new(size); }
         public static void Do_Delete(void* block) { delete(block); }

@@ -427,6 +427,8 @@ namespace DevExpress.XtraEditors
         {
             DevExpress.XtraBars.PopupMenu menu = DropDownControl as DevExpress.XtraBars.PopupMenu;
             if (menu != null) menu.ShowPopup(PointToScreen(new Point(0, Height)));
+            DevExpress.XtraBars.PopupControlContainer container = DropDownControl as DevExpress.XtraBars.PopupControlContainer;
+            if (container != null) container.ShowPopup(PointToScreen(new Point(0, Height)));
         }
 
         protected override void OnMouseUp(MouseEventArgs e)

@@ -1,6 +1,6 @@
 // A stand-in for the radio modem and the controllers, a device. It sits on the far end of a socat
 // pty pair and plays the modem (16-bit-address API frames) and one or more controllers behind it:
-// status polls, Vdata, settings reads and writes, mode sets and time sets.
+// status polls (2620 "StaE" and 2630 "ST"), Vdata, settings reads and writes, mode sets and time sets.
 //
 //   socat pty,raw,echo=0,link=/tmp/quaroza-radio pty,raw,echo=0,link=/tmp/quaroza-device &
 //   mono device.exe /tmp/quaroza-device ABC:7.5:21.0 ABD:6.2:20.5
@@ -28,19 +28,21 @@ namespace Device
         public double Temp;
         public ulong Alarms;
         public ulong Alerts;
-        public int Aerators = 4;
         public TimeSpan ClockOffset = TimeSpan.Zero;
         public byte UtcDst;
-        public int Mode = -1;
-        public int ModeValue;
+        public readonly Dictionary<int, int> Modes = new Dictionary<int, int>();
+        public readonly List<string> Events = new List<string>();
+        public int EventReader;
         public readonly Dictionary<CMD.cmd, byte[]> Store = new Dictionary<CMD.cmd, byte[]>();
     }
 
     static class Program
     {
         const string Base40 = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ[\\]^";
-        // Below 2116 polls stay on the ExtStatus path; below 2015 the app fetches no buoy logs.
-        const ushort Version = 2010;
+        // Below 2116 polls stay on the ExtStatus path; from 2102 set points carry no tractor timings.
+        const ushort Version = 2110;
+        // Aerators 1-4 of each controller are attached to buoy 1.
+        const int Aerators = 4;
         // Sent as the RSSI byte; the app shows it as -60 dBm.
         const byte Rssi = 0x3C;
 
@@ -50,19 +52,23 @@ namespace Device
 
         /// <summary>
         /// The settings each controller keeps, with a maker for the stored default: a zeroed block
-        /// sealed with the library's own checksum (SetCRC).
+        /// (set points: the aerators on buoy 1; day mixers: DO set point 6.0) sealed with the
+        /// library's own checksum (SetCRC).
         /// </summary>
         static readonly Dictionary<CMD.cmd, Func<byte[]>> Settings = new Dictionary<CMD.cmd, Func<byte[]>>
         {
-            { CMD.cmd.Points, () => { var s = new SetPoints(new byte[SetPoints.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
+            { CMD.cmd.Points, () => { var s = new SetPoints(new byte[SetPoints.SizeOf()], 0); for (int i = 0; i < Aerators; i++) s.Aerator[i].Buoy1 = true; s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.Times, () => { var s = new Timers(new byte[Timers.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.Mode, () => { var s = new MainSettings(new byte[MainSettings.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.Localsets, () => { var s = new PicSettings(new byte[PicSettings.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
-            { CMD.cmd.SetPoint2630, () => { var s = new SetPoints2630(new byte[SetPoints2630.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
-            { CMD.cmd.SolarStruct, () => { var s = new SolarMixers(new byte[SolarMixers.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
+            { CMD.cmd.SetPoint2630, () => { var s = new SetPoints2630(new byte[SetPoints2630.SizeOf()], 0); for (int i = 0; i < Aerators; i++) s.Aerator[i].Buoy1 = true; s.SetCRC(); return s.ArrayFromStruct(); } },
+            { CMD.cmd.SolarStruct, () => { var s = new SolarMixers(new byte[SolarMixers.SizeOf()], 0); for (int i = 0; i < 3; i++) s.Mixer[i].SetPoint = 60; s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.SmartAeration, () => { var s = new SmartAeration(new byte[SmartAeration.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.SystemConf, () => { var s = new SysConf2630(new byte[SysConf2630.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.AlertConf, () => { var s = new AlertConf2630(new byte[AlertConf2630.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
+            { CMD.cmd.Limits, () => { var s = new Limits(new byte[Limits.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
+            { CMD.cmd.Checked_Breaker, () => new byte[Breaker.SizeOf()] },
+            { CMD.cmd.TempAdjust, () => new byte[TempAdjust.SizeOf()] },
         };
 
         static int Main(string[] args)
@@ -224,8 +230,35 @@ namespace Device
                 byte[] stored;
                 if (sub == CMD.cmd.Exstatus2)
                     return Status(c);
+                if (sub == CMD.cmd.Gen2Status)
+                    return Gen2Status(c);
                 if (sub == CMD.cmd.Vdata)
                     return ReadReply(main, sub, Vdata(c));
+                if (sub == CMD.cmd.Unixtime)
+                    return ReadReply(main, sub, Clock(c));
+                // Temperature calibration: the stored offsets, then the temperatures now measured.
+                if (sub == CMD.cmd.TempAdjust)
+                {
+                    byte[] adjust = (byte[])c.Store[sub].Clone();
+                    for (int buoy = 0; buoy < 2; buoy++)
+                        BitConverter.GetBytes(Temperature(c, buoy)).CopyTo(adjust, 4 + 2 * buoy);
+                    return ReadReply(main, sub, adjust);
+                }
+                if (sub == CMD.cmd.Log)
+                    return DoLog(c, data[5] << 8 | data[6]);
+                if (sub == CMD.cmd.AmpLog)
+                    return DoAmpLog(c, data[5] << 8 | data[6]);
+                if (sub == CMD.cmd.xSysLogLine)
+                    return ReadReply(main, sub, Encoding.ASCII.GetBytes(NextEvent(c, data[5] == 0)));
+                // Radio retry counts: none.
+                if (sub == CMD.cmd.arq)
+                    return ReadReply(main, sub, new byte[ArqInfo.SizeOf()]);
+                // Buoy test and calibration logs go back bare; this controller has logged none.
+                if (sub == CMD.cmd.xBuoyRun || sub == CMD.cmd.CalLog)
+                {
+                    Log(c.Name + ": read " + sub);
+                    return new byte[sub == CMD.cmd.xBuoyRun ? BuoyLog.SizeOf() : CalLog.SizeOf()];
+                }
                 if (c.Store.TryGetValue(sub, out stored))
                 {
                     Log(c.Name + ": read " + sub);
@@ -238,9 +271,8 @@ namespace Device
             {
                 if (sub == CMD.cmd.Test)
                 {
-                    c.Mode = data[5];
-                    c.ModeValue = data[6];
-                    Log(c.Name + ": mode " + c.Mode + " set to " + c.ModeValue);
+                    c.Modes[data[5]] = data[6];
+                    Event(c, "mode " + data[5] + " set to " + data[6]);
                 }
                 else if (sub == CMD.cmd.Unixtime)
                 {
@@ -255,7 +287,7 @@ namespace Device
                 else
                 {
                     c.Store[sub] = payload;
-                    Log(c.Name + ": stored " + sub + " (" + payload.Length + " bytes)");
+                    Event(c, "stored " + sub + " (" + payload.Length + " bytes)");
                 }
                 return new byte[] { (byte)sub, (byte)'a', (byte)'e', (byte)'w', (byte)'r', (byte)'a', (byte)'c', (byte)'k' };
             }
@@ -288,8 +320,84 @@ namespace Device
             if (when != DateTime.MinValue)
                 c.ClockOffset = when - DateTime.UtcNow;
             c.UtcDst = (byte)(payload[4] & 15);
-            Log(c.Name + ": clock set to " + when.ToString("yyyy-MM-dd HH:mm:ss") + " UTC, zone byte " + c.UtcDst);
+            Event(c, "clock set to " + when.ToString("yyyy-MM-dd HH:mm:ss") + " UTC, zone byte " + c.UtcDst);
             return true;
+        }
+
+        /// <summary>The controller clock (UTC) as a GmtTimeSet: packed time, then the zone byte.</summary>
+        static unsafe byte[] Clock(Controller c)
+        {
+            var t = new byte[GmtTimeSet.SizeOf()];
+            fixed (byte* p = t)
+                UTLS.TimeConversion(DateTime.UtcNow + c.ClockOffset, (DATETIME*)p);
+            t[4] = c.UtcDst;
+            return t;
+        }
+
+        /// <summary>
+        /// One block of the DO log: 16 records of 12 bytes from record number first on, record 0
+        /// being the latest quarter hour (UTC) and each next one 15 minutes older. A record is the
+        /// packed time, then aerators 1-4 running (bits 0-11), buoy 1 DO and temperature in tenths
+        /// (bits 12-20, 21-29), then buoy 2 DO and temperature (bits 0-8, 9-17), along a daily swing.
+        /// </summary>
+        static unsafe byte[] DoLog(Controller c, int first)
+        {
+            var log = new byte[ZALNENO.Log.SizeOf()];
+            DateTime now = DateTime.UtcNow + c.ClockOffset;
+            DateTime latest = now.Date.AddMinutes(15 * Math.Floor(now.TimeOfDay.TotalMinutes / 15));
+            for (int i = 0; i < log.Length / 12; i++)
+            {
+                DateTime when = latest.AddMinutes(-15 * (first + i));
+                double day = Math.Sin(2 * Math.PI * (when.TimeOfDay.TotalHours - 9) / 24);
+                int dO = (int)Math.Max(0, Math.Round((c.DO + 1.5 * day) * 10)) & 0x1FF;
+                int temp = (int)Math.Max(0, Math.Round((c.Temp + 0.8 * day) * 10)) & 0x1FF;
+                fixed (byte* p = &log[12 * i])
+                    UTLS.TimeConversion(when, (DATETIME*)p);
+                BitConverter.GetBytes((1 << Aerators) - 1 | dO << 12 | temp << 21).CopyTo(log, 12 * i + 4);
+                BitConverter.GetBytes(dO | temp << 9).CopyTo(log, 12 * i + 8);
+            }
+            Log(c.Name + ": read Log from record " + first);
+            return log;
+        }
+
+        /// <summary>
+        /// One block of the amps log: 12 records of 20 bytes from record number first on, record 0
+        /// being the latest quarter hour (UTC) and each next one 15 minutes older. A record is the
+        /// packed time, the whole amperes of aerators 1-12, then buoy test and calibration pump
+        /// amps (none).
+        /// </summary>
+        static unsafe byte[] DoAmpLog(Controller c, int first)
+        {
+            var log = new byte[ZALNENO.AmpLog.SizeOf()];
+            DateTime now = DateTime.UtcNow + c.ClockOffset;
+            DateTime latest = now.Date.AddMinutes(15 * Math.Floor(now.TimeOfDay.TotalMinutes / 15));
+            for (int i = 0; i < log.Length / 20; i++)
+            {
+                fixed (byte* p = &log[20 * i])
+                    UTLS.TimeConversion(latest.AddMinutes(-15 * (first + i)), (DATETIME*)p);
+                for (int a = 0; a < Aerators; a++)
+                    log[20 * i + 4 + a] = (byte)(Amps(a) / 10);
+            }
+            Log(c.Name + ": read AmpLog from record " + first);
+            return log;
+        }
+
+        /// <summary>Keeps a line of the controller's system log (writes, mode and clock sets).</summary>
+        static void Event(Controller c, string text)
+        {
+            c.Events.Add((DateTime.UtcNow + c.ClockOffset).ToString("yyyy-MM-dd HH:mm:ss") + " " + text);
+            Log(c.Name + ": " + text);
+        }
+
+        /// <summary>
+        /// System log lines, newest first: a reading from the start gives the newest line, each
+        /// next one the line before; past the oldest the line is empty.
+        /// </summary>
+        static string NextEvent(Controller c, bool fromStart)
+        {
+            c.EventReader = fromStart ? c.Events.Count - 1 : c.EventReader - 1;
+            Log(c.Name + ": read system log line " + c.EventReader);
+            return c.EventReader >= 0 && c.EventReader < c.Events.Count ? c.Events[c.EventReader] : "";
         }
 
         /// <summary>A slow swing of the given size and period, zero at start.</summary>
@@ -297,6 +405,15 @@ namespace Device
         {
             double t = (DateTime.UtcNow - Started).TotalSeconds;
             return amplitude * (Math.Sin(2 * Math.PI * t / periodSeconds + phase) - Math.Sin(phase));
+        }
+
+        /// <summary>
+        /// Water temperature of a buoy in tenths of a degree C, with the calibration offset the
+        /// TempAdjust block holds (signed words at 0 and 2) applied.
+        /// </summary>
+        static short Temperature(Controller c, int buoy)
+        {
+            return (short)(Math.Round((c.Temp + Drift(0.2, 1800, buoy)) * 10) + BitConverter.ToInt16(c.Store[CMD.cmd.TempAdjust], 2 * buoy));
         }
 
         /// <summary>Aerator current in tenths of an ampere.</summary>
@@ -319,21 +436,79 @@ namespace Device
             for (int buoy = 0; buoy < 2; buoy++)
             {
                 ushort dO = (ushort)Math.Max(0, Math.Round((c.DO + Drift(0.3, 600 + 300 * buoy, 0)) * 10));
-                short temp = (short)Math.Round((c.Temp + Drift(0.2, 1800, buoy)) * 10);
+                short temp = Temperature(c, buoy);
                 BitConverter.GetBytes(dO).CopyTo(s, 24 + 2 * buoy);
                 BitConverter.GetBytes(temp).CopyTo(s, 28 + 2 * buoy);
                 BitConverter.GetBytes(dO).CopyTo(s, 78 + 2 * buoy);
             }
             BitConverter.GetBytes(Version).CopyTo(s, 32);
-            for (int i = 0; i < c.Aerators; i++)
+            for (int i = 0; i < Aerators; i++)
             {
                 int word = (Amps(i) & 1023) | (int)AttachStates.Buoy1 << 10 | 1 << 14;
                 BitConverter.GetBytes((ushort)word).CopyTo(s, 34 + 2 * i);
             }
             s[75] = c.UtcDst;
+            s[76] = ModeFlags(c);
             fixed (byte* clock = &s[88])
                 UTLS.TimeConversion(DateTime.UtcNow + c.ClockOffset, (DATETIME*)clock);
             Log(c.Name + ": status DO " + BitConverter.ToUInt16(s, 24) / 10.0 + " temp " + BitConverter.ToInt16(s, 28) / 10.0);
+            return s;
+        }
+
+        /// <summary>
+        /// Mode flags of the extended status from the mode sets: bit 0 service (77), bit 1 seine
+        /// (83), bit 2 buoy 1 off (66), bit 3 buoy 2 off (98).
+        /// </summary>
+        static byte ModeFlags(Controller c)
+        {
+            int[] modes = { 77, 83, 66, 98 };
+            int flags = 0;
+            for (int bit = 0; bit < modes.Length; bit++)
+                if (c.Modes.ContainsKey(modes[bit]) && c.Modes[modes[bit]] != 0)
+                    flags |= 1 << bit;
+            return (byte)flags;
+        }
+
+        /// <summary>The 2630 settings in the order of Gen2Status.SENT_TYPES, with their CRC pair.</summary>
+        static readonly KeyValuePair<CMD.cmd, Func<byte[], ushort[]>>[] Gen2Settings =
+        {
+            new KeyValuePair<CMD.cmd, Func<byte[], ushort[]>>(CMD.cmd.SetPoint2630, b => { var s = new SetPoints2630(b, 0); return new[] { s.crc(), s.crc_rev() }; }),
+            new KeyValuePair<CMD.cmd, Func<byte[], ushort[]>>(CMD.cmd.Times, b => { var s = new Timers(b, 0); return new[] { s.crc(), s.crc_rev() }; }),
+            new KeyValuePair<CMD.cmd, Func<byte[], ushort[]>>(CMD.cmd.SolarStruct, b => { var s = new SolarMixers(b, 0); return new[] { s.crc(), s.crc_rev() }; }),
+            new KeyValuePair<CMD.cmd, Func<byte[], ushort[]>>(CMD.cmd.SmartAeration, b => { var s = new SmartAeration(b, 0); return new[] { s.crc(), s.crc_rev() }; }),
+            new KeyValuePair<CMD.cmd, Func<byte[], ushort[]>>(CMD.cmd.SystemConf, b => { var s = new SysConf2630(b, 0); return new[] { s.crc(), s.crc_rev() }; }),
+            new KeyValuePair<CMD.cmd, Func<byte[], ushort[]>>(CMD.cmd.AlertConf, b => { var s = new AlertConf2630(b, 0); return new[] { s.crc(), s.crc_rev() }; }),
+        };
+        static int Gen2Index;
+
+        /// <summary>
+        /// The 92-byte 2630 "ST" status: version 10230 at 2, clock at 4, alarms, alerts, DO,
+        /// temperature, aerators, buoys and dampened DO as in "StaE" but at 8, 16, 24, 28, 32, 56
+        /// and 68, zone at 77, mode code at 78 (1 service, 2 seine; bits 3-4 buoy 1/2 off), then
+        /// the CRC pair of one setting (index at 83, turning at each poll) and the checksum at 90.
+        /// </summary>
+        static unsafe byte[] Gen2Status(Controller c)
+        {
+            byte[] e = Status(c);
+            var s = new byte[92];
+            s[0] = (byte)'S';
+            s[1] = (byte)'T';
+            BitConverter.GetBytes((ushort)10230).CopyTo(s, 2);
+            Array.Copy(e, 88, s, 4, 4);
+            Array.Copy(e, 8, s, 8, 24);
+            Array.Copy(e, 34, s, 0x20, 36);
+            Array.Copy(e, 78, s, 0x44, 4);
+            s[0x4d] = c.UtcDst;
+            byte flags = ModeFlags(c);
+            s[0x4e] = (byte)(((flags & 1) != 0 ? 1 : (flags & 2) != 0 ? 2 : 0) | flags << 1 & 0x18);
+            int index = Gen2Index++ % Gen2Settings.Length;
+            ushort[] crc = Gen2Settings[index].Value(c.Store[Gen2Settings[index].Key]);
+            s[0x53] = (byte)index;
+            BitConverter.GetBytes(crc[0]).CopyTo(s, 0x54);
+            BitConverter.GetBytes(crc[1]).CopyTo(s, 0x56);
+            s[0x58] = Rssi;
+            fixed (byte* p = s)
+                BitConverter.GetBytes(UTLS.ComputeChecksum((sbyte*)p, 90)).CopyTo(s, 90);
             return s;
         }
 
@@ -341,7 +516,7 @@ namespace Device
         static byte[] Vdata(Controller c)
         {
             var v = new byte[ZALNENO.Vdata.SizeOf()];
-            for (int i = 0; i < c.Aerators; i++)
+            for (int i = 0; i < Aerators; i++)
             {
                 BitConverter.GetBytes((ushort)Amps(i)).CopyTo(v, 2 + 2 * i);
                 BitConverter.GetBytes((ushort)Amps(i)).CopyTo(v, 36 + 2 * i);
