@@ -2213,12 +2213,12 @@ namespace Quaroza
 
         private int BatteryLevel()
         {
-            return (int)(SystemInformation.PowerStatus.BatteryLifePercent * 100); 
+            return (int)(NativeMethods.GetPowerStatus().BatteryLifePercent * 100); 
         }
 
         private bool PluggedIn()
         {
-            switch(SystemInformation.PowerStatus.PowerLineStatus)
+            switch(NativeMethods.GetPowerStatus().PowerLineStatus)
             {
                 case PowerLineStatus.Online: return true;
                 case PowerLineStatus.Offline: return false;

@@ -450,7 +450,7 @@ namespace Quaroza
                 try {
                     // If either port field is not a valid number, both ports are reset together to
                     // 587 (SMTP) and 110 (incoming).
-                    AwConfig.Email.Port = Convert.ToInt32(this.txtPort.Text);
+                    AwConfig.Email.Port = Convert.ToInt32(this.textPort.Text);
                     AwConfig.Email.InPort = Convert.ToInt32(this.InPort.Text);
                 }
                 catch {
@@ -482,7 +482,7 @@ namespace Quaroza
                 this.txtEmailNN2.Text = AwConfig.Email.NickName[1];
                 this.txtEmailNN3.Text = AwConfig.Email.NickName[2];
                 this.txtEmailNN4.Text = AwConfig.Email.NickName[3];
-                this.txtPort.Text = AwConfig.Email.Port.ToString();
+                this.textPort.Text = AwConfig.Email.Port.ToString();
                 this.InPort.Text = AwConfig.Email.InPort.ToString();
                 switch (AwConfig.Email.Security) {
                     case AwConfig.Email.SecurityTypes.None:

@@ -1663,14 +1663,14 @@ namespace Quaroza
         {
             // BatteryLifePercent is a fraction from 0 to 1. For example, 0.35 becomes 35, which is
             // compared with BatteryAlarmLevel.
-            return (int)(System.Windows.Forms.SystemInformation.PowerStatus.BatteryLifePercent * 100);
+            return (int)(NativeMethods.GetPowerStatus().BatteryLifePercent * 100);
         }
 
         private bool PluggedIn()
         {
             // Only Online counts as plugged in. An unknown line status is treated like running on
             // battery.
-            switch (SystemInformation.PowerStatus.PowerLineStatus)
+            switch (NativeMethods.GetPowerStatus().PowerLineStatus)
             {
                 case System.Windows.Forms.PowerLineStatus.Online:
                     

@@ -123,6 +123,13 @@ namespace MQTTnet.Client.Options
         /// <summary>Without a port, 1883 is used, or 8883 with TLS.</summary>
         public MqttClientOptionsBuilder WithTcpServer(string server, int? port = null)
         {
+            // The program passes the rest of its broker URL, which may end in ":port".
+            int colon = server.LastIndexOf(':');
+            if (port == null && colon > 0 && int.TryParse(server.Substring(colon + 1), out int p))
+            {
+                server = server.Substring(0, colon);
+                port = p;
+            }
             _options.Server = server;
             _options.Port = port;
             _options.WebSocketUri = null;

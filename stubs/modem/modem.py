@@ -22,7 +22,7 @@ PROFILES = {"agere": ("Agere Systems SV92P Voice Modem", "Agere SV92P"),
             "mt9234": ("Multi-Tech Systems MT9234ZBA", "MT9234ZBA-USB"),
             "mt5656": ("Multi-Tech Systems MT5656ZDX", "MT5656ZDX")}
 p.add_argument("--profile", choices=sorted(PROFILES), default="agere", help="which modem it says it is")
-p.add_argument("--rings", type=int, default=2, help="ringbacks before the callee answers")
+p.add_argument("--rings", type=int, default=1, help="ringbacks before the callee answers")
 p.add_argument("--ring-gap", type=float, default=2.0, help="seconds between ringbacks / RINGs")
 p.add_argument("--answer", choices=["yes", "busy", "none"], default="yes", help="what the callee does")
 p.add_argument("--keys", default="", help="keys pressed in the 1st, 2nd, ... audio played after answering, comma-separated "
