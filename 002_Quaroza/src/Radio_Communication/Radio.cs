@@ -379,7 +379,7 @@ namespace Quaroza.Radio_Communication
                 Uart.DataBits = 8;
                 Uart.Parity = Parity.None;
                 Uart.StopBits = StopBits.One;
-                Uart.ParityReplace = 0xFF;
+                try { Uart.ParityReplace = 0xFF; } catch (NotImplementedException) { } // not in Mono; no parity anyway
                 Uart.Encoding = Encoding.GetEncoding(28591);
                 Uart.DataReceived += Uart_DataReceived;
                 Uart.WriteTimeout = 5000;
@@ -407,7 +407,7 @@ namespace Quaroza.Radio_Communication
                 Uart2.DataBits = 8;
                 Uart2.Parity = Parity.None;
                 Uart2.StopBits = StopBits.One;
-                Uart2.ParityReplace = 0xFF;
+                try { Uart2.ParityReplace = 0xFF; } catch (NotImplementedException) { } // not in Mono; no parity anyway
                 Uart2.Encoding = Encoding.GetEncoding(28591);
                 Uart2.DataReceived += Uart_DataReceived;
                 Uart2.WriteTimeout = 5000;
