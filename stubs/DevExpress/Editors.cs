@@ -174,8 +174,15 @@ namespace DevExpress.XtraEditors
             {
                 decimal number = Convert.ToDecimal(value ?? 0m);
                 if (Properties.IsLoading && (number < Minimum || number > Maximum)) pendingValue = number;
-                else Value = Math.Min(Maximum, Math.Max(Minimum, number));
+                else Value = number;
             }
+        }
+
+        /// <summary>A value outside the editor's range is brought to its nearest end.</summary>
+        public new decimal Value
+        {
+            get { return base.Value; }
+            set { base.Value = Math.Min(Maximum, Math.Max(Minimum, value)); }
         }
 
         private void ApplyProperties()
@@ -495,6 +502,13 @@ namespace DevExpress.XtraEditors
         private SortOrder sortOrder = SortOrder.None;
 
         public ListBoxControl() { Items = new ListBoxItemCollection(this); }
+
+        /// <summary>An index past the items selects none.</summary>
+        public new int SelectedIndex
+        {
+            get { return base.SelectedIndex; }
+            set { base.SelectedIndex = value < base.Items.Count ? value : -1; }
+        }
 
         public new ListBoxItemCollection Items { get; private set; }
 
