@@ -77,6 +77,7 @@ namespace Quaroza.Tests
                 }
             });
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
             ui.Start();
             Assert.True(shown.Wait(TimeSpan.FromSeconds(90)), "Home did not come up");
             if (failure != null) throw failure;
@@ -116,6 +117,13 @@ namespace Quaroza.Tests
                     {
                         seen.Add("PreSetup");
                         form.Close();
+                    }
+                    else if (form is Quaroza.Licensing.Registration)
+                    {
+                        // Home checks the licence file again after a minute: there is none, so
+                        // the test ends as a user without a licence would.
+                        seen.Add("Registration");
+                        Click(form, "Cancel");
                     }
                     else if (form.GetType().Name == "MessageBoxForm")
                     {
