@@ -891,21 +891,26 @@ namespace Quaroza
         private void Messaging_High_Test(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             // PlaySync blocks the UI thread until the sound finishes. A missing or unreadable file
-            // makes it throw.
-            new System.Media.SoundPlayer
+            // makes it throw. Under Mono without a sound card it never finishes (the silent device
+            // takes no samples), so the test sound is stopped after 2 s.
+            var player = new System.Media.SoundPlayer
             {
                 SoundLocation = SoundTestHigh
-            }.PlaySync();
+            };
+            System.Threading.Tasks.Task.Delay(2000).ContinueWith(t => player.Stop());
+            player.PlaySync();
         }
         /// <summary>
         /// Handler from Menu - Test the sound config for the low Alarm
         /// </summary>
         private void Messaging_Low_Test(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            new System.Media.SoundPlayer
+            var player = new System.Media.SoundPlayer
             {
                 SoundLocation = SoundTestLow
-            }.PlaySync();
+            };
+            System.Threading.Tasks.Task.Delay(2000).ContinueWith(t => player.Stop());
+            player.PlaySync();
         }
 
         /// <summary>

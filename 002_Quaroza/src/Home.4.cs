@@ -152,7 +152,8 @@ namespace Quaroza
           break;
 
         case "Volume":
-          Process.Start("SndVol.exe");
+          // Windows' volume mixer: where there is none (as under Mono) the click does nothing.
+          try { Process.Start("SndVol.exe"); } catch (System.ComponentModel.Win32Exception) { }
           break;
       }
     }

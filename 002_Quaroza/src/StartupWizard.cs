@@ -118,8 +118,6 @@ namespace Quaroza
             gridView1.Columns["Pond_ID"].Visible = true;
             gridView1.Columns["InService"].Visible = true;
 
-            gridView1.Columns["Norvizo9300"].Visible = true;
-            gridView1.Columns["Amps9300"].Visible = true;
             gridView1.Columns["Aerator1"].Visible = true;
             gridView1.Columns["EA1"].Visible = true;
             gridView1.Columns["Aerator2"].Visible = true;
@@ -154,14 +152,6 @@ namespace Quaroza
             gridView1.Columns["InService"].MinWidth = a;
             gridView1.Columns["InService"].VisibleIndex = 3;
             gridView1.Columns["InService"].Caption = "In service";
-
-            gridView1.Columns["Norvizo9300"].MinWidth = a;
-            gridView1.Columns["Norvizo9300"].VisibleIndex = 4;
-            gridView1.Columns["Norvizo9300"].Caption = "9300";
-
-            gridView1.Columns["Amps9300"].MinWidth = a;
-            gridView1.Columns["Amps9300"].VisibleIndex = 5;
-            gridView1.Columns["Amps9300"].Caption = "9300 Amps";
 
             gridView1.Columns["Aerator1"].MinWidth = a;
             gridView1.Columns["Aerator1"].VisibleIndex = 6;
@@ -347,6 +337,7 @@ namespace Quaroza
             0});
             this.spinEdit1.Size = new System.Drawing.Size(75, 32);
             this.spinEdit1.TabIndex = 1;
+            this.spinEdit1.EditValueChanged += new System.EventHandler(this.spinEdit1_EditValueChanged);
             // 
             // completionWizardPage1
             // 

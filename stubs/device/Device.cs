@@ -1,6 +1,7 @@
 // A stand-in for the radio modem and the controllers, a device. It sits on the far end of a socat
 // pty pair and plays the modem (16-bit-address API frames) and one or more controllers behind it:
-// status polls (2620 "StaE" and 2630 "ST"), Vdata, settings reads and writes, mode sets and time sets.
+// status polls (2620 "StaE" and 2630 "ST"), Vdata, settings reads and writes, mode sets, time sets
+// and the DO, amps, buoy run, calibration and aerator run logs.
 //
 //   socat pty,raw,echo=0,link=/tmp/quaroza-radio pty,raw,echo=0,link=/tmp/quaroza-device &
 //   mono device.exe /tmp/quaroza-device ABC:7.5:21.0 ABD:6.2:20.5
@@ -57,7 +58,7 @@ namespace Device
         /// </summary>
         static readonly Dictionary<CMD.cmd, Func<byte[]>> Settings = new Dictionary<CMD.cmd, Func<byte[]>>
         {
-            { CMD.cmd.Points, () => { var s = new SetPoints(new byte[SetPoints.SizeOf()], 0); for (int i = 0; i < Aerators; i++) s.Aerator[i].Buoy1 = true; s.SetCRC(); return s.ArrayFromStruct(); } },
+            { CMD.cmd.Points, () => { var s = new SetPoints(new byte[SetPoints.SizeOf()], 0); SetPointDefaults(s); s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.Times, () => { var s = new Timers(new byte[Timers.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.Mode, () => { var s = new MainSettings(new byte[MainSettings.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
             { CMD.cmd.Localsets, () => { var s = new PicSettings(new byte[PicSettings.SizeOf()], 0); s.SetCRC(); return s.ArrayFromStruct(); } },
@@ -253,12 +254,14 @@ namespace Device
                 // Radio retry counts: none.
                 if (sub == CMD.cmd.arq)
                     return ReadReply(main, sub, new byte[ArqInfo.SizeOf()]);
-                // Buoy test and calibration logs go back bare; this controller has logged none.
-                if (sub == CMD.cmd.xBuoyRun || sub == CMD.cmd.CalLog)
-                {
-                    Log(c.Name + ": read " + sub);
-                    return new byte[sub == CMD.cmd.xBuoyRun ? BuoyLog.SizeOf() : CalLog.SizeOf()];
-                }
+                // Buoy run logs (buoy 1-2, then 0 calibration / 1 test) and calibration history
+                // blocks go back bare.
+                if (sub == CMD.cmd.xBuoyRun)
+                    return BuoyRun(c, data[6] == 1);
+                if (sub == CMD.cmd.CalLog)
+                    return CalHistory(c, data[5]);
+                if (sub == CMD.cmd.AerRunReasonLog)
+                    return ReadReply(main, sub, AeratorRun(c, data[5] - 1, data[6] == 1));
                 if (c.Store.TryGetValue(sub, out stored))
                 {
                     Log(c.Name + ": read " + sub);
@@ -414,6 +417,87 @@ namespace Device
         static short Temperature(Controller c, int buoy)
         {
             return (short)(Math.Round((c.Temp + Drift(0.2, 1800, buoy)) * 10) + BitConverter.ToInt16(c.Store[CMD.cmd.TempAdjust], 2 * buoy));
+        }
+
+        /// <summary>
+        /// The last buoy run: 64 probe mV words, then 64 pump current words (bit 15 marks the last
+        /// sample). The probe settles towards the water's DO (test) or air saturation (calibration).
+        /// </summary>
+        static byte[] BuoyRun(Controller c, bool test)
+        {
+            var log = new byte[BuoyLog.SizeOf()];
+            double target = test ? c.DO * 600 : 5400;
+            for (int i = 0; i < 64; i++)
+            {
+                int mv = (int)Math.Round(target + (2000 - target) * Math.Exp(-i / 8.0));
+                int amps = (int)Math.Round(60 + 8 * Math.Sin(i / 5.0)) | (i == 63 ? 0x8000 : 0);
+                BitConverter.GetBytes((ushort)mv).CopyTo(log, 2 * i);
+                BitConverter.GetBytes((ushort)amps).CopyTo(log, 128 + 2 * i);
+            }
+            Log(c.Name + ": read BuoyRun " + (test ? "test" : "calibration"));
+            return log;
+        }
+
+        /// <summary>
+        /// One block of 16 daily calibrations (12 bytes: packed time, cal mV, temperature in tenths,
+        /// pressure in hundredths of inHg, solubility), block memLoc / 16 (modulo 4) of 64 days.
+        /// </summary>
+        static unsafe byte[] CalHistory(Controller c, int memLoc)
+        {
+            var log = new byte[CalLog.SizeOf()];
+            for (int i = 0; i < CalLog.BlockSize; i++)
+            {
+                int day = memLoc / CalLog.BlockSize % 4 * CalLog.BlockSize + i;
+                fixed (byte* p = &log[12 * i])
+                    UTLS.TimeConversion(DateTime.UtcNow.Date.AddHours(6).AddDays(-day), (DATETIME*)p);
+                BitConverter.GetBytes((ushort)(5400 - 8 * day + 60 * Math.Sin(day))).CopyTo(log, 12 * i + 4);
+                BitConverter.GetBytes((ushort)Math.Round((c.Temp - 0.05 * day) * 10)).CopyTo(log, 12 * i + 6);
+                BitConverter.GetBytes((ushort)(2992 + 5 * Math.Cos(day))).CopyTo(log, 12 * i + 8);
+                BitConverter.GetBytes((ushort)Math.Round(14.6 * 100 - 2 * c.Temp)).CopyTo(log, 12 * i + 10);
+            }
+            Log(c.Name + ": read Cal_Log block " + memLoc);
+            return log;
+        }
+
+        /// <summary>
+        /// A 2620's set points as a controller keeps them: periods 1 (06:00) and 2 (18:00) on,
+        /// each aerator on below 3.0 and off above 5.0 mg/L on buoy 1 (an attached aerator also
+        /// runs in an emergency, as the program writes it).
+        /// </summary>
+        static void SetPointDefaults(SetPoints s)
+        {
+            s.Period[0].Enabled = s.Period[1].Enabled = true;
+            s.Period[0].Time = 360;
+            s.Period[1].Time = 1080;
+            for (int i = 0; i < 12; i++)
+            {
+                s.Aerator[i].Buoy1 = s.Aerator[i].Emergency = i < Aerators;
+                for (int j = 0; j < 4; j++)
+                {
+                    s.Aerator[i].Period[j].ON = 30;
+                    s.Aerator[i].Period[j].OFF = 50;
+                }
+            }
+        }
+
+        /// <summary>
+        /// An aerator run log (aerator 0-11, the current run or the last one that ended in a
+        /// fault): the packed start time, 64 current samples (tenths of an ampere, bit 14 marks a
+        /// valid one) and the ring's next slot. The faulted run drew too much and stopped after 40.
+        /// </summary>
+        static unsafe byte[] AeratorRun(Controller c, int aerator, bool fault)
+        {
+            var log = new byte[AerRunLog.SizeOf()];
+            fixed (byte* p = log)
+                UTLS.TimeConversion(DateTime.UtcNow + c.ClockOffset - TimeSpan.FromHours(fault ? 30 : 2), (DATETIME*)p);
+            for (int i = 0; i < 64 && (!fault || i < 40); i++)
+            {
+                int amps = Amps(aerator) + (fault ? 5 * i : 0);
+                BitConverter.GetBytes((ushort)(Math.Min(amps, 4095) | 0x4000)).CopyTo(log, 4 + 2 * i);
+            }
+            log[132] = (byte)(fault ? 40 : 0);
+            Log(c.Name + ": read aerator " + (aerator + 1) + (fault ? " fault" : "") + " run");
+            return log;
         }
 
         /// <summary>Aerator current in tenths of an ampere.</summary>
