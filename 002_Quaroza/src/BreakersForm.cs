@@ -141,16 +141,7 @@ namespace Quaroza
                 }
             }
 
-            WriteProgress WP = new WriteProgress();
-            WP.StartRadio();
-            WP.SetCenter(this);
-            WP.Show();
-            Wireless.WriteInfo ret = MP.CommsProcess.Write26x0<ZALNENO.Breaker>(CurrentID, BoxBreakers);
-            if (ret.Result)
-                WP.ShowSuccess();
-            else
-                WP.ShowError();
-            WP.Dispose();
+            Wireless.WriteInfo ret = ScreenParts.Radio(MP, () => MP.CommsProcess.Write26x0<ZALNENO.Breaker>(CurrentID, BoxBreakers));
 
             if (ret.Result)
                 Close();

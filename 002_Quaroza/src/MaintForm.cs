@@ -45,16 +45,7 @@ namespace Quaroza
         /// </summary>
         public bool GetInformation(int id)
         {
-            WriteProgress WP = new WriteProgress();
-            WP.StartRadio();
-            WP.SetCenter(this);
-            WP.Show();
-            Wireless.WriteInfo ret = MP.CommsProcess.Read26x0<ZALNENO.Maintenance>(id, 0, 0);
-            if (ret.Result)
-                WP.ShowSuccess();
-            else
-                WP.ShowError();
-            WP.Dispose();
+            Wireless.WriteInfo ret = ScreenParts.Radio(MP, () => MP.CommsProcess.Read26x0<ZALNENO.Maintenance>(id, 0, 0));
             if (!ret.Result)
             {
                 MessageBox.Show(ret.Info);
@@ -120,16 +111,7 @@ namespace Quaroza
             if (!LoadToStruct())
                 return;
 
-            WriteProgress WP = new WriteProgress();
-            WP.StartRadio();
-            WP.SetCenter(this);
-            WP.Show();
-            Wireless.WriteInfo ret = MP.CommsProcess.Write26x0<ZALNENO.Maintenance>(CurrentID, BoxMaint);
-            if (ret.Result)
-                WP.ShowSuccess();
-            else
-                WP.ShowError();
-            WP.Dispose();
+            Wireless.WriteInfo ret = ScreenParts.Radio(MP, () => MP.CommsProcess.Write26x0<ZALNENO.Maintenance>(CurrentID, BoxMaint));
 
             if (ret.Result)
                 Close();

@@ -232,17 +232,8 @@ namespace Quaroza
             if (belowMinimum && MessageBox.Show("Setpoints set below 1.5 DO.  Continue?", "Confirm setpoints", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                 return;
 
-            WriteProgress WP = new WriteProgress();
-            WP.StartRadio();
-            WP.SetCenter(this);
-            WP.Show();
             Cursor = Cursors.WaitCursor;
-            Wireless.WriteInfo ret = MP.CommsProcess.Write26x0<ZALNENO.SetPoints2630>(CurrentID, BoxSetPoints);
-            if (ret.Result)
-                WP.ShowSuccess();
-            else
-                WP.ShowError();
-            WP.Dispose();
+            Wireless.WriteInfo ret = ScreenParts.Radio(MP, () => MP.CommsProcess.Write26x0<ZALNENO.SetPoints2630>(CurrentID, BoxSetPoints));
 
             // What was sent is compared with a fresh read, so the form closes only when the
             // controller took every value.

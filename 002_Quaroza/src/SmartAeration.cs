@@ -162,16 +162,7 @@ namespace Quaroza
             if (!LoadToStruct())
                 return;
 
-            WriteProgress WP = new WriteProgress();
-            WP.StartRadio();
-            WP.SetCenter(this);
-            WP.Show();
-            Wireless.WriteInfo ret = MP.CommsProcess.Write26x0<ZALNENO.SmartAeration>(CurrentID, BoxSettings);
-            if (ret.Result)
-                WP.ShowSuccess();
-            else
-                WP.ShowError();
-            WP.Dispose();
+            Wireless.WriteInfo ret = ScreenParts.Radio(MP, () => MP.CommsProcess.Write26x0<ZALNENO.SmartAeration>(CurrentID, BoxSettings));
 
             if (ret.Result)
                 Close();
