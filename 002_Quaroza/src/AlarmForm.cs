@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace Quaroza
 {
@@ -10,64 +8,12 @@ namespace Quaroza
     /// checked; unchecking it and pressing Write clears it on the controller. Power off and
     /// clock are shown but cannot be cleared from here.
     /// </summary>
-    public class AlarmForm : Form
+    public class AlarmForm : BitListForm<ZALNENO.ALARMS>
     {
-        private class Item
+        public AlarmForm(Home mp) : base(mp, "Alarms") { }
+
+        protected override List<Item> AllItems(ZALNENO.ALARMS a, int id)
         {
-            public string Name;
-            public Func<bool> Get;
-            public Action<bool> Set;
-            public override string ToString() { return Name; }
-        }
-
-        private Home MP;
-        private int CurrentID;
-        private ZALNENO.ALARMS BoxAlarms;
-        private CheckedListBox listAlarms;
-        private Label labelNone;
-
-        public AlarmForm(Home mp)
-        {
-            MP = mp;
-            Text = "Alarms";
-            ClientSize = new Size(420, 400);
-            StartPosition = FormStartPosition.CenterParent;
-
-            listAlarms = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
-            listAlarms.ItemCheck += listAlarms_ItemCheck;
-            labelNone = new Label { Text = "No alarms.", Dock = DockStyle.Top, Height = 24, TextAlign = ContentAlignment.MiddleLeft };
-
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            Button close = new Button { Text = "Close" };
-            Button write = new Button { Text = "Write" };
-            Button refresh = new Button { Text = "Refresh" };
-            close.Click += (s, e) => Close();
-            write.Click += Write_Click;
-            refresh.Click += Refresh_Click;
-            buttons.Controls.AddRange(new Control[] { close, write, refresh });
-
-            Controls.Add(listAlarms);
-            Controls.Add(labelNone);
-            Controls.Add(buttons);
-        }
-
-        public bool GetInformation(int id, ref string Error)
-        {
-            Wireless.WriteInfo ret = MP.CommsProcess.Read26x0<ZALNENO.ALARMS>(id, 0, 0);
-            if (!ret.Result)
-            {
-                Error = ret.Info;
-                return false;
-            }
-            BoxAlarms = (ZALNENO.ALARMS)ret.data;
-            CurrentID = id;
-            LoadData(id);
-            return true;
-        }
-
-        private List<Item> AllItems(int id)
-        {
-            ZALNENO.ALARMS a = BoxAlarms;
             List<Item> items = new List<Item>();
             for (int i = 0; i < 12; i++)
             {
@@ -99,54 +45,6 @@ namespace Quaroza
             items.Add(new Item { Name = "Last aerator down", Get = () => a.LastAeratorDown(), Set = v => a.LastAeratorDown(v) });
             items.Add(new Item { Name = "System error", Get = () => a.SystemError(), Set = v => a.SystemError(v) });
             return items;
-        }
-
-        private void LoadData(int id)
-        {
-            listAlarms.Items.Clear();
-            lock (MP.Datalock[id])
-            {
-                Text = "Alarms - " + MP.PondConfig.Pond[id].Name;
-                foreach (Item item in AllItems(id))
-                {
-                    if (item.Get())
-                        listAlarms.Items.Add(item, true);
-                }
-            }
-            labelNone.Visible = listAlarms.Items.Count == 0;
-        }
-
-        private void listAlarms_ItemCheck(object sender, ItemCheckEventArgs e)
-        {
-            // Alarms with no clear bit stay checked.
-            if (((Item)listAlarms.Items[e.Index]).Set == null)
-                e.NewValue = CheckState.Checked;
-        }
-
-        private void Refresh_Click(object sender, EventArgs e)
-        {
-            Cursor = Cursors.WaitCursor;
-            string Error = "";
-            if (!GetInformation(CurrentID, ref Error))
-                MessageBox.Show(Error);
-            Cursor = Cursors.Default;
-        }
-
-        private void Write_Click(object sender, EventArgs e)
-        {
-            for (int i = 0; i < listAlarms.Items.Count; i++)
-            {
-                Item item = (Item)listAlarms.Items[i];
-                if (!listAlarms.GetItemChecked(i) && item.Set != null)
-                    item.Set(false);
-            }
-
-            Wireless.WriteInfo ret = ScreenParts.Radio(MP, () => MP.CommsProcess.Write26x0<ZALNENO.ALARMS>(CurrentID, BoxAlarms));
-
-            if (ret.Result)
-                Close();
-            else
-                MessageBox.Show(ret.Info);
         }
     }
 }
