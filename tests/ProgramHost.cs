@@ -112,6 +112,7 @@ namespace Quaroza.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
+                    if (form.InvokeRequired) continue; // another test's window
                     if (special != null && special(form)) continue;
                     if (form is PreSetup)
                     {
