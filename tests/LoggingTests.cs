@@ -37,7 +37,7 @@ namespace Quaroza.Tests
 
         static void Stop(Process p)
         {
-            try { if (!p.HasExited) p.Kill(); } catch (InvalidOperationException) { }
+            try { if (!p.HasExited) p.Kill(); } catch (SystemException) { } // gone already
         }
 
         static void WaitFor(Func<bool> done, int seconds, string what)

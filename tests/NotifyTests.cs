@@ -57,7 +57,7 @@ namespace Quaroza.Tests
             {
                 foreach (Process p in running)
                 {
-                    try { if (!p.HasExited) p.Kill(); p.WaitForExit(5000); } catch (InvalidOperationException) { }
+                    try { if (!p.HasExited) p.Kill(); p.WaitForExit(5000); } catch (SystemException) { } // gone already
                 }
                 try { Directory.Delete(Folder, true); } catch (IOException) { }
             }

@@ -64,7 +64,7 @@ namespace Quaroza.Tests
         {
             foreach (Process p in new[] { device, socat })
             {
-                try { if (p != null && !p.HasExited) { p.Kill(); p.WaitForExit(5000); } } catch (InvalidOperationException) { }
+                try { if (p != null && !p.HasExited) { p.Kill(); p.WaitForExit(5000); } } catch (SystemException) { } // gone already
             }
             // Kill leaves socat no time to remove its pty links.
             File.Delete(RadioPort);

@@ -469,6 +469,11 @@ namespace Quaroza
                     Thread.Sleep(200);
                     continue;
                 }
+                if (n == 0)
+                {
+                    // A hung-up line reads as nothing at once, not as a timeout.
+                    Thread.Sleep(200);
+                }
                 for (int i = 0; i < n; i++)
                 {
                     Take(buffer[i]);
