@@ -191,7 +191,7 @@ namespace Quaroza.Tests
                 {
                     try
                     {
-                        Until(() => Bit(host, 0, Names.Low_DO), 30, "the Low DO status bit never came");
+                        Until(() => Bit(host, 0, Names.Low_DO, p => p.AL_Set), 30, "the Low DO alarm was never set", peers, host);
                         string to = MailSettings(smtp, pop);
                         host.Home.AlarmsProccess.DontWait5Min = true;
                         Until(() => Mails(peers).Length > 0, 60, "no mail reached the SMTP stand-in", peers, host);
@@ -216,10 +216,10 @@ namespace Quaroza.Tests
                 {
                     try
                     {
-                        Until(() => Bit(host, 0, Names.Low_DO) && Bit(host, 1, Names.Low_DO), 30, "the Low DO status bits never came");
+                        Until(() => Bit(host, 0, Names.Low_DO) && Bit(host, 1, Names.Low_DO), 30, "the Low DO status bits never came", peers, host);
                         // North's alarm is acknowledged, as ticking it in the alarm tree does.
                         lock (host.Home.Datalock[0]) host.Home.My_info.Pond[0].AL_OK.set_Bit(host.Home.My_info.BitInfo.Loc(Names.Low_DO), true);
-                        Until(() => Bit(host, 0, Names.Low_DO, p => p.AL_EmailSent), 10, "the acknowledgement was not taken");
+                        Until(() => Bit(host, 0, Names.Low_DO, p => p.AL_EmailSent) && Bit(host, 1, Names.Low_DO, p => p.AL_Set), 30, "the acknowledgement was not taken");
                         MailSettings(smtp, pop);
                         host.Home.AlarmsProccess.DontWait5Min = true;
                         Until(() => Mails(peers).Length > 0, 60, "no mail reached the SMTP stand-in", peers, host);

@@ -57,6 +57,9 @@ namespace Quaroza.Tests
 
         public ProgramHost()
         {
+            // The tests' own waits and their peers' redirected output hold pool threads, which
+            // Mono adds only slowly: the program's timers are not to queue behind them.
+            ThreadPool.SetMinThreads(32, 32);
             var shown = new ManualResetEventSlim();
             Exception failure = null;
             ui = new Thread(() =>
@@ -92,7 +95,8 @@ namespace Quaroza.Tests
         public void Close()
         {
             if (!ui.IsAlive) return;
-            Home.BeginInvoke(new Action(Home.Close));
+            // Home may be closing itself already: its licence re-check a minute in finds no file.
+            try { Home.BeginInvoke(new Action(Home.Close)); } catch (InvalidOperationException) { }
             Assert.True(ui.Join(TimeSpan.FromSeconds(90)), "Home did not close");
         }
 

@@ -118,7 +118,7 @@ namespace Quaroza.Tests
             using (var host = new ProgramHost())
             {
                 Wireless.WriteInfo read = Job(() => host.Home.CommsProcess.Read26x0<SetPoints>(0, 0, 0));
-                Assert.True(read.Result, read.Info);
+                Assert.True(read.Result, read.Info + "\n" + deviceLog);
                 var points = (SetPoints)read.data;
                 Assert.NotEqual(45, points.Aerator[0].Period[0].ON);
                 points.Aerator[0].Period[0].ON = 45;
@@ -128,7 +128,7 @@ namespace Quaroza.Tests
                 WaitFor(() => { lock (deviceLog) return deviceLog.ToString().Contains("ABC: stored Points (176 bytes)"); }, 5, "the stand-in stored no set points");
 
                 read = Job(() => host.Home.CommsProcess.Read26x0<SetPoints>(0, 0, 0));
-                Assert.True(read.Result, read.Info);
+                Assert.True(read.Result, read.Info + "\n" + deviceLog);
                 Assert.Equal(45, ((SetPoints)read.data).Aerator[0].Period[0].ON);
             }
         }

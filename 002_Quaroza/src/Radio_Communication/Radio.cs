@@ -366,7 +366,7 @@ namespace Quaroza.Radio_Communication
         {
             Clock.Interval = 100;
             Clock.Enabled = true;
-            if (RxPoll == null) RxPoll = new System.Threading.Timer(PollPorts, null, 20, 20);
+            if (RxPoll == null) { RxPoll = new Thread(PollPorts) { IsBackground = true, Name = "Radio reader" }; RxPoll.Start(); }
 
             try
             {
@@ -478,12 +478,17 @@ namespace Quaroza.Radio_Communication
             return (true);        
         }
 
-        // Mono on Linux never raises DataReceived, so this timer hands waiting bytes to the same handler.
-        private System.Threading.Timer RxPoll;
-        private void PollPorts(object state)
+        // Mono on Linux never raises DataReceived, so this thread hands waiting bytes to the same
+        // handler every 20 ms; its own thread, as pool threads may all be busy for seconds.
+        private Thread RxPoll;
+        private void PollPorts()
         {
-            foreach (SerialPort port in new[] { Uart, Uart2 })
-                try { if (port.IsOpen && port.BytesToRead > 0) Uart_DataReceived(port, null); } catch { }
+            while (true)
+            {
+                foreach (SerialPort port in new[] { Uart, Uart2 })
+                    try { if (port.IsOpen && port.BytesToRead > 0) Uart_DataReceived(port, null); } catch { }
+                Thread.Sleep(20);
+            }
         }
 
         private void Uart_DataReceived(object sender, SerialDataReceivedEventArgs e)
