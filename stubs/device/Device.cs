@@ -262,6 +262,12 @@ namespace Device
                     return CalHistory(c, data[5]);
                 if (sub == CMD.cmd.AerRunReasonLog)
                     return ReadReply(main, sub, AeratorRun(c, data[5] - 1, data[6] == 1));
+                // The alarm and alert words that the status carries.
+                if (sub == CMD.cmd.Alarms || sub == CMD.cmd.Alerts)
+                {
+                    Log(c.Name + ": read " + sub);
+                    return ReadReply(main, sub, BitConverter.GetBytes(sub == CMD.cmd.Alarms ? c.Alarms : c.Alerts));
+                }
                 if (c.Store.TryGetValue(sub, out stored))
                 {
                     Log(c.Name + ": read " + sub);
@@ -281,6 +287,12 @@ namespace Device
                 {
                     if (!SetClock(c, payload))
                         return null;
+                }
+                else if ((sub == CMD.cmd.Alarms || sub == CMD.cmd.Alerts) && payload.Length == 8)
+                {
+                    if (sub == CMD.cmd.Alarms) c.Alarms = BitConverter.ToUInt64(payload, 0);
+                    else c.Alerts = BitConverter.ToUInt64(payload, 0);
+                    Event(c, sub + " set to " + BitConverter.ToUInt64(payload, 0).ToString("X"));
                 }
                 else if (Settings.ContainsKey(sub) && c.Store[sub].Length != payload.Length)
                 {
