@@ -31,16 +31,9 @@ namespace Quaroza
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 48F));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            Button close = new Button { Text = "Close" };
-            Button write = new Button { Text = "Write" };
-            Button refresh = new Button { Text = "Refresh" };
             Button resetAll = new Button { Text = "Reset all", AutoSize = true };
-            close.Click += (s, e) => Close();
-            write.Click += Write_Click;
-            refresh.Click += Refresh_Click;
             resetAll.Click += ResetAll_Click;
-            buttons.Controls.AddRange(new Control[] { close, write, refresh, resetAll });
+            FlowLayoutPanel buttons = ScreenParts.ReadWriteBar(this, Write_Click, Refresh_Click, resetAll);
 
             Controls.Add(table);
             Controls.Add(buttons);

@@ -42,6 +42,24 @@ namespace Quaroza
             return table;
         }
 
+        /// <summary>
+        /// The bottom bar of a screen that reads and writes a controller: Close, Write and Refresh
+        /// from the right, then any further buttons.
+        /// </summary>
+        public static FlowLayoutPanel ReadWriteBar(Form form, EventHandler write, EventHandler refresh, params Button[] more)
+        {
+            FlowLayoutPanel bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+            Button close = new Button { Text = "Close" };
+            Button writeButton = new Button { Text = "Write" };
+            Button refreshButton = new Button { Text = "Refresh" };
+            close.Click += (s, e) => form.Close();
+            writeButton.Click += write;
+            refreshButton.Click += refresh;
+            bar.Controls.AddRange(new Control[] { close, writeButton, refreshButton });
+            bar.Controls.AddRange(more);
+            return bar;
+        }
+
         public static Button Button(string text, EventHandler click)
         {
             Button button = new Button();

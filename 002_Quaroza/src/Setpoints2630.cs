@@ -59,14 +59,7 @@ namespace Quaroza
             gridPeriods.DataError += (s, e) => { e.ThrowException = false; };
             gridAerators.DataError += (s, e) => { e.ThrowException = false; };
 
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
-            Button close = new Button { Text = "Close" };
-            Button write = new Button { Text = "Write" };
-            Button refresh = new Button { Text = "Refresh" };
-            close.Click += (s, e) => Close();
-            write.Click += Write_Click;
-            refresh.Click += Refresh_Click;
-            buttons.Controls.AddRange(new Control[] { close, write, refresh });
+            FlowLayoutPanel buttons = ScreenParts.ReadWriteBar(this, Write_Click, Refresh_Click);
 
             Controls.Add(gridAerators);
             Controls.Add(gridPeriods);
