@@ -1390,13 +1390,19 @@ namespace ZALNENO
 
         /// <summary>
         /// Stores a 96-byte "St" status. polled tells whether the packet answers this pond's own
-        /// poll; the record is filled the same either way.
+        /// poll; the record is filled the same either way. The status's maintenance record is
+        /// kept at 1760 (IncomingRecordValue); the bits it sets that the last one did not join
+        /// the records waiting to be sent (OutgoingRecordValue, 1764).
         /// </summary>
         public unsafe void SetFromQuarozaStruct(int Pond, ref ExtStatus LStatus, int rssi, [MarshalAs(UnmanagedType.U1)] bool polled)
         {
             I_MonitorStatus status = LStatus;
             setFromQuarozaStructCommon(Pond, ref status, rssi);
             SetFromStatusExtras(Pond, LStatus.DO_BOOST(), LStatus.TimeDate);
+            byte* entry = (byte*)MyDispInfo + Pond * 1904;
+            uint record = LStatus.MaintenanceRecord;
+            *(uint*)(entry + 1764) |= record & ~*(uint*)(entry + 1760);
+            *(uint*)(entry + 1760) = record;
         }
 
         public unsafe void SetFromQuarozaStruct(int Pond, ref ExtStatusV1 LStatus, int rssi)

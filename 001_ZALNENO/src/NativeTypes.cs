@@ -79,16 +79,21 @@ namespace ZALNENO
         [FieldOffset(4)] public byte buoyIndex_probeLogType;
     }
 
-    /// <summary>The 16-byte health beat a buoy transmits.</summary>
+    /// <summary>
+    /// The 16-byte health beat a buoy transmits: the "StaB" tag, then the fields at the offsets
+    /// DispInfo.SetFromQuarozaHarvestBuoy reads (DO at 8, temperature at 10, version bits at 12,
+    /// battery byte 14, sleep and calibration temperature byte 15).
+    /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack = 1, Size = 16)]
     public struct Transmit_Status
     {
+        public uint Tag;
         public ushort SourceID;
         public ushort TID;
         public ushort DO;
         public short WT;
         public ushort VersionBits;
-        public ushort Battery;
+        public byte Battery;
         public byte WaterTemp;
     }
 

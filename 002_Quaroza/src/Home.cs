@@ -131,8 +131,8 @@ namespace Quaroza
 
         public bool No_radio_alarm = false;
 
-        private string SoundTestLow = Application.StartupPath + "\\LowalertDemo.wav";
-        private string SoundTestHigh = Application.StartupPath + "\\HighalertDemo.wav";
+        internal string SoundTestLow = Application.StartupPath + "\\LowalertDemo.wav";
+        internal string SoundTestHigh = Application.StartupPath + "\\HighalertDemo.wav";
 
         public Bitmap GreenLed;
         public Bitmap YellowLed;

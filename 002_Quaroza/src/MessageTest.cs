@@ -11,6 +11,9 @@ namespace Quaroza
     public class MessageTest : Form
     {
         private Home MP;
+        // The test sounds play on this form's own player, as Messaging's tone tests play on
+        // theirs: the alarm process stops its player whenever no alarm wants a tone.
+        private readonly System.Media.SoundPlayer player = new System.Media.SoundPlayer();
 
         public MessageTest(Home mp)
         {
@@ -24,9 +27,9 @@ namespace Quaroza
             var panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(8) };
             AddButton(panel, "Pop-up alert", (s, e) => MP.AppendPopUpMessage("Test", "Alert system test pop-up", "", true));
             AddButton(panel, "Message window", (s, e) => MP.AppendMessage("Test", "Alert system test message " + DateTime.Now.ToString("T"), "", false));
-            AddButton(panel, "High alarm sound", (s, e) => MP.AlarmsProccess.Playhigh(true));
-            AddButton(panel, "Low alarm sound", (s, e) => MP.AlarmsProccess.Playlow(true));
-            AddButton(panel, "Stop sound", (s, e) => MP.AlarmsProccess.Playhigh(false));
+            AddButton(panel, "High alarm sound", (s, e) => Play(MP.SoundTestHigh));
+            AddButton(panel, "Low alarm sound", (s, e) => Play(MP.SoundTestLow));
+            AddButton(panel, "Stop sound", (s, e) => player.Stop());
             AddButton(panel, "Sentinel test message", Sentinel_Click);
             AddButton(panel, "Close", (s, e) => Close());
             Controls.Add(panel);
@@ -39,6 +42,13 @@ namespace Quaroza
             panel.Controls.Add(button);
         }
 
+        private void Play(string sound)
+        {
+            player.Stop();
+            player.SoundLocation = sound;
+            player.Play();
+        }
+
         private void Sentinel_Click(object sender, EventArgs e)
         {
             MP.AlarmsProccess.InsertSentinelMessage("Alert system test " + DateTime.Now.ToString("g"));
@@ -47,7 +57,7 @@ namespace Quaroza
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            MP.AlarmsProccess.Playhigh(false);
+            player.Stop();
             base.OnFormClosed(e);
         }
     }

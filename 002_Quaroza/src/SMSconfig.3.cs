@@ -799,7 +799,7 @@ namespace Quaroza
             // again and tries the write once more.
             try
             {
-                System.IO.File.WriteAllText(FilePath + "InBound.txt", InBoundText.Text);
+                System.IO.File.WriteAllText(FilePath + "Inbound.txt", InBoundText.Text);
             }
             catch (Exception q)
             {
@@ -815,7 +815,7 @@ namespace Quaroza
 
             try
             {
-                System.IO.File.WriteAllText(FilePath + "OutBound.txt", OutBoundText.Text);
+                System.IO.File.WriteAllText(FilePath + "Outbound.txt", OutBoundText.Text);
             }
             catch (Exception q)
             {

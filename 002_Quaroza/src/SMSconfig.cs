@@ -575,7 +575,7 @@ namespace Quaroza
 
             string textpath;
             // retrieve the greeting for inbound calls - if it exists then copy it to the text box, else create a default value
-            textpath = FilePath + "InBound.txt";
+            textpath = FilePath + "Inbound.txt";
             if (System.IO.File.Exists(textpath))
             {
                 InBoundText.Text = System.IO.File.ReadAllText(textpath);
@@ -594,7 +594,7 @@ namespace Quaroza
             }
 
             // retrieve the greeting for outbound calls - if it exists then copy it to the text box, else create a default value
-            textpath = FilePath + "OutBound.txt";
+            textpath = FilePath + "Outbound.txt";
             if (System.IO.File.Exists(textpath))
             {
                 OutBoundText.Text = System.IO.File.ReadAllText(textpath);

@@ -564,6 +564,8 @@ namespace Quaroza
                     return;
                 }
 
+                if (!Directory.Exists(ConfigStorePath))
+                    Directory.CreateDirectory(ConfigStorePath);
                 File.WriteAllBytes(ConfigStorePath + Logging.PondFileNameBuilder.BuildName(pond_name) + ".2630", data);
 
                 Console.WriteLine("2630 {0} Saved config", pond_id);
@@ -729,6 +731,8 @@ namespace Quaroza
                 // separate file holds just the main settings.
                 if (sync.AllValid())
                 {
+                    if (!Directory.Exists(ConfigStorePath))
+                        Directory.CreateDirectory(ConfigStorePath);
                     File.WriteAllBytes(ConfigStorePath + Logging.PondFileNameBuilder.BuildName(pond_name) + ".bin", sync.CompleteArray());
                     File.WriteAllBytes(ConfigStorePath + Logging.PondFileNameBuilder.BuildName(pond_name) + ".sets.bin", sync.MainSets());
 
