@@ -306,6 +306,48 @@ namespace Quaroza.Tests
             }
         }
 
+        /// <summary>A token of the form Mqtt.cs reads: a JWT whose claims name the farm and location.</summary>
+        private static string Token()
+        {
+            Func<string, string> part = json => Convert.ToBase64String(Encoding.UTF8.GetBytes(json)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            return part(@"{""alg"":""HS256"",""typ"":""JWT""}") + "." + part(@"{""farm_id"":12,""location_id"":3}") + ".c2ln";
+        }
+
+        [Fact]
+        public void MqttConnectsToTheBrokerSetAndStaysOfflineOnAWrongPort()
+        {
+            using (var peers = new Peers())
+            {
+                int port = FreePort();
+                string conf = Path.Combine(peers.Folder, "mosquitto.conf");
+                File.WriteAllText(conf, $"listener {port} 127.0.0.1\nallow_anonymous true\n");
+                peers.Start("/usr/sbin/mosquitto", "-c " + conf);
+                Until(() => { try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; } }, 10, "the broker did not start", peers);
+                // The program's MQTT thread, enabled with nothing listening at the broker's port.
+                var mqtt = new Mqtt();
+                lock (AwConfig.Mqtt.ThreadLock)
+                {
+                    AwConfig.Mqtt.HostURL = "mqtt://127.0.0.1:" + FreePort();
+                    AwConfig.Mqtt.GUID = "farm";
+                    AwConfig.Mqtt.Token = Token();
+                    AwConfig.Mqtt.Enabled = true;
+                }
+                try
+                {
+                    new Thread(mqtt.ServiceLoop).Start();
+                    Thread.Sleep(3000);
+                    Assert.False(mqtt.isConnected);
+                    lock (AwConfig.Mqtt.ThreadLock) AwConfig.Mqtt.HostURL = "mqtt://127.0.0.1:" + port;
+                    Until(() => mqtt.isConnected, 20, "MQTT did not connect to the broker", peers);
+                }
+                finally
+                {
+                    mqtt.Abort();
+                    lock (AwConfig.Mqtt.ThreadLock) AwConfig.Mqtt.Enabled = false;
+                }
+            }
+        }
+
         [Fact]
         public void ServiceRecordsArePostedAndClearedOnOk()
         {
@@ -314,7 +356,8 @@ namespace Quaroza.Tests
                 int port = FreePort();
                 peers.Start("/usr/bin/python3", $"{Root}/stubs/http/webstub.py {port} --folder {peers.Folder}/web");
                 string records = Path.Combine(peers.Folder, "web/records.jsonl");
-                using (var host = StartFarm(peers, new[] { "South" }, new string[0]))
+                // The controller's status reports maintenance records 0 and 2.
+                using (var host = StartFarm(peers, new[] { "South" }, new[] { "ABC:7.5:21.0:0:0:5" }))
                 {
                     // The service process as Home joins it; its first scan comes at once.
                     var service = new ServiceRecords();
@@ -322,10 +365,13 @@ namespace Quaroza.Tests
                     var thread = new Thread(service.StatusLoop);
                     try
                     {
+                        Until(() => { lock (host.Home.Datalock[0]) return host.Home.My_info.Pond[0].IncomingRecordValue == 5; }, 30, "no records in the status", peers);
                         lock (AwConfig.WebPage.ThreadLock) AwConfig.WebPage.RecordURL = $"http://127.0.0.1:{port}/service-api/monitor-records.php";
-                        lock (host.Home.Datalock[0]) host.Home.My_info.Pond[0].OutgoingRecordValue = 5;
                         thread.Start();
                         Until(() => { lock (host.Home.Datalock[0]) return host.Home.My_info.Pond[0].OutgoingRecordValue == 0; }, 20, "the records were not cleared", peers);
+                        // The next statuses carry the same records: nothing new to send.
+                        Thread.Sleep(3000);
+                        lock (host.Home.Datalock[0]) Assert.Equal(0u, host.Home.My_info.Pond[0].OutgoingRecordValue);
                         string posted = File.ReadAllText(records);
                         Assert.Contains(@"""Name"": ""South""", posted);
                         Assert.Contains(@"""Records"": [""0"", ""2""]", posted);

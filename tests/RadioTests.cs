@@ -134,6 +134,50 @@ namespace Quaroza.Tests
         }
 
         [Fact]
+        public void A2630FirmwareImageIsLoadedCheckedAndProgrammed()
+        {
+            Start(new[] { "North" }, "ABC:7.5:21.0");
+            using (var host = new ProgramHost())
+            {
+                lock (host.Home.Datalock[0]) host.Home.PondConfig.Pond[0].Is2630 = true;
+                // As the 2630 firmware screen opens a file and starts Load and Upgrade for the pond.
+                var image = new byte[500];
+                new Random(1).NextBytes(image);
+                Update2630Info info = host.Home.CommsProcess.upGrd2630Info;
+                info.FirmwareFile = image;
+                info.fileCrc = global::UpgradeManager.FirmwareFile.Crc32(image);
+                info.sessionID = 77;
+                info.FileIsLoaded = true;
+                Update2630Info.TargetInfo target = info.pgInfo[0];
+                target.active2630 = target.Firmware = target.Upgrade = true;
+                target.HexID = 0x4044;
+                info.UpdateSpeed = Update2630Info.Update_Speed.Fast;
+                info.Go_Done = true;
+                WaitFor(() => target.UpdateStatus == "Remote Programming" || !info.Go_Done, 40, "the update did not end");
+                lock (deviceLog)
+                {
+                    Assert.True(target.UpdateStatus == "Remote Programming", target.UpdateStatus + "\n" + deviceLog);
+                    Assert.Contains("ABC: firmware write 2: ACK", deviceLog.ToString());
+                    Assert.Contains("ABC: firmware crc: ACK crc " + info.fileCrc.ToString("X8"), deviceLog.ToString());
+                    Assert.Contains("ABC: new firmware programmed", deviceLog.ToString());
+                }
+            }
+        }
+
+        [Fact]
+        public void AHarvestBuoysHeartbeatShowsItsDoAndTemperature()
+        {
+            Start(new[] { "Harvest" }, "harvest:ABC:5.8:24.0");
+            using (var host = new ProgramHost())
+            {
+                lock (host.Home.Datalock[0]) host.Home.PondConfig.Pond[0].HarvestBuoy = true;
+                WaitFor(() => Pond(host, 0, p => p.get_DO(0)) > 0, 20, "no heartbeat reached the pond");
+                Assert.InRange(Pond(host, 0, p => p.get_DO(0)), 52, 64);
+                Assert.InRange(Pond(host, 0, p => p.get_Temp(0)), 236, 244);
+            }
+        }
+
+        [Fact]
         public void AControllerThatDoesNotAnswerSetsThePollError()
         {
             DateTime started = DateTime.Now;

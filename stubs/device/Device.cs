@@ -1,14 +1,16 @@
 // A stand-in for the radio modem and the controllers, a device. It sits on the far end of a socat
 // pty pair and plays the modem (16-bit-address API frames) and one or more controllers behind it:
-// status polls (2620 "StaE" and 2630 "ST"), Vdata, settings reads and writes, mode sets, time sets
-// and the DO, amps, buoy run, calibration and aerator run logs.
+// status polls (2620 "StaE" and 2630 "ST"), Vdata, settings reads and writes, mode sets, time sets,
+// the DO, amps, buoy run, calibration and aerator run logs, and the controller's side of the 2620
+// bootloader and the 2630 remote upgrade; and harvest buoys, which send heartbeats unasked.
 //
 //   socat pty,raw,echo=0,link=/tmp/quaroza-radio pty,raw,echo=0,link=/tmp/quaroza-device &
-//   mono device.exe /tmp/quaroza-device ABC:7.5:21.0 ABD:6.2:20.5
+//   mono device.exe /tmp/quaroza-device ABC:7.5:21.0 ABD:6.2:20.5 harvest:ABF:5.8:24.0
 //
 // The program's AwConfig.Radio.Port1name is pointed at /tmp/quaroza-radio. Each controller is
-// ID:DO:TEMP[:ALARMS[:ALERTS]]: a 3-character base-40 ID, DO in mg/L, water temperature in
-// degrees C and optional alarm and alert words in hex. "@file" reads one controller a line.
+// ID:DO:TEMP[:ALARMS[:ALERTS[:RECORDS]]]: a 3-character base-40 ID, DO in mg/L, water
+// temperature in degrees C and optional alarm, alert and maintenance-record words in hex; a
+// harvest buoy is harvest:ID:DO:TEMP. "@file" reads one controller a line.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -29,12 +31,35 @@ namespace Device
         public double Temp;
         public ulong Alarms;
         public ulong Alerts;
+        public uint Records;
+        public bool HarvestBuoy;
+        public ushort Heartbeats;
         public TimeSpan ClockOffset = TimeSpan.Zero;
         public byte UtcDst;
         public readonly Dictionary<int, int> Modes = new Dictionary<int, int>();
         public readonly List<string> Events = new List<string>();
         public int EventReader;
         public readonly Dictionary<CMD.cmd, byte[]> Store = new Dictionary<CMD.cmd, byte[]>();
+        // The 2620 bootloader: a reset opens it to "Bootr"; it holds the IV, the erase, the page
+        // being built (its 80-byte header, the frames received, chained or acknowledged one by
+        // one) and the last boot frame's time.
+        public bool ResetDone;
+        public bool InBootloader;
+        public DateTime LastBoot;
+        public byte[] IV;
+        public bool Erased;
+        public int Page = -1;
+        public byte[] PageHeader;
+        public int Frames;
+        public bool Chained;
+        // The 2630 remote upgrade: the session, the image as received so far, its announced
+        // CRC-32 and whether it was validated; while it programs itself it answers nothing.
+        public uint Session;
+        public byte[] Image;
+        public uint ImageCrc;
+        public int Received;
+        public bool Validated;
+        public DateTime ProgrammingUntil;
     }
 
     static class Program
@@ -44,6 +69,9 @@ namespace Device
         const ushort Version = 2110;
         // Aerators 1-4 of each controller are attached to buoy 1.
         const int Aerators = 4;
+        // A harvest buoy's firmware (1.10.0) and how often it sends its heartbeat.
+        const ushort HarvestVersion = 1100;
+        const int HeartbeatSeconds = 5;
         // Sent as the RSSI byte; the app shows it as -60 dBm.
         const byte Rssi = 0x3C;
 
@@ -76,7 +104,7 @@ namespace Device
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: device.exe <device side of the pty pair> ID:DO:TEMP[:ALARMS[:ALERTS]]... | @file");
+                Console.Error.WriteLine("usage: device.exe <device side of the pty pair> [harvest:]ID:DO:TEMP[:ALARMS[:ALERTS[:RECORDS]]]... | @file");
                 return 1;
             }
             try
@@ -94,18 +122,30 @@ namespace Device
 
             var input = new FileStream(args[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
             Output = new FileStream(args[0], FileMode.Open, FileAccess.Write, FileShare.ReadWrite, 1);
-            Log("listening on " + args[0] + " for " + string.Join(", ", Controllers.Values.Select(c => c.Name + " (0x" + c.Address.ToString("X4") + ")")));
+            Log("listening on " + args[0] + " for " + string.Join(", ", Controllers.Values.Select(c => (c.HarvestBuoy ? "harvest buoy " : "") + c.Name + " (0x" + c.Address.ToString("X4") + ")")));
+            var heartbeats = new Thread(() =>
+            {
+                while (true)
+                {
+                    foreach (Controller c in Controllers.Values.Where(c => c.HarvestBuoy))
+                        Heartbeat(c);
+                    Thread.Sleep(HeartbeatSeconds * 1000);
+                }
+            }) { IsBackground = true };
+            heartbeats.Start();
             ReadFrames(input);
             return 0;
         }
 
         static void AddController(string spec)
         {
-            string[] parts = spec.Split(':');
+            bool harvest = spec.StartsWith("harvest:");
+            string[] parts = spec.Substring(harvest ? 8 : 0).Split(':');
             if (parts.Length < 3)
-                throw new ArgumentException("controller '" + spec + "' is not ID:DO:TEMP[:ALARMS[:ALERTS]]");
+                throw new ArgumentException("controller '" + spec + "' is not [harvest:]ID:DO:TEMP[:ALARMS[:ALERTS[:RECORDS]]]");
             var c = new Controller
             {
+                HarvestBuoy = harvest,
                 Name = parts[0].ToUpperInvariant(),
                 Address = ParseId(parts[0]),
                 DO = double.Parse(parts[1], CultureInfo.InvariantCulture),
@@ -115,6 +155,8 @@ namespace Device
                 c.Alarms = ulong.Parse(parts[3].Replace("0x", ""), NumberStyles.HexNumber);
             if (parts.Length > 4)
                 c.Alerts = ulong.Parse(parts[4].Replace("0x", ""), NumberStyles.HexNumber);
+            if (parts.Length > 5)
+                c.Records = uint.Parse(parts[5].Replace("0x", ""), NumberStyles.HexNumber);
             if (c.Address >= 0xFF00)
                 throw new ArgumentException(spec + ": addresses from 0xFF00 are system stations");
             foreach (var setting in Settings)
@@ -202,7 +244,7 @@ namespace Device
             if (destination >= 0xFF00 && destination <= 0xFF09)
                 return;
             Controller c;
-            if (!Controllers.TryGetValue(destination, out c))
+            if (!Controllers.TryGetValue(destination, out c) || c.HarvestBuoy)
             {
                 Log("no controller at 0x" + destination.ToString("X4"));
                 return;
@@ -217,6 +259,14 @@ namespace Device
         /// </summary>
         static byte[] Answer(Controller c, byte[] data)
         {
+            string text = Encoding.ASCII.GetString(data);
+            if (text == "Reset" || text.StartsWith("Boot") || InBootloader(c))
+                return Bootloader(c, data, text);
+            if (DateTime.UtcNow < c.ProgrammingUntil)
+            {
+                Log(c.Name + ": programming its new image, no answer");
+                return null;
+            }
             if (data.Length < 8 || data[0] != 'A' || data[1] != 'E' || data[2] != 'R')
             {
                 Log(c.Name + ": not a request: " + Printable(data));
@@ -278,6 +328,13 @@ namespace Device
             }
             if (main == CMD.Top.Write)
             {
+                if (sub == CMD.cmd.FirmwareTx)
+                {
+                    if (payload.Length == pktFirmwareTx.SizeOf())
+                        return ReadReply(main, sub, Firmware2630(c, payload));
+                    Log(c.Name + ": firmware packet of " + payload.Length + " bytes");
+                    return null;
+                }
                 if (sub == CMD.cmd.Test)
                 {
                     c.Modes[data[5]] = data[6];
@@ -308,6 +365,182 @@ namespace Device
             }
             Log(c.Name + ": unknown request " + Printable(data));
             return null;
+        }
+
+        const int BootPages = 112, FramesPerPage = 16;
+
+        /// <summary>
+        /// Whether the 2620 bootloader holds the controller: it leaves it when the image is
+        /// written, or 10 s after the last boot frame (an update stopped half way), and then
+        /// runs its application again.
+        /// </summary>
+        static bool InBootloader(Controller c)
+        {
+            if (c.InBootloader && DateTime.UtcNow - c.LastBoot > TimeSpan.FromSeconds(10))
+            {
+                c.InBootloader = false;
+                Event(c, "bootloader timed out, application runs");
+            }
+            return c.InBootloader;
+        }
+
+        /// <summary>
+        /// The 2620 bootloader (Wireless.WriteFlash_Click and WriteChainFlash). "Reset", then
+        /// "Bootr---" with the PC's response time (u32 at 8) opens it; "BootI--\r" brings the
+        /// 20-byte IV, "BootE---" erases, "BootF--\r" (frames acknowledged one by one) or
+        /// "BootFL-\r" (a chain, acknowledged at its end) brings a page's 80-byte header, then come
+        /// its 16 raw 256-byte frames. A page header after an unfinished page starts that page
+        /// again. "Bootw--\r" asks for the page's state: done, or "Load!L" with the frame (as
+        /// '0' + n) to send on from. The last frame of the last page ends the image ("LoadZ--\r").
+        /// </summary>
+        static byte[] Bootloader(Controller c, byte[] data, string text)
+        {
+            if (text == "Reset")
+            {
+                c.ResetDone = true;
+                c.InBootloader = false;
+                Event(c, "reset");
+                return null;
+            }
+            if (text.StartsWith("Bootr---") && data.Length == 12)
+            {
+                if (!c.ResetDone && !c.InBootloader)
+                {
+                    Log(c.Name + ": boot request without a reset");
+                    return null;
+                }
+                c.ResetDone = false;
+                c.InBootloader = true;
+                c.LastBoot = DateTime.UtcNow;
+                c.IV = null;
+                c.Erased = false;
+                Event(c, "bootloader, response time " + BitConverter.ToInt32(data, 8) + " ms");
+                return Encoding.ASCII.GetBytes("Loadr--\r");
+            }
+            if (!c.InBootloader)
+            {
+                Log(c.Name + ": not in the bootloader: " + Printable(data));
+                return null;
+            }
+            c.LastBoot = DateTime.UtcNow;
+            if (text.StartsWith("BootI--\r") && data.Length == 28)
+            {
+                c.IV = data.Skip(8).ToArray();
+                return Encoding.ASCII.GetBytes("LoadI--\r");
+            }
+            if (text.StartsWith("BootE---") && data.Length == 8 && c.IV != null)
+            {
+                c.Erased = true;
+                c.Page = -1;
+                Event(c, "flash erased");
+                return Encoding.ASCII.GetBytes("LoadE--\r");
+            }
+            if ((text.StartsWith("BootF--\r") || text.StartsWith("BootFL-\r")) && data.Length == 88 && c.Erased)
+            {
+                if (c.Page < 0 || c.Frames == FramesPerPage)
+                    c.Page++;
+                c.Frames = 0;
+                c.Chained = text[5] == 'L';
+                c.PageHeader = data.Skip(8).ToArray();
+                return Encoding.ASCII.GetBytes("LoadF--\r");
+            }
+            if (text.StartsWith("Bootw--\r") && c.Page >= 0)
+                return c.Frames == FramesPerPage ? PageDone(c) : Encoding.ASCII.GetBytes("Load!L" + (char)('0' + c.Frames));
+            if (data.Length == 256 && c.Page >= 0 && c.Frames < FramesPerPage)
+            {
+                c.Frames++;
+                if (c.Frames == FramesPerPage)
+                    return PageDone(c);
+                return c.Chained ? null : Encoding.ASCII.GetBytes("LoadW--\r");
+            }
+            Log(c.Name + ": bootloader ignored " + data.Length + " bytes: " + Printable(data));
+            return null;
+        }
+
+        /// <summary>A page's 16 frames are in: the page is written, or the image when it was the last.</summary>
+        static byte[] PageDone(Controller c)
+        {
+            if (c.Page < BootPages - 1)
+                return Encoding.ASCII.GetBytes("LoadW--\r");
+            c.InBootloader = false;
+            c.Erased = false;
+            Event(c, "firmware written (" + BootPages + " pages), application runs");
+            return Encoding.ASCII.GetBytes("LoadZ--\r");
+        }
+
+        /// <summary>
+        /// The 2630 remote upgrade (Wireless.firmware2630Tasks): a pktFirmwareTx, answered with a
+        /// pktFirmwareRx (state, CRC). A bad checksum is refused with NAK, a command outside its
+        /// session or order with ERR. FIRMWARE_OPEN starts a session for an image of the given
+        /// length and CRC-32; FIRMWARE_WRITE brings chunk index (192 bytes each); FIRMWARE_VALIDATE
+        /// checks the whole image against the given CRC-32; FIRMWARE_CRC reports the CRC-32 of what
+        /// came; FIRMWARE_PROGRAM has a validated image programmed: for 5 s the controller answers
+        /// nothing, then it polls again.
+        /// </summary>
+        static byte[] Firmware2630(Controller c, byte[] payload)
+        {
+            var tx = new pktFirmwareTx(payload, 0);
+            var state = pktFirmwareRx.FIRMWARE_STATE.ACK;
+            uint crc = 0;
+            long offset = (long)tx.index * 192;
+            if (!tx.CrcValid())
+                state = pktFirmwareRx.FIRMWARE_STATE.NAK;
+            else if (tx.cmd == pktFirmwareTx.FIRMWARE_CMD.FIRMWARE_OPEN)
+            {
+                c.Session = tx.sessionID;
+                c.Image = new byte[tx.length];
+                c.ImageCrc = tx.openFileCRC;
+                c.Received = 0;
+                c.Validated = false;
+            }
+            else if (c.Image == null || tx.sessionID != c.Session)
+                state = pktFirmwareRx.FIRMWARE_STATE.Error;
+            else if (tx.cmd == pktFirmwareTx.FIRMWARE_CMD.FIRMWARE_WRITE)
+            {
+                if (offset > c.Received || tx.length > 192 || offset + tx.length > c.Image.Length || (tx.last == 1) != (offset + tx.length == c.Image.Length))
+                    state = pktFirmwareRx.FIRMWARE_STATE.Error;
+                else
+                {
+                    Array.Copy(payload, 8, c.Image, offset, tx.length);
+                    c.Received = Math.Max(c.Received, (int)(offset + tx.length));
+                }
+            }
+            else if (tx.cmd == pktFirmwareTx.FIRMWARE_CMD.FIRMWARE_VALIDATE)
+            {
+                crc = Crc32(c.Image, c.Received);
+                c.Validated = c.Received == c.Image.Length && crc == tx.crc32 && crc == c.ImageCrc;
+                if (!c.Validated)
+                    state = pktFirmwareRx.FIRMWARE_STATE.NAK;
+            }
+            else if (tx.cmd == pktFirmwareTx.FIRMWARE_CMD.FIRMWARE_CRC)
+                crc = Crc32(c.Image, c.Received);
+            else if (tx.cmd == pktFirmwareTx.FIRMWARE_CMD.FIRMWARE_PROGRAM && c.Validated)
+            {
+                c.Image = null;
+                c.ProgrammingUntil = DateTime.UtcNow.AddSeconds(5);
+                Event(c, "new firmware programmed");
+            }
+            else
+                state = pktFirmwareRx.FIRMWARE_STATE.Error;
+            string[] names = { "open", "write " + tx.index, "validate", "crc", "program" };
+            Log(c.Name + ": firmware " + ((int)tx.cmd < names.Length ? names[(int)tx.cmd] : "command " + (int)tx.cmd) + ": " + (state == 0 ? "ACK" : state.ToString()) + (crc != 0 ? " crc " + crc.ToString("X8") : ""));
+            var reply = new byte[pktFirmwareRx.SizeOf()];
+            BitConverter.GetBytes((int)state).CopyTo(reply, 0);
+            BitConverter.GetBytes(crc).CopyTo(reply, 4);
+            return reply;
+        }
+
+        /// <summary>The common CRC-32 (reflected polynomial 0xEDB88320) of the first length bytes.</summary>
+        static uint Crc32(byte[] data, int length)
+        {
+            uint crc = 0xFFFFFFFF;
+            for (int i = 0; i < length; i++)
+            {
+                crc ^= data[i];
+                for (int bit = 0; bit < 8; bit++)
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            return ~crc;
         }
 
         /// <summary>Read replies: Sub,'a','e','r',Main,0,0,0 then the block.</summary>
@@ -538,6 +771,7 @@ namespace Device
                 BitConverter.GetBytes(dO).CopyTo(s, 78 + 2 * buoy);
             }
             BitConverter.GetBytes(Version).CopyTo(s, 32);
+            BitConverter.GetBytes(c.Records).CopyTo(s, 84);
             for (int i = 0; i < Aerators; i++)
             {
                 int word = (Amps(i) & 1023) | (int)AttachStates.Buoy1 << 10 | 1 << 14;
@@ -608,6 +842,28 @@ namespace Device
             return s;
         }
 
+        /// <summary>
+        /// A harvest buoy's heartbeat, sent unasked every HeartbeatSeconds: the 16-byte HbStatus,
+        /// "StaB", the buoy's address at 4, a count at 6, DO and temperature in tenths at 8 and
+        /// 10, the version shifted past five flag bits (none set) at 12, the battery in tenths
+        /// of a volt at 14, and at 15 the calibration temperature in half degrees above bit 0,
+        /// the sleep bit (awake).
+        /// </summary>
+        static void Heartbeat(Controller c)
+        {
+            var hb = new byte[16];
+            Encoding.ASCII.GetBytes("StaB").CopyTo(hb, 0);
+            BitConverter.GetBytes(c.Address).CopyTo(hb, 4);
+            BitConverter.GetBytes(c.Heartbeats++).CopyTo(hb, 6);
+            BitConverter.GetBytes((ushort)Math.Max(0, Math.Round((c.DO + Drift(0.3, 600, 0)) * 10))).CopyTo(hb, 8);
+            BitConverter.GetBytes(Temperature(c, 0)).CopyTo(hb, 10);
+            BitConverter.GetBytes((ushort)(HarvestVersion << 5)).CopyTo(hb, 12);
+            hb[14] = 126;
+            hb[15] = (byte)((int)Math.Round(c.Temp * 2) << 1);
+            Log(c.Name + ": heartbeat DO " + BitConverter.ToUInt16(hb, 8) / 10.0 + " temp " + BitConverter.ToInt16(hb, 10) / 10.0);
+            Send(c.Address, hb);
+        }
+
         /// <summary>The 68-byte Vdata: aerator amps at 2, blow amps at 36, both in tenths.</summary>
         static byte[] Vdata(Controller c)
         {
@@ -638,8 +894,11 @@ namespace Device
             for (int i = 3; i < frame.Length - 1; i++)
                 sum += frame[i];
             frame[frame.Length - 1] = (byte)(0xFF - (sum & 0xFF));
-            Output.Write(frame, 0, frame.Length);
-            Output.Flush();
+            lock (Output)
+            {
+                Output.Write(frame, 0, frame.Length);
+                Output.Flush();
+            }
         }
 
         static string Printable(byte[] data)
