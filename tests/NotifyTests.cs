@@ -342,8 +342,10 @@ namespace Quaroza.Tests
                 }
                 finally
                 {
-                    mqtt.Abort();
+                    // Disabled, the thread stops its client before it ends.
                     lock (AwConfig.Mqtt.ThreadLock) AwConfig.Mqtt.Enabled = false;
+                    Until(() => !mqtt.isConnected, 10, "MQTT did not disconnect", peers);
+                    mqtt.Abort();
                 }
             }
         }
