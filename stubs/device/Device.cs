@@ -41,15 +41,14 @@ namespace Device
         public int EventReader;
         public readonly Dictionary<CMD.cmd, byte[]> Store = new Dictionary<CMD.cmd, byte[]>();
         // The 2620 bootloader: a reset opens it to "Bootr"; it holds the IV, the erase, the page
-        // being built (its 80-byte header, the frames received, chained or acknowledged one by
-        // one) and the last boot frame's time.
+        // being built (the frames received, chained or acknowledged one by one) and the last boot
+        // frame's time.
         public bool ResetDone;
         public bool InBootloader;
         public DateTime LastBoot;
         public byte[] IV;
         public bool Erased;
         public int Page = -1;
-        public byte[] PageHeader;
         public int Frames;
         public bool Chained;
         // The 2630 remote upgrade: the session, the image as received so far, its announced
@@ -441,7 +440,6 @@ namespace Device
                     c.Page++;
                 c.Frames = 0;
                 c.Chained = text[5] == 'L';
-                c.PageHeader = data.Skip(8).ToArray();
                 return Encoding.ASCII.GetBytes("LoadF--\r");
             }
             if (text.StartsWith("Bootw--\r") && c.Page >= 0)
