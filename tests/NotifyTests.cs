@@ -72,6 +72,11 @@ namespace Quaroza.Tests
             return port;
         }
 
+        private static bool Listening(int port)
+        {
+            try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; }
+        }
+
         private static void Until(Func<bool> done, int seconds, string what, Peers peers = null, ProgramHost host = null)
         {
             var watch = Stopwatch.StartNew();
@@ -178,7 +183,7 @@ namespace Quaroza.Tests
             pop = FreePort();
             peers.Start("/usr/bin/python3", $"{Root}/stubs/mail/mailstub.py --smtp {smtp} --pop {pop} --folder {peers.Folder}/mail");
             int s = smtp;
-            Until(() => { try { using (new TcpClient("127.0.0.1", s)) return true; } catch (SocketException) { return false; } }, 10, "mail stand-in did not start", peers);
+            Until(() => Listening(s), 10, "mail stand-in did not start", peers);
         }
 
         [Fact]
@@ -322,7 +327,7 @@ namespace Quaroza.Tests
                 string conf = Path.Combine(peers.Folder, "mosquitto.conf");
                 File.WriteAllText(conf, $"listener {port} 127.0.0.1\nallow_anonymous true\n");
                 peers.Start("/usr/sbin/mosquitto", "-c " + conf);
-                Until(() => { try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; } }, 10, "the broker did not start", peers);
+                Until(() => Listening(port), 10, "the broker did not start", peers);
                 // The program's MQTT thread, enabled with nothing listening at the broker's port.
                 var mqtt = new Mqtt();
                 lock (AwConfig.Mqtt.ThreadLock)
