@@ -564,7 +564,8 @@ namespace ZALNENO
             if(disposing)
             {            
                 unsafe {
-                    ZALNENO.Module1.delete(Alarms);
+                    if (Alarms != null) ZALNENO.Module1.delete(Alarms);
+                    Alarms = null;
                     // This will tell the garbage collector that
                     // the instance should not be collected yet.
                     System.GC.KeepAlive(this);
