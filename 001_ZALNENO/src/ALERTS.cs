@@ -449,6 +449,10 @@ namespace ZALNENO
 
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (this.Alerts == null)
+            {
+                return;
+            }
             if (disposing)
             {
                 // Both branches free the same block. Dispose() also suppresses the finalizer, so
@@ -460,6 +464,7 @@ namespace ZALNENO
             {
                 this.FreeAlerts();
             }
+            this.Alerts = null;
         }
 
         public void FillFromArray(byte[] ByteArray, int offset)
