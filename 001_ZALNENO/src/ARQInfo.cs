@@ -156,6 +156,10 @@ namespace ZALNENO
         protected virtual void Dispose(Boolean A_0)
         {
 
+            if (LogItems == null)
+            {
+                return;
+            }
             if (A_0 == true)
             {
                 {
@@ -166,6 +170,7 @@ namespace ZALNENO
             {
                 release();
             }
+            LogItems = null;
         }
         public void Dispose()
         {
