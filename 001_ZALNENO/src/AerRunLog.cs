@@ -136,6 +136,10 @@ namespace ZALNENO
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose(Boolean A_0)
         {
+            if (LogItem == null)
+            {
+                return;
+            }
 
             if (A_0 == true)
             {
@@ -147,6 +151,7 @@ namespace ZALNENO
             {
                 release();
             }
+            LogItem = null;
         }
         public void Dispose()
         {
