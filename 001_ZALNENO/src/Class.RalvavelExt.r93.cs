@@ -58,7 +58,7 @@ namespace ZALNENO
 
 		public unsafe void FillFromArray(byte[] ByteArray, int offset)
 		{
-			if (ByteArray.Length != 96)
+			if (ByteArray.Length != offset + 96)
 			{
 				throw new Exception("Length must be " + 96U.ToString());
 			}
