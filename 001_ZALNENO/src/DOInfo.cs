@@ -142,6 +142,10 @@ public unsafe class DOInfo : IDisposable
 	[HandleProcessCorruptedStateExceptions]
 	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 	{
+		if (this.DOS == null)
+		{
+			return;
+		}
 		if (A_0)
 		{
 			Module1.ie((void *)this.DOS);
@@ -151,6 +155,7 @@ public unsafe class DOInfo : IDisposable
 		{
 			this.ReleaseOnFinalize();
 		}
+		this.DOS = null;
 	}
 
 	public void Dispose()
