@@ -88,6 +88,15 @@ namespace Quaroza.Tests
         }
 
         [Fact]
+        public void APondThatMissedItsLast64PollsShowsNoneAnswered()
+        {
+            var info = new DispInfo(1);
+            for (int i = 0; i < 64; i++)
+                info.Pond[0].SetPollStatus(false);
+            Assert.Equal(0, info.Pond[0].PollPercent);
+        }
+
+        [Fact]
         public void PondNameAndIdReadBack()
         {
             var config = new PondConfig(3);

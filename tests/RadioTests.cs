@@ -174,6 +174,7 @@ namespace Quaroza.Tests
                 WaitFor(() => Pond(host, 0, p => p.get_DO(0)) > 0, 20, "no heartbeat reached the pond");
                 Assert.InRange(Pond(host, 0, p => p.get_DO(0)), 52, 64);
                 Assert.InRange(Pond(host, 0, p => p.get_Temp(0)), 236, 244);
+                Assert.True(Pond(host, 0, p => p.RssiAverage) < 0, "the heartbeat's signal strength is not in the history");
             }
         }
 

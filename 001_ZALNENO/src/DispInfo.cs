@@ -830,7 +830,7 @@ namespace ZALNENO
                     while (bit < 64);
                     if (missed == 64)
                     {
-                        return 100;
+                        return 0;
                     }
                     return (64 - missed) * 100 / 64;
                 }
@@ -1321,7 +1321,8 @@ namespace ZALNENO
             entry[1676] = 0;
             *(int*)(entry + 1668) = *(ushort*)(hbInfo + 12) >> 5;
             *(int*)(entry + 224) = rssi;
-            // This shifts the RSSI history down one slot and drops the oldest sample, at 232.
+            // This shifts the RSSI history down one slot and drops the oldest sample, at 232. The
+            // newest sample then goes into the last slot, at 268.
             int* samples = (int*)(entry + 232);
             uint remaining = 9u;
             do
@@ -1331,6 +1332,7 @@ namespace ZALNENO
                 remaining--;
             }
             while (remaining > 0u);
+            *(int*)(entry + 268) = rssi;
             entry[45] = 0;
             // Byte 15 packs Buoy1Off in bit 0 and a calibration value in bits 1..7, scaled by 5.
             // For example, 0x15 sets Buoy1Off and stores 10 * 5 = 50 at 1664.
@@ -1608,6 +1610,10 @@ namespace ZALNENO
         [HandleProcessCorruptedStateExceptions]
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)]bool disposing)
         {
+            if (MyDispInfo == null)
+            {
+                return;
+            }
             if (disposing)
             {
                 // GC.KeepAlive keeps this object reachable until the free has returned, so the
@@ -1619,6 +1625,7 @@ namespace ZALNENO
             {
                 FreeNative();
             }
+            MyDispInfo = null;
         }
 
         public void Dispose()
