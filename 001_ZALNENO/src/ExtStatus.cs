@@ -323,11 +323,13 @@ namespace ZALNENO
                 {
                     {
                         System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr((void*)MyStatus));
+                        MyStatus = null;
                     }
                 }
                 else
                 {
                     release();
+                    MyStatus = null;
                 }
             }
             public void Dispose()
