@@ -106,6 +106,14 @@ namespace ZALNENO
         protected virtual void Dispose(
             [MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            unsafe
+            {
+                if (this.DT != null)
+                {
+                    Marshal.FreeHGlobal(new IntPtr(this.DT));
+                    this.DT = null;
+                }
+            }
         }
 
 
