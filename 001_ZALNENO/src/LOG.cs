@@ -143,6 +143,7 @@ namespace ZALNENO
             {
                 this.FreeItems();
             }
+            this.LogItems = null;
         }
     }
 }
