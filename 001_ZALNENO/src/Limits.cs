@@ -181,6 +181,7 @@ namespace ZALNENO
 		{
 			// After this, every _Item and _ByteItem of this instance points into freed memory.
 			Marshal.FreeHGlobal((IntPtr)LS);
+			LS = null;
 			GC.KeepAlive(this);
 		}
 		public void Dispose()
