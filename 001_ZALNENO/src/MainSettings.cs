@@ -339,6 +339,7 @@ namespace ZALNENO
         {
             // Both branches free MS, after which the wrappers in AeratorAmpLimit and the other
             // fields point at freed memory.
+            if (MS == null) return;
             if (disposing)
             {
                 Module1.delete(MS);
@@ -348,6 +349,7 @@ namespace ZALNENO
             {
                 _Dispose();
             }
+            MS = null;
         }
 
         public void Dispose()
