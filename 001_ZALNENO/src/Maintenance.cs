@@ -246,7 +246,11 @@ public unsafe class Maintenance : IDisposable
 		if (A_0)
 		{
 			// The Aerator views point into this block and are invalid once it is released.
-			Module1.ie((void *)this.MT);
+			if (this.MT != null)
+			{
+				Module1.ie((void *)this.MT);
+				this.MT = null;
+			}
 			GC.KeepAlive(this);
 		}
 		else
