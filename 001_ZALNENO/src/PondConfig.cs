@@ -887,6 +887,7 @@ namespace ZALNENO
             if (disposing)
             {
                 Marshal.FreeHGlobal((IntPtr)MyPondConfig);
+                MyPondConfig = null;
                 GC.KeepAlive(this);
             }
             else
