@@ -149,6 +149,7 @@ namespace ZALNENO
             {
                 releaseSetpoints();
             }
+            setPtr = null;
         }
 
         public void Dispose()
