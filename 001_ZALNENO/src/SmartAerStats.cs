@@ -124,6 +124,7 @@ namespace ZALNENO
 			if (A_0)
 			{
 				Module1.delete((void*)this.smartStats);
+				this.smartStats = null;
 				GC.KeepAlive(this);
 				return;
 			}
