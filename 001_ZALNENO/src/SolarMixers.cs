@@ -174,7 +174,7 @@ public unsafe class SolarMixers : IDisposable
 	public unsafe SolarMixers(byte[] ByteArray, int offset)
 	{
 		this.TMR = (config_SolarMixer_t *)(void *)Module1.@new(50u);
-		this.Mixer = new SolarMixers._OOPTimer[8];
+		this.Mixer = new SolarMixers._OOPTimer[3];
 		byte i = 0;
 		uint num = 0u;
 		do
@@ -184,7 +184,7 @@ public unsafe class SolarMixers : IDisposable
 			i += 1;
 			num += 12u;
 		}
-		while (num < 96u);
+		while (num < 36u);
 		this.FillFromArray(ByteArray, offset);
 		GC.KeepAlive(this);
 	}
@@ -192,7 +192,7 @@ public unsafe class SolarMixers : IDisposable
 	public unsafe SolarMixers()
 	{
 		this.TMR = (config_SolarMixer_t *)(void *)Module1.@new(50u);
-		this.Mixer = new SolarMixers._OOPTimer[8];
+		this.Mixer = new SolarMixers._OOPTimer[3];
 		byte i = 0;
 		uint num = 0u;
 		do
@@ -202,7 +202,7 @@ public unsafe class SolarMixers : IDisposable
 			i += 1;
 			num += 12u;
 		}
-		while (num < 96u);
+		while (num < 36u);
 		GC.KeepAlive(this);
 	}
 
