@@ -240,6 +240,10 @@ namespace ZALNENO
         }
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            if (sysConf == null)
+            {
+                return;
+            }
             if (disposing)
             {
                 Module1.delete(sysConf);
@@ -249,6 +253,7 @@ namespace ZALNENO
                 // finalizer
                 dead();
             }
+            sysConf = null;
         }
         public void Dispose()
         {
