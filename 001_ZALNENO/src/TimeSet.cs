@@ -95,6 +95,14 @@ namespace ZALNENO
         protected virtual void Dispose(
             [MarshalAs(UnmanagedType.U1)] bool disposing)
         {
+            unsafe
+            {
+                if (DT != null)
+                {
+                    Marshal.FreeHGlobal((IntPtr)DT);
+                    DT = null;
+                }
+            }
         }
 
         public void Dispose()
