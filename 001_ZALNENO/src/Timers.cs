@@ -220,10 +220,10 @@ namespace ZALNENO
         {
             TMR = (TIMERS*) Module1.@new((uint)sizeof(TIMERS));
             int i;
-            Timer = new _OOPTimer[8];
+            Timer = new _OOPTimer[6];
             int j = 0; 
-            // The loop steps by sizeof(OOP_TIMER) until 128 bytes are covered. With a 16-byte
-            // OOP_TIMER that gives offsets 0 to 112 for the 8 slots, the same stride IsEqualTo
+            // The loop steps by sizeof(OOP_TIMER) until 96 bytes are covered. With a 16-byte
+            // OOP_TIMER that gives offsets 0 to 80 for the 6 slots, the same stride IsEqualTo
             // uses.
             i = 0;
             do
@@ -232,7 +232,7 @@ namespace ZALNENO
                 Timer[j] = timer;
                 j ++;
                 i += sizeof(OOP_TIMER);
-            } while (i < 128);
+            } while (i < 96);
             this.FillFromArray(ByteArray, offset);
             System.GC.KeepAlive(this);
         }
@@ -244,7 +244,7 @@ namespace ZALNENO
         {
             TMR = (TIMERS*) Module1.@new((uint)sizeof(TIMERS));
             int i;
-            Timer = new _OOPTimer[8];
+            Timer = new _OOPTimer[6];
             int j = 0; 
             i = 0;
             do
@@ -253,7 +253,7 @@ namespace ZALNENO
                 Timer[j] = timer;
                 j ++;
                 i += sizeof(OOP_TIMER);
-            } while (i < 128);
+            } while (i < 96);
             System.GC.KeepAlive(this);
         }
 
@@ -350,8 +350,8 @@ namespace ZALNENO
             if (i == sizeof(TIMERS)) return true;
 
             // This point is reached only when some byte differs. From here only bytes 96-107 are
-            // compared, plus, for timers 0-5, the Enabled byte, the first period's start and end,
-            // and the type. Periods 1 and 2, bytes 14 and 15, timers 6-7 and the crc at 108 are
+            // compared, plus, for each of the 6 timers, the Enabled byte, the first period's start
+            // and end, and the type. Periods 1 and 2, bytes 14 and 15, and the crc at 108 are
             // ignored.
             for (i = 96; i < 108; i++)
             {
@@ -380,6 +380,7 @@ namespace ZALNENO
             if (disposing)
             {
                 Module1.delete(TMR);
+                TMR = null;
                 System.GC.KeepAlive(this);
             }
             else
