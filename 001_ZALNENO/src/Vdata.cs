@@ -106,6 +106,7 @@ public unsafe class Vdata : IDisposable
 		if (A_0)
 		{
 			Module1.delete((void *)this.VD);
+			this.VD = null;
 			GC.KeepAlive(this);
 		}
 		else
