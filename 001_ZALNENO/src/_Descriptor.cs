@@ -27,10 +27,10 @@ namespace ZALNENO
 
         unsafe void Descriptor_()
         {
-            Module1.Do_Delete((void*)Ptr);
-            Module1.Do_Delete((void*)Index);
-            Module1.Do_Delete((void*)LengthIndex);
-            Module1.Do_Delete((void*)PriorityBits);
+            if (Ptr != null) { Module1.Do_Delete((void*)Ptr); Ptr = null; }
+            if (Index != null) { Module1.Do_Delete((void*)Index); Index = null; }
+            if (LengthIndex != null) { Module1.Do_Delete((void*)LengthIndex); LengthIndex = null; }
+            if (PriorityBits != null) { Module1.Do_Delete((void*)PriorityBits); PriorityBits = null; }
             // Keeps this reachable until all four buffers are released.
             GC.KeepAlive(this);
         }
