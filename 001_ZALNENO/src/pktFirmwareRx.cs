@@ -63,6 +63,7 @@ namespace ZALNENO
 		private unsafe void ReleaseNative()
 		{
 			Module1.delete((void*)this.rxPacket);
+			this.rxPacket = null;
 			GC.KeepAlive(this);
 		}
 
@@ -89,9 +90,14 @@ namespace ZALNENO
 		{
 			// Both branches free the same native block. The flag only changes where GC.KeepAlive
 			// runs.
+			if (this.rxPacket == null)
+			{
+				return;
+			}
 			if (A_0)
 			{
 				Module1.delete((void*)this.rxPacket);
+				this.rxPacket = null;
 				GC.KeepAlive(this);
 				return;
 			}
