@@ -133,6 +133,7 @@ namespace ZALNENO
 		private unsafe void ReleaseNative()
 		{
 			Module1.delete((void*)this.txPacket);
+			this.txPacket = null;
 			GC.KeepAlive(this);
 		}
 
@@ -193,9 +194,14 @@ namespace ZALNENO
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
 		{
+			if (this.txPacket == null)
+			{
+				return;
+			}
 			if (A_0)
 			{
 				Module1.delete((void*)this.txPacket);
+				this.txPacket = null;
 				GC.KeepAlive(this);
 				return;
 			}
