@@ -379,14 +379,14 @@ namespace Quaroza
                 RetF = new RectangleF(ChartTopLeft.X - 35, HorzMins[0].X - 20, 30, 40);
 
 
-                GR.DrawString(this.AmpsBottom.ToString(), NormalTextFont, BlackBrush, RetF, InfoFormat);
+                GR.DrawString((this.AmpsBottom / 10).ToString(), NormalTextFont, BlackBrush, RetF, InfoFormat);
                 GR.DrawLine(TickPen, ChartTopLeft.X - 1, HorzMins[0].X, ChartTopLeft.X - 5, HorzMins[0].X);
                 // Band height in pixels for SVal units. With pps 1 and SVal 100 it is 100 px.
                 Size TSize = new Size(ChartSize.Width - 2, (int)(pps * SVal * 1));
                 bool TPFlag = false;
                 int TPY = 0;
                 
-                for (int i = 1; i < this.AmpsTop; i++)
+                for (int i = 1; i < this.AmpsTop && i < MaxAmps; i++)
                 {
 
                     // Bands alternate every SVal units. Multiples of 2*SVal get LightHatch, and
