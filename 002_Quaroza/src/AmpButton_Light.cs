@@ -175,8 +175,8 @@ namespace Quaroza {
 							labelControl1.ForeColor = Color.White;
 							break;
 						case IndicatorColors.Blue:
-							customPanel1.BackColor = System.Drawing.Color.FromArgb(233, 233, 0);
-							customPanel1.BackColor2 = System.Drawing.Color.FromArgb(249, 249, 0);
+							customPanel1.BackColor = System.Drawing.Color.FromArgb(153, 204, 255);
+							customPanel1.BackColor2 = System.Drawing.Color.FromArgb(128, 191, 255);
 							labelControl1.ForeColor = Color.Black;
 							break;
 						default:
