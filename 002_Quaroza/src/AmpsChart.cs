@@ -1122,7 +1122,7 @@ namespace Quaroza
                             {
                                 if (LastY > 0)
                                 {
-                                    ThisPoint = new Point(HelperArray[LocalA].X, YPumpPositions[LastY]);
+                                    ThisPoint = new Point(HelperArray[LocalA].X, YPumpPositions[Math.Min(LastY, MaxPumpAmps - 1)]);
                                 }
                                 else
                                 {
@@ -1212,7 +1212,7 @@ namespace Quaroza
                             {
                                 if (LastY > 0)
                                 {
-                                    ThisPoint = new Point(HelperArray[LocalA].X, YPumpPositions[LastY]);
+                                    ThisPoint = new Point(HelperArray[LocalA].X, YPumpPositions[Math.Min(LastY, MaxPumpAmps - 1)]);
                                 }
                                 else
                                 {
@@ -1314,7 +1314,7 @@ namespace Quaroza
                             {
                                 if (LastY > 0)
                                 {
-                                    ThisPoint = new Point(HelperArray[LocalA].X, YPositions[LastY]);
+                                    ThisPoint = new Point(HelperArray[LocalA].X, YPositions[Math.Min(LastY, MaxAmps - 1)]);
                                 }
                                 else
                                 {
