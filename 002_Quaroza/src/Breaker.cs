@@ -112,8 +112,8 @@ namespace Quaroza
                 SolidBrush FaultedBrush = new SolidBrush(Color.FromArgb(143, 183, 143));
                 // Creates outline pen for rectangle.
                 Pen outlinePen = new Pen(BlackBrush);
-                Pen graypen = new Pen(new SolidBrush(Color.DarkGray));
-                Pen blackpen = new Pen(new SolidBrush(Color.Black));
+                Pen graypen = new Pen(Color.DarkGray);
+                Pen blackpen = new Pen(Color.Black);
 
                 blackpen.Width = 3;
                 outlinePen.Width = 1;
@@ -162,6 +162,14 @@ namespace Quaroza
 
                     graphicsObj.DrawLine(outlinePen, point1, point2);
                 }
+
+                BackBrush.Dispose();
+                BlackBrush.Dispose();
+                ErrBrush.Dispose();
+                FaultedBrush.Dispose();
+                outlinePen.Dispose();
+                graypen.Dispose();
+                blackpen.Dispose();
             }
             catch { }
         }
