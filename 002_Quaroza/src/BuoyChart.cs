@@ -189,10 +189,16 @@ namespace Quaroza
             // The mouse and resize handlers read this flag so they do not invalidate during a
             // paint.
             IsDrawing = true;
-            base.OnPaint(pe);
-            Graphics GR = pe.Graphics;
-            DrawChart(GR, BackGroundColor, ClientRectangle, false);
-            IsDrawing = false;
+            try
+            {
+                base.OnPaint(pe);
+                Graphics GR = pe.Graphics;
+                DrawChart(GR, BackGroundColor, ClientRectangle, false);
+            }
+            finally
+            {
+                IsDrawing = false;
+            }
         }
 
         private struct VertHelper
@@ -416,8 +422,8 @@ namespace Quaroza
             TempRect = new RectangleF(RightYAxis + 1, YAmps[0] - 20, 25f, 40f);
             GR.DrawLine(TickMark, RightYAxis + 1, YAmps[0], RightYAxis + 5, YAmps[0]);
 
-            // YAmps has MaxAmps entries, so this loop relies on AmpsTop - 2 staying below MaxAmps.
-            for (int Y = AmpsBottom + 1, loopTo3 = AmpsTop - 2; Y <= loopTo3; Y++)
+            // YAmps has MaxAmps entries, so this loop keeps Y between 0 and MaxAmps - 1.
+            for (int Y = Math.Max(AmpsBottom + 1, 0), loopTo3 = Math.Min(AmpsTop - 2, MaxAmps - 1); Y <= loopTo3; Y++)
             {
                 if (Y % BigStep == 0)
                 {
