@@ -117,7 +117,7 @@ namespace Quaroza
                         this.BuoyState.Text = "Test pump timeout";
                         break;
                     case BuoyStates.CAL_PUMP_TIMEOUT:
-                        this.BuoyState.Text = "Test pump timeout";
+                        this.BuoyState.Text = "Cal pump timeout";
                         break;
                     default:
                         this.BuoyState.Text = "";
@@ -159,10 +159,12 @@ namespace Quaroza
             // Box_CalLog
             if (First)
             {
-                First = false;
                 A = MP.CommsProcess.Read26x0<CalLog>(ID, 64, Buoy);
                 if (A.Result)
+                {
                     Box_CalLog = ((CalLog)A.data);
+                    First = false;
+                }
                 else
                 {
                     XtraMessageBox.Show(A.Info);
@@ -262,10 +264,12 @@ namespace Quaroza
             // Box_CalLog
             if (First)
             {
-                First = false;
                 A = MP.CommsProcess.Read26x0<CalLog>(ID, 64, Buoy);
                 if (A.Result)
+                {
                     Box_CalLog = ((CalLog)A.data);
+                    First = false;
+                }
                 else
                 {
                     return (false);
