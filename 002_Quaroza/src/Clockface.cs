@@ -62,9 +62,9 @@ namespace Quaroza {
             Graphics G = pe.Graphics;
             G.SmoothingMode = SmoothingMode.AntiAlias;
             SolidBrush WhiteBrush = new SolidBrush(Color.FromArgb(222,222,222));
-            Pen Blackpen =new Pen(new SolidBrush(Color.Black));
-            Pen Greypen =new Pen(new SolidBrush(Color.DarkGray));
-            Pen Redpen =new Pen(new SolidBrush(Color.Brown));
+            Pen Blackpen =new Pen(Color.Black);
+            Pen Greypen =new Pen(Color.DarkGray);
+            Pen Redpen =new Pen(Color.Brown);
             Redpen.Width=2;
             SolidBrush BlackBrush = new SolidBrush(Color.Black);
             Pen BlackBigpen =new Pen(BlackBrush);
@@ -76,7 +76,7 @@ namespace Quaroza {
 
 
             // The label height is a twentieth of the side, so a 300 px side gives 15 px text.
-            var font = new System.Drawing.Font("Arial",DimY/20, FontStyle.Regular,GraphicsUnit.Pixel);
+            var font = new System.Drawing.Font("Arial",Math.Max(1,DimY/20), FontStyle.Regular,GraphicsUnit.Pixel);
             Rectangle TextBox=new Rectangle((int)(DimX*0.2),(int)(DimY*0.45),(int)(DimX*0.6),(int)(DimY*0.1));
 
             Rectangle Bounds = new Rectangle((int)(DimX * 0.110), (int)(DimY * 0.11), (int)(DimX * 0.78),
@@ -99,6 +99,7 @@ namespace Quaroza {
                 Sf.LineAlignment=StringAlignment.Center;
 
                 G.DrawString(I.ToString(),font,TempText,-x+DimX/2,-y+DimY/2,Sf);
+                Sf.Dispose();
             }
             // The box radius of 0.465 lies outside the face edge at 0.39, so the boxes ring the
             // rim.
@@ -174,20 +175,29 @@ namespace Quaroza {
             // Each narrower, lighter arc is drawn over the last to shade the rim. A 300 px side
             // gives widths of 10, 8, 6, 4 and 2.
             Blackpen.Width=ELipseDepth;
-            Blackpen.Brush=new SolidBrush(Color.FromArgb(0,0,0));
+            Blackpen.Color=Color.FromArgb(0,0,0);
             G.DrawArc(Blackpen,Bounds,0f,360f);
             Blackpen.Width=ELipseDepth2;
-            Blackpen.Brush=new SolidBrush(Color.FromArgb(40,40,40));
+            Blackpen.Color=Color.FromArgb(40,40,40);
             G.DrawArc(Blackpen,Bounds,0f,360f);
             Blackpen.Width=ELipseDepth3;
-            Blackpen.Brush=new SolidBrush(Color.FromArgb(80,80,80));
+            Blackpen.Color=Color.FromArgb(80,80,80);
             G.DrawArc(Blackpen,Bounds,0f,360f);
             Blackpen.Width=ELipseDepth4;
-            Blackpen.Brush=new SolidBrush(Color.FromArgb(120,120,120));
+            Blackpen.Color=Color.FromArgb(120,120,120);
             G.DrawArc(Blackpen,Bounds,0f,360f);
             Blackpen.Width=ELipseDepth5;
-            Blackpen.Brush=new SolidBrush(Color.FromArgb(160,160,160));
+            Blackpen.Color=Color.FromArgb(160,160,160);
             G.DrawArc(Blackpen,Bounds,0f,360f);
+
+            WhiteBrush.Dispose();
+            Blackpen.Dispose();
+            Greypen.Dispose();
+            Redpen.Dispose();
+            BlackBigpen.Dispose();
+            BlackBrush.Dispose();
+            TempText.Dispose();
+            font.Dispose();
 
         }
 
