@@ -2582,13 +2582,19 @@ namespace Quaroza
             // IsDrawing stays set for the whole draw. SizeChanged waits on it, and the mouse and
             // timer handlers skip invalidating while it is set.
             IsDrawing = true;
-            base.OnPaint(pe);
-            Graphics GR = pe.Graphics;
-            // Most fonts are scaled by 96 / DpiX. At 120 DPI the factor is 0.8, so a 9 pt label
-            // becomes 7.2 pt.
-            float DPIadjust = 96.0f / CreateGraphics().DpiX;
-            DrawChart(GR, BackGroundColor, ClientRectangle, TimeStart, TimeRange, false, DPIadjust);
-            IsDrawing = false;
+            try
+            {
+                base.OnPaint(pe);
+                Graphics GR = pe.Graphics;
+                // Most fonts are scaled by 96 / DpiX. At 120 DPI the factor is 0.8, so a 9 pt label
+                // becomes 7.2 pt.
+                float DPIadjust = 96.0f / CreateGraphics().DpiX;
+                DrawChart(GR, BackGroundColor, ClientRectangle, TimeStart, TimeRange, false, DPIadjust);
+            }
+            finally
+            {
+                IsDrawing = false;
+            }
         }
 
         /// <summary>
