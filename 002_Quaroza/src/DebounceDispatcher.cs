@@ -112,6 +112,9 @@ namespace Quaroza
             // with potentially new Action parameters           
             if (curTime.Subtract(timerStarted).TotalMilliseconds < interval)
                 interval -= (int)curTime.Subtract(timerStarted).TotalMilliseconds;
+            else
+                // Recorded when a new throttle window starts, not on every call.
+                timerStarted = curTime;
 
             timer = new DispatcherTimer(TimeSpan.FromMilliseconds(interval), priority, (s, e) =>
             {
@@ -124,8 +127,6 @@ namespace Quaroza
             }, disp);
 
             timer.Start();
-            // Recorded on every call, not when the action fires.
-            timerStarted = curTime;
             
         }
 

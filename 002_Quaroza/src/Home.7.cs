@@ -238,7 +238,7 @@ namespace Quaroza
 
 		private void Form1_SizeChanged(object sender, EventArgs e)
 		{
-			// Rapid resize events are collapsed so the layout runs once per 100 ms burst.
+			// Rapid resize events are throttled so the layout runs at most once every 100 ms.
 			resizeThrottle.Throttle(100,
 			(parm) =>
 			{
