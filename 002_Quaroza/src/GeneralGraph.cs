@@ -88,8 +88,8 @@ namespace Quaroza
             }
         }
         /// <summary>
-        /// Page n draws log rows n * 47 through n * 47 + 46 from DoChart1.LocalLog, not from the
-        /// grid's data source.
+        /// Page n draws log rows n * 47 through n * 47 + 46, up to the last row of the chosen days,
+        /// from DoChart1.LocalLog, not from the grid's data source.
         /// </summary>
         private void printGridDocument_PrintPage(object o, System.Drawing.Printing.PrintPageEventArgs e)
         {
@@ -504,9 +504,9 @@ namespace Quaroza
         }
         private void P_NewPageAmountGrid(int NumLines)
         {
-            // With 96 lines this gives 96 * 20 / 1000 + 1 = 2 pages. Each page draws LinesPerPage
-            // (47) rows starting at page * 47.
-            int NumPages = ( (((NumLines * PixelsPerLine) / 1000) + 1));
+            // With 96 lines this gives (96 + 46) / 47 = 3 pages. Each page draws LinesPerPage
+            // (47) rows starting at page * 47; the last page draws only the rows left.
+            int NumPages = ((NumLines + LinesPerPage - 1) / LinesPerPage);
             Image[] T = new Image[NumPages];
             PrintPages = NumPages;
             Image I = new Bitmap(750, 1000 * NumPages);
@@ -615,7 +615,7 @@ namespace Quaroza
                    }
                }
 
-               for (int X = Start; X < (Start + Samples); X++)
+               for (int X = Start; X < Math.Min(Start + Samples, DAYS * 96); X++)
                {
                    Color C;
                    // Samples not marked QuarozaValid are drawn in light gray.
