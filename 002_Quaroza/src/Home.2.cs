@@ -1150,13 +1150,13 @@ namespace Quaroza
 
                 case dbConfig.dbStates.corrupt:
                     XtraMessageBox.Show("AerWare configuration files are corrupt, please contact support.");
-                    Application.Exit();
-                    break;
+                    Environment.Exit(1);
+                    return;
 
                 case dbConfig.dbStates.fileIO:
                     XtraMessageBox.Show("AerWare configuration files are write protected, please contact support.");
-                    Application.Exit();
-                    break;
+                    Environment.Exit(1);
+                    return;
             }
 
             FirstSetup.StartPosition = FormStartPosition.CenterScreen;
