@@ -714,9 +714,12 @@ namespace Quaroza
         Wireless.WriteInfo writeInfo = this.CommsProcess.Write26x0<Wireless.setMode>(this.ContextClicker, mode);
         if (writeInfo.Result)
         {
-          // On entry, only firmware2630 is compared here to pick Gen2Status or ExtStatus.
-          if ((long) this.My_info.Pond[this.ContextClicker].firmware2630 >= (long) ZALNENO.FIRMWARE.MIN_2630_GEN2_API)
+          // As on exit: a 2630 at or above MIN_2630_GEN2_API reads Gen2Status, 2620 firmware in
+          // [MIN_2620_SYNC_SUPPORT, MAX_2620_FIRMWARE) reads ExtStatusV1, anything else ExtStatus.
+          if (this.PondConfig.Pond[this.ContextClicker].Is2630 && (long) this.My_info.Pond[this.ContextClicker].firmware2630 >= (long) ZALNENO.FIRMWARE.MIN_2630_GEN2_API)
             this.CommsProcess.Read26x0<ZALNENO.Gen2Status>(this.ContextClicker, num1, (byte) 0);
+          else if (this.My_info.Pond[this.ContextClicker].FirmWare >= ZALNENO.FIRMWARE.MIN_2620_SYNC_SUPPORT && this.My_info.Pond[this.ContextClicker].FirmWare < ZALNENO.FIRMWARE.MAX_2620_FIRMWARE)
+            this.CommsProcess.Read26x0<ZALNENO.ExtStatusV1>(this.ContextClicker, num1, (byte) 0);
           else
             this.CommsProcess.Read26x0<ZALNENO.ExtStatus>(this.ContextClicker, num1, (byte) 0);
           XtraMessageBox.Show("Seine mode entered.");
