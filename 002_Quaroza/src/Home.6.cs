@@ -427,7 +427,7 @@ namespace Quaroza
                 // low.
                 UInt32 Vol = 0;
                 WinMM.NativeMethods.waveOutGetVolume(IntPtr.Zero, ref Vol);
-                if (Vol < 16000.0)
+                if ((Vol & 0xFFFF) < 16000 || (Vol >> 16) < 16000)
                 {
                     AppendMessage("Warning", "Sounds volume low.", "", true);
                 }
