@@ -521,7 +521,7 @@ namespace Quaroza
 				// Only a saved position above zero is restored.
 				if (AwConfig.View.ScrollPosition > 0)
 				{
-					panel1.VerticalScroll.Value = AwConfig.View.ScrollPosition;
+					panel1.VerticalScroll.Value = Math.Min(AwConfig.View.ScrollPosition, panel1.VerticalScroll.Maximum);
 				}
 			}
 		}
