@@ -2944,6 +2944,7 @@ namespace Quaroza
                     V_Modem.HangUp();
                     MP.PrintStatus("No key entry detected, ending call");
                     MP.AppendWindow("No key entry detected, ending call");
+                    IVRCommand(Commands.Idle);
                     return;
                 }
             }
