@@ -23,7 +23,7 @@ namespace Quaroza
 {
 	/// <summary>
 	/// Keeps one managed MQTT client alive on a background loop and restarts it whenever the
-	/// enabled flag, broker URL, GUID or token in AwConfig.Mqtt changes.
+	/// enabled flag, or while enabled the broker URL, GUID or token in AwConfig.Mqtt, changes.
 	/// </summary>
 	public class Mqtt
 	{
@@ -96,7 +96,7 @@ namespace Quaroza
 					// missing farm_id claim, lands in the catch and marks a connection error.
 					IDictionary<string, object> claims = decoder.DecodeToObject<IDictionary<string, object>>(Token);
 					farm_id = claims["farm_id"].ToString();
-					location_id = (claims["location_id"] != null) ? claims["location_id"].ToString() : "null";
+					location_id = (claims.ContainsKey("location_id") && claims["location_id"] != null) ? claims["location_id"].ToString() : "null";
 					await MqttConnect(mqttClient, HostURL, GUID, Token);
 				}
 				catch (Exception)
@@ -130,7 +130,7 @@ namespace Quaroza
 						{
 							IDictionary<string, object> claims = decoder.DecodeToObject<IDictionary<string, object>>(privToken);
 							farm_id = claims["farm_id"].ToString();
-							location_id = (claims["location_id"] != null) ? claims["location_id"].ToString() : "null";
+							location_id = (claims.ContainsKey("location_id") && claims["location_id"] != null) ? claims["location_id"].ToString() : "null";
 						}
 						catch (Exception)
 						{
@@ -159,7 +159,10 @@ namespace Quaroza
 						HostURL = privUrl;
 						GUID = privGUID;
 						Token = privToken;
-						await MqttConnect(mqttClient, HostURL, GUID, Token);
+						if (_isEnabled)
+						{
+							await MqttConnect(mqttClient, HostURL, GUID, Token);
+						}
 					}
 					else if (ConnectionError)
 					{
