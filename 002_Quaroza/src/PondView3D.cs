@@ -436,13 +436,13 @@ namespace Quaroza
             }
             set
             {
-                temperature = value;
+                hbcalwat = value;
 
 
                 string s;
                 // Tenths of a degree, e.g. 215 gives "21.5°", shown on IND6 and its hover tip.
-                s = (temperature/10).ToString();
-                s += "." + (temperature % 10).ToString();
+                s = (hbcalwat/10).ToString();
+                s += "." + (hbcalwat % 10).ToString();
                 s += "°";
                 this.IND6.TextValue = s;
                 IND6.HoverTip = "Cal Water Temp " + s;
