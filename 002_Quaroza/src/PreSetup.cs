@@ -41,13 +41,14 @@ namespace Quaroza
         private void simpleButton3_Click(object sender, System.EventArgs e)
         {
             this.Wizard = false;
-            this.Import = true;
+            this.Import = false;
             OpenFileDialog of = new OpenFileDialog();
             of.FileName = "QuarozaConfiguration";
             of.Filter = "Configuration (*.ini)|*.ini";
             // On cancel the dialog stays open for another choice.
             if (of.ShowDialog() == DialogResult.Cancel)
                 return;
+            this.Import = true;
             this.FileName = of.FileName;
             this.Close();
         }
