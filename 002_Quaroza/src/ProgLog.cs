@@ -26,6 +26,10 @@ namespace Quaroza
 				{
 					File.Move(SysLogPath + SysLogName, bakLogName);
 				}
+				if (!Directory.Exists(SysLogPath))
+				{
+					return true;
+				}
 				string[] files = Directory.GetFiles(SysLogPath);
 				foreach (string name in files)
 				{
