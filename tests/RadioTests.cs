@@ -179,6 +179,20 @@ namespace Quaroza.Tests
         }
 
         [Fact]
+        public void AFrameWithAnEmptyPayloadDoesNotStopTheFramesAfterIt()
+        {
+            var decoder = new Packet.APIDecoder();
+            var received = new System.Collections.Generic.List<string>();
+            decoder.NewPacketEvent += p => received.Add(p.RFdataToString);
+            decoder.PacketErrorEvent += e => received.Add(e.ToString());
+            // Received-data frames from 0x4044 at RSSI 80: ID, source, RSSI, options, payload, and
+            // a checksum that brings their sum to 0xFF.
+            decoder.StreamInput("\x7E\x00\x05\x81\x40\x44\x50\x00\xAA");
+            decoder.StreamInput("\x7E\x00\x07\x81\x40\x44\x50\x00OK\x10");
+            Assert.Equal(new[] { "", "OK" }, received);
+        }
+
+        [Fact]
         public void AControllerThatDoesNotAnswerSetsThePollError()
         {
             DateTime started = DateTime.Now;

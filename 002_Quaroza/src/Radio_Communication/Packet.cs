@@ -268,6 +268,8 @@ namespace Quaroza.Radio_Communication
                 _RSSI = Copy._RSSI;
                 _ACK = Copy._ACK;
                 _RFdata = Copy._RFdata;
+                _FrameID = Copy._FrameID;
+                _Status = Copy._Status;
             }
 
             public int Length
@@ -490,15 +492,19 @@ namespace Quaroza.Radio_Communication
                         // options already count toward Length. The payload therefore holds Length
                         // - 5 bytes.
                         ByteCount = 5;
+                        if (ByteCount >= Length)
+                        {
+                            PacketState = ReceiveState.Checksum;
+                        }
                         break;
                     case ReceiveState.Receive:
                         ByteCount++;
                         RF_Data.WriteByte(CurrentByte);
                         Checksum += CurrentByte;
 
-                        // This uses ==, not >=. A Length below 6 is never reached by a payload
-                        // byte, so the parser keeps consuming bytes into RF_Data until a later
-                        // Reset, and no length cap applies while it does.
+                        // This uses ==, not >=. A Length of 5 or less goes straight from the ACK
+                        // state to the checksum, so every frame that reaches here has Length
+                        // above 5.
                         if (ByteCount == Length)
                         {
                             PacketState = ReceiveState.Checksum;

@@ -575,14 +575,14 @@ namespace Quaroza.Radio_Communication
         }
 
         /// <summary>
-        /// Length 1 is treated as a presence byte and ignored. Anything else counts if its length
+        /// An empty packet, and length 1 as a presence byte, are ignored. Anything else counts if its length
         /// matches a log record or is 256, or if its first or second byte is one of the known start
         /// characters.
         /// </summary>
         private bool IsQuarozaPacket(Packet.API_RX PacketInfo)
         {
-            //Ignore presense bytes
-            if (PacketInfo.Length == 1) return (false);
+            //Ignore empty packets and presense bytes
+            if (PacketInfo.Length <= 1) return (false);
 
             // The two fixed sizes let log records through whatever their first bytes are.
             if (PacketInfo.Length == ZALNENO.Log.SizeOf() || PacketInfo.Length == ZALNENO.AmpLog.SizeOf()) return (true);
