@@ -859,6 +859,7 @@ namespace Quaroza.Radio_Communication
                     ProgramMode = true;
                 }
                 
+                Clearrx();
                 Uart.Write("+++");
 
                 resetrx();
