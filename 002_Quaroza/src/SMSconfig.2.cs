@@ -199,8 +199,14 @@ namespace Quaroza
             try {
                 Monitor.Enter(threadLock, ref lockTaken);
                 AwConfig.Email.Server = this.textServer.Text;
-                AwConfig.Email.Port = this.ServerPort;
-                AwConfig.Email.InPort = int.Parse(this.InPort.Text);
+                int port;
+                if (int.TryParse(this.textPort.Text, out port)) {
+                    AwConfig.Email.Port = port;
+                }
+                int inPort;
+                if (int.TryParse(this.InPort.Text, out inPort)) {
+                    AwConfig.Email.InPort = inPort;
+                }
                 AwConfig.Email.Username = this.textUsername.Text;
                 AwConfig.Email.Password = this.textPassword.Text;
                 AwConfig.Email.From = this.textUsername.Text;
@@ -707,6 +713,9 @@ namespace Quaroza
                 if (!this.VoicePagingCheck.Checked) {
                     if (XtraMessageBox.Show("Disable PhoneConnect?", "Confirm change", MessageBoxButtons.OKCancel) == DialogResult.OK) {
                         this.UpdateAL_IVR(false);
+                        lock (AwConfig.IVR.ThreadLock) {
+                            AwConfig.IVR.WebAxessPaging = false;
+                        }
                     }
                     else {
                         this.WebPagingCheck.Checked = true;
