@@ -438,9 +438,9 @@ namespace Quaroza
             }
 
             // The pitch is added as a Hz offset. For example, a pitch of 20 gives prosody
-            // pitch="20Hz". The text is inserted raw, so markup characters in a greeting become
-            // part of the SSML.
-            var ssml = "<prosody pitch=\"" + pitch + "Hz\">" + Text + "</prosody >";
+            // pitch="20Hz". The text is escaped, so markup characters in a greeting are read as
+            // plain text.
+            var ssml = "<prosody pitch=\"" + pitch + "Hz\">" + System.Security.SecurityElement.Escape(Text) + "</prosody >";
 
             var prompt = new PromptBuilder();
             prompt.AppendSsmlMarkup(ssml);
