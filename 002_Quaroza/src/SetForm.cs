@@ -383,14 +383,15 @@ namespace Quaroza
 
       this.MP.Saveponds();
       string error = "";
-      if (!this.GetInformation(this.CurrentID, ref error))
+      bool readOk = this.GetInformation(this.CurrentID, ref error);
+      if (!readOk)
       {
         XtraMessageBox.Show(error);
       }
 
-      // The form closes only when the read-back matches what was sent. Otherwise it stays open
-      // with the unit's values loaded.
-      if (this.Settings.IsEqualTo(mainSettings))
+      // The form closes only when the read-back succeeds and matches what was sent. After a
+      // mismatch it stays open with the unit's values loaded.
+      if (readOk && this.Settings.IsEqualTo(mainSettings))
       {
         base.Close();
       }
