@@ -375,9 +375,9 @@ namespace Quaroza
             // then checks the unit took every value.
             if ((bool)!GetInformation(CurrentID, ref Error))
                 XtraMessageBox.Show(Error);
-            // The form closes only when the read-back matches. Otherwise it stays open with the
-            // edited values discarded in favour of what the unit holds.
-            if (Settings.IsEqualTo(testAlertConf))
+            // The form closes only when the read-back succeeds and matches. Otherwise it stays open;
+            // after a mismatch the edited values are discarded in favour of what the unit holds.
+            else if (Settings.IsEqualTo(testAlertConf))
                 Close();
             else
                 XtraMessageBox.Show("Box did not accept settings.");
