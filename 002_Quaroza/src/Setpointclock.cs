@@ -127,10 +127,10 @@ namespace Quaroza
                 SetToggle = false;
             }
         }
-        private int Pr1 = 20;
-        private int Pr2 = 40;
-        private int Pr3 = 60;
-        private int Pr4 = 0;
+        private int Pr1 = 60;
+        private int Pr2 = 0;
+        private int Pr3 = 20;
+        private int Pr4 = 40;
 
         /// <summary>
         /// Times are minutes after midnight, stored as 15-minute steps 0..95. The setter truncates
@@ -216,8 +216,8 @@ namespace Quaroza
                 SolidBrush P3 = new SolidBrush(Period3Color);
                 SolidBrush P4 = new SolidBrush(Period4Color);
                 SolidBrush SilverBrush = new SolidBrush(Color.FromArgb(194, 194, 194));
-                Pen BlackPen = new Pen(new SolidBrush(Color.Black));
-                Pen BrownPen = new Pen(new SolidBrush(Color.Brown));
+                Pen BlackPen = new Pen(Color.Black);
+                Pen BrownPen = new Pen(Color.Brown);
                 BrownPen.Width = 2;
                 SolidBrush BlackBrush = new SolidBrush(Color.Black);
                 Pen BlackPen4 = new Pen(BlackBrush);
@@ -309,21 +309,21 @@ namespace Quaroza
                 // Five strokes on the same circle, each narrower and lighter than the last, give
                 // the rim a shaded edge. A side of 300 gives widths 10, 8, 6, 4 and 2.
                 BlackPen.Width = ring1;
-                BlackPen.Brush = new SolidBrush(Color.FromArgb(0, 0, 0));
+                BlackPen.Color = Color.FromArgb(0, 0, 0);
                 e.DrawArc(BlackPen, r, 0, 360);
                 BlackPen.Width = ring2;
-                BlackPen.Brush = new SolidBrush(Color.FromArgb(40, 40, 40));
+                BlackPen.Color = Color.FromArgb(40, 40, 40);
                 e.DrawArc(BlackPen, r, 0, 360);
                 BlackPen.Width = ring3;
-                BlackPen.Brush = new SolidBrush(Color.FromArgb(80, 80, 80));
+                BlackPen.Color = Color.FromArgb(80, 80, 80);
                 e.DrawArc(BlackPen, r, 0, 360);
                 BlackPen.Width = ring4;
-                BlackPen.Brush = new SolidBrush(Color.FromArgb(120, 120, 120));
+                BlackPen.Color = Color.FromArgb(120, 120, 120);
                 e.DrawArc(BlackPen, r, 0, 360);
                 BlackPen.Width = ring5;
-                BlackPen.Brush = new SolidBrush(Color.FromArgb(160, 160, 160));
+                BlackPen.Color = Color.FromArgb(160, 160, 160);
                 e.DrawArc(BlackPen, r, 0, 360);
-                BlackPen.Brush = new SolidBrush(Color.Black);
+                BlackPen.Color = Color.Black;
                 Brush ForeBrush;
                 ForeBrush = new SolidBrush(this.ForeColor);
 
@@ -437,19 +437,19 @@ namespace Quaroza
 
 
                     BlackPen.Width = ring3;
-                    BlackPen.Brush = new SolidBrush(Color.FromArgb(0, 0, 0));
+                    BlackPen.Color = Color.FromArgb(0, 0, 0);
                     e.DrawEllipse(BlackPen, HandleP1);
                     e.DrawEllipse(BlackPen, HandleP2);
                     if (P3Enable) e.DrawEllipse(BlackPen, HandleP3);
                     if (P4Enable) e.DrawEllipse(BlackPen, HandleP4);
                     BlackPen.Width = ring4;
-                    BlackPen.Brush = new SolidBrush(Color.FromArgb(80, 80, 80));
+                    BlackPen.Color = Color.FromArgb(80, 80, 80);
                     e.DrawEllipse(BlackPen, HandleP1);
                     e.DrawEllipse(BlackPen, HandleP2);
                     if (P3Enable) e.DrawEllipse(BlackPen, HandleP3);
                     if (P4Enable) e.DrawEllipse(BlackPen, HandleP4);
                     BlackPen.Width = ring5;
-                    BlackPen.Brush = new SolidBrush(Color.FromArgb(160, 160, 160));
+                    BlackPen.Color = Color.FromArgb(160, 160, 160);
                     e.DrawEllipse(BlackPen, HandleP1);
                     e.DrawEllipse(BlackPen, HandleP2);
                     if (P3Enable) e.DrawEllipse(BlackPen, HandleP3);
@@ -462,6 +462,10 @@ namespace Quaroza
                 if (P4Enable) e.DrawString("4", smallFont, ForeBrush, dr[3], SF);
                 if (P3Enable) e.DrawString("3", smallFont, ForeBrush, dr[2], SF);
                 e.FillEllipse(BlackBrush, (Width / 2) - 5, (Height / 2) - 5, 10, 10);
+                P1.Dispose(); P2.Dispose(); P3.Dispose(); P4.Dispose();
+                SilverBrush.Dispose(); BlackBrush.Dispose(); ForeBrush.Dispose();
+                BlackPen.Dispose(); BrownPen.Dispose(); BlackPen4.Dispose();
+                font.Dispose(); smallFont.Dispose(); SF.Dispose();
 
             }
             catch (Exception ex)
@@ -476,6 +480,7 @@ namespace Quaroza
                 Brush ForeBrush;
                 ForeBrush = new SolidBrush(this.ForeColor);
                 e.DrawString(ex.ToString(), font, ForeBrush, 10, 10, SF);
+                font.Dispose(); ForeBrush.Dispose(); SF.Dispose();
             }
         }
         /// <summary>
