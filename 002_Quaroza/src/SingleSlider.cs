@@ -49,7 +49,7 @@ namespace Quaroza
         /// <summary>
         /// Holds the set values converted into y co-ordinate values
         /// </summary>
-        int[] Ypoints = new int[200];
+        int[] Ypoints = new int[201];
 
         /// <summary>
         /// ON and OFF set points for the four periods of the day.
@@ -96,7 +96,7 @@ namespace Quaroza
 
         private void NameButton_Click(object sender, EventArgs e)
         {
-            NewClickEvent(AeratorNumber); // Raise or create altered event
+            if (NewClickEvent != null) NewClickEvent(AeratorNumber); // Raise or create altered event
         }
 
         public int AeratorNumber
@@ -123,7 +123,7 @@ namespace Quaroza
             set
             {
                 // Max is limited by the current Min, so the order of assignment matters. With Min
-                // 20, setting Max 25 gives 30. The cap of 200 matches the size of Ypoints.
+                // 20, setting Max 25 gives 30. Ypoints has room for values up to the cap of 200.
                 MaxSet = value;
                 if (MaxSet > 200) MaxSet = 200;
                 if (MaxSet < MinSet + 10) MaxSet = MinSet + 10;
@@ -347,16 +347,16 @@ namespace Quaroza
                 string st = "";
                 Rectangle MainStatusField = new Rectangle(0, 0, this.Width, (int)(Height * 0.05));
 
-                for (int i = MinSet; i < MaxSet; i++)
+                for (int i = MinSet; i <= MaxSet; i++)
                 {
                     // Ypoints maps a set value to a y pixel, with higher values nearer the top.
                     // With Height 400, Max 100 and Min 20, each is 344/80 = 4.3, so value 50 lands
-                    // at 50*4.3 + 36 = 251. Only MinSet to MaxSet-1 are filled here, and mouse
+                    // at 50*4.3 + 36 = 251. Only MinSet to MaxSet are filled here, and mouse
                     // dragging reads these values from the last paint.
                     Ypoints[i] = (int)((MaxSet - i) * each + Height * AdjustTop);
                     TopPoint.Y = BottomPoint.Y = Ypoints[i];
-                    // A grid line is drawn every 5 units.
-                    if (i % 5 == 0)
+                    // A grid line is drawn every 5 units, below the top edge.
+                    if (i % 5 == 0 && i < MaxSet)
                     {
                         g.DrawLine(LineSet, TopPoint, BottomPoint);
                     }
