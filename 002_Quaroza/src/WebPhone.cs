@@ -972,7 +972,18 @@ namespace Quaroza
 
                 // Any status not matched below, such as an unexpected value, just keeps polling
                 // until the time limit.
-                webReply reply = JsonConvert.DeserializeObject<webReply>(r.Text);
+                webReply reply = null;
+                try
+                {
+                    reply = JsonConvert.DeserializeObject<webReply>(r.Text);
+                }
+                catch (JsonException)
+                {
+                }
+                if (reply == null)
+                {
+                    reply = new webReply();
+                }
                 if (reply.status == "calling")
                 {
                     if (testReporting)
@@ -1206,8 +1217,8 @@ namespace Quaroza
                                                     AlBits.WriteByte(pond);
                                                     AlBits.WriteByte(alarm);
 
-                                                    AddAL_MessageVoice(pond, alarm, say);
-                                                    if (say) say = false;
+                                                    AddAL_MessageVoice(pond, alarm, z == 0 || dat[z - 2] != pond);
+                                                    say = pond != x;
                                                 }
                                             }
                                         }
