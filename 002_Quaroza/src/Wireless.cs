@@ -318,7 +318,7 @@ namespace Quaroza
 
 
                     //commsError detector
-                    if ((DateTime.Now - SerialLastComms).Minutes > (sleepTimeout - 1))
+                    if ((DateTime.Now - SerialLastComms).TotalMinutes >= sleepTimeout)
                     {
                         if (comTimeout == false)
                             MP.AppendWindow("No radio traffic, check communications.");
@@ -2542,7 +2542,8 @@ namespace Quaroza
 
         private bool CommandWaiting()
         {
-            return cmdQueue.Count > 0;
+            lock (cmdQueue)
+                return cmdQueue.Count > 0;
         }
 
         private void CheckCommandQueue()
@@ -2555,7 +2556,7 @@ namespace Quaroza
                 // After 500 ms with an empty queue, a passive station hands polling back once and
                 // sets SlaveRequestTimeout again. The next command then has to ask for mastership
                 // again.
-                if (cmdQueue.Count == 0 && ElapsedTime.TotalMilliseconds > 500 && !SlaveRequestTimeout)
+                if (!CommandWaiting() && ElapsedTime.TotalMilliseconds > 500 && !SlaveRequestTimeout)
                 {
                     SlaveRequestTimeout = true;
                     int my_id;
@@ -2580,10 +2581,13 @@ namespace Quaroza
             }
 
             // One queued command per call. Callers loop while CommandWaiting to drain the rest.
-            if (cmdQueue.Count == 0)
-                return;
+            lock (cmdQueue)
+            {
+                if (cmdQueue.Count == 0)
+                    return;
 
-            cmd = cmdQueue.Dequeue();
+                cmd = cmdQueue.Dequeue();
+            }
 
             if (!MasterTransfer())
             {
@@ -3192,7 +3196,8 @@ namespace Quaroza
         private WriteInfo Write2610(ZALNENO.CMD cmd)
         {
             ZALNENO.CMD.Top requested = cmd.Main;
-            this.cmdQueue.Enqueue(cmd);
+            lock (cmdQueue)
+                this.cmdQueue.Enqueue(cmd);
             cmd.semaphore.Wait();
 
             // A handler reports success by setting Main to Ready. Anything else, including a
