@@ -58,7 +58,10 @@ namespace Quaroza
                     status = dbStates.valid;
                 }
                 cmd.CommandText = "pragma integrity_check";
-                cmd.ExecuteNonQuery();
+                if (cmd.ExecuteScalar().ToString() != "ok")
+                {
+                    status = dbStates.corrupt;
+                }
 
             }
             catch (System.Data.SQLite.SQLiteException e)
