@@ -151,6 +151,7 @@ namespace ZALNENO
         unsafe protected virtual void Dispose(Boolean disposing)
         {
             Marshal.FreeHGlobal(new IntPtr(PACS));
+            PACS = null;
         }
 
         public void Dispose()
@@ -545,6 +546,7 @@ namespace ZALNENO
         unsafe protected virtual void Dispose(Boolean disposing)
         {
             Marshal.FreeHGlobal(new IntPtr(BRL));
+            BRL = null;
         }
 
         public void Dispose()

@@ -160,6 +160,7 @@ namespace ZALNENO
             if (disposing)
             {
                 Module1.delete(alertConf);
+                alertConf = null;
             }
             else
             {

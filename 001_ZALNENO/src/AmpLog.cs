@@ -143,6 +143,7 @@ namespace ZALNENO
             {
                 {
                     System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr((void*)LogItems));
+                    LogItems = null;
                 }
             }
             else

@@ -119,6 +119,7 @@ namespace ZALNENO
             if (disposing)
             {
                 Module1.delete(EncryptedFile);
+                EncryptedFile = null;
             }
             else
             {

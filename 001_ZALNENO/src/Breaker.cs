@@ -209,6 +209,7 @@ public unsafe class Breaker : IDisposable
 		if (A_0)
 		{
 			Module1.delete((void *)this.BR);
+			this.BR = null;
 			GC.KeepAlive(this);
 		}
 		else

@@ -82,10 +82,12 @@ namespace ZALNENO
 
         private unsafe void _Dispose(bool disposing)
         {
-            // Both native blocks are freed and neither pointer is cleared, so the view must not be
-            // used after disposal.
+            // Both native blocks are freed and both pointers are cleared, so a second Dispose frees
+            // nothing.
             Module1.delete(buoyLog);
+            buoyLog = null;
             Module1.delete(runLog);
+            runLog = null;
             System.GC.KeepAlive(this);
         }
         

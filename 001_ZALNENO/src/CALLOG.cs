@@ -154,6 +154,7 @@ namespace ZALNENO
                 // Both branches free the same block. Dispose() also suppresses the finalizer, so
                 // that path frees it once.
                 Marshal.FreeHGlobal(new IntPtr((void*) this.LogItems));
+                this.LogItems = null;
                 GC.KeepAlive(this);
             }
             else

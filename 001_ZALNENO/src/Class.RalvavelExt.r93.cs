@@ -80,6 +80,7 @@ namespace ZALNENO
 			if (A_0)
 			{
 				Module1.delete(this.kwh);
+				this.kwh = null;
 				GC.KeepAlive(this);
 			}
 			else

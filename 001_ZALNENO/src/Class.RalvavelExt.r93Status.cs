@@ -162,6 +162,7 @@ namespace ZALNENO
 			if (A_0)
 			{
 				Module1.delete(this.Status);
+				this.Status = null;
 				GC.KeepAlive(this);
 			}
 			else

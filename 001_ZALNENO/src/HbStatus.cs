@@ -114,6 +114,7 @@ namespace ZALNENO
             }
             {
                 Module1.delete((void*)HBinfo);
+                HBinfo = null;
                 GC.KeepAlive(this);
                 return;
             }

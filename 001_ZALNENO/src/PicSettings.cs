@@ -92,6 +92,7 @@ namespace ZALNENO
             if (disposing)
             {
                 Module1.delete(LS);
+                LS = null;
             }
             else
             {

@@ -117,6 +117,7 @@ namespace ZALNENO
             if (disposing)
             {
                 Marshal.FreeHGlobal(new IntPtr((void*) this.LogItems));
+                this.LogItems = null;
                 GC.KeepAlive(this);
             }
             else

@@ -610,6 +610,7 @@ namespace ZALNENO
 			if (A_0)
 			{
 				Module1.delete((void*)this.MySetPoints);
+				this.MySetPoints = null;
 				GC.KeepAlive(this);
 				return;
 			}

@@ -332,6 +332,7 @@ public unsafe class SolarMixers : IDisposable
 			// The _OOPTimer views hold raw pointers into this block and must not be used after it
 			// is freed.
 			Module1.delete((void *)this.TMR);
+			this.TMR = null;
 			GC.KeepAlive(this);
 		}
 		else

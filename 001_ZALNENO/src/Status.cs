@@ -242,6 +242,7 @@ namespace ZALNENO
             {
                 {
                     System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr((void*)MyStatus));
+                    MyStatus = null;
                 }
             }
             else
