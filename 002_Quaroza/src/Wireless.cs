@@ -306,7 +306,7 @@ namespace Quaroza
                     lock (AwConfig.Alarm.ThreadLock) { sleepTimeout = AwConfig.Alarm.Poll_Timeout; }
 
                     //radio Watchdog block
-                    if ((DateTime.Now - SerialTimeOut).Minutes > (sleepTimeout / 2))
+                    if ((int)(DateTime.Now - SerialTimeOut).TotalMinutes > (sleepTimeout / 2))
                     {
                         SerialTimeOut = DateTime.Now; //reset the timer
                         MyRadio.Openport();
