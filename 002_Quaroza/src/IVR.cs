@@ -3081,11 +3081,8 @@ namespace Quaroza
 
                                                     AlBits.WriteByte(index1);
                                                     AlBits.WriteByte(index2);
-                                                    AddAL_MessageVoice(index1, index2, FirstToSay);
-                                                    if (FirstToSay)
-                                                    {
-                                                        FirstToSay = false;
-                                                    }
+                                                    AddAL_MessageVoice(index1, index2, b == 0 || badge[b - 2] != index1);
+                                                    FirstToSay = index1 != i;
                                                      
                                                 }    
                                             }    
