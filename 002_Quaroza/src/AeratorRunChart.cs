@@ -226,13 +226,18 @@ namespace Quaroza
             // IsDrawing brackets the paint so the mouse and size handlers can tell a paint is
             // running.
             IsDrawing = true;
-            base.OnPaint(pe);
+            try
+            {
+                base.OnPaint(pe);
 
-            Graphics GR = pe.Graphics;           
+                Graphics GR = pe.Graphics;           
 
-            DrawChart(GR, BackGroundColor, this.ClientRectangle, false);           
-
-            IsDrawing = false;
+                DrawChart(GR, BackGroundColor, this.ClientRectangle, false);           
+            }
+            finally
+            {
+                IsDrawing = false;
+            }
         }
 
         /// <summary>

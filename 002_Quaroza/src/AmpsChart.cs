@@ -497,11 +497,17 @@ namespace Quaroza
         protected override void OnPaint(PaintEventArgs pe)
         {
             IsDrawing = true;
-            base.OnPaint(pe);
-            Graphics GR = pe.Graphics;
-            // Have to make this draw on a bitmap and then copy it - better looking and faster! ? Not really
-            DrawAmpChart(GR, BackGroundColor, this.ClientRectangle, TimeStart, TimeRange, false);
-            IsDrawing = false;
+            try
+            {
+                base.OnPaint(pe);
+                Graphics GR = pe.Graphics;
+                // Have to make this draw on a bitmap and then copy it - better looking and faster! ? Not really
+                DrawAmpChart(GR, BackGroundColor, this.ClientRectangle, TimeStart, TimeRange, false);
+            }
+            finally
+            {
+                IsDrawing = false;
+            }
         }
 
         // '---------------------------------------

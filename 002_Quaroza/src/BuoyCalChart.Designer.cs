@@ -283,10 +283,16 @@ namespace Quaroza
         protected override void OnPaint(PaintEventArgs pe)
         {
             IsDrawing = true;
-            base.OnPaint(pe);
-            Graphics Gr = pe.Graphics;
-            DrawChart(Gr, BackGroundColor, ClientRectangle, false);
-            IsDrawing = false;
+            try
+            {
+                base.OnPaint(pe);
+                Graphics Gr = pe.Graphics;
+                DrawChart(Gr, BackGroundColor, ClientRectangle, false);
+            }
+            finally
+            {
+                IsDrawing = false;
+            }
         }
 
         struct VertHelper
