@@ -431,7 +431,7 @@ namespace Quaroza
                         case ZALNENO.BuoyStates.SettleTest: hoverinfo += "Settle test"; break;
                         case ZALNENO.BuoyStates.ProbeCheck: hoverinfo += "Probe check"; break;
                         case ZALNENO.BuoyStates.PCTestPumpTimeout: hoverinfo += "Test pump timeout"; break;
-                        case ZALNENO.BuoyStates.PCCalPumpTimeout: hoverinfo += "Test pump timeout"; break;
+                        case ZALNENO.BuoyStates.PCCalPumpTimeout: hoverinfo += "Cal pump timeout"; break;
                         // An unlisted state leaves "Buoy State : " with nothing after it.
                         default: hoverinfo = hoverinfo ?? ""; break;
                     }
