@@ -225,9 +225,9 @@ namespace Quaroza
 
                 BlackPen.Width = 5;
 
-                var font = new Font("Arial", ThisHeight / 20,
+                var font = new Font("Arial", Math.Max(1, ThisHeight / 20),
                                               FontStyle.Regular, GraphicsUnit.Pixel);
-                var smallFont = new Font("Arial", ThisHeight / 16,
+                var smallFont = new Font("Arial", Math.Max(1, ThisHeight / 16),
                                               FontStyle.Bold, GraphicsUnit.Pixel);
                 Point p1 = new Point();
                 Point p2 = new Point();
@@ -475,7 +475,7 @@ namespace Quaroza
                 var SF = new StringFormat();
                 SF.Alignment = StringAlignment.Center;
                 SF.LineAlignment = StringAlignment.Center;
-                var font = new Font("Arial", ThisHeight / 20,
+                var font = new Font("Arial", Math.Max(1, ThisHeight / 20),
                                               FontStyle.Regular, GraphicsUnit.Pixel);
                 Brush ForeBrush;
                 ForeBrush = new SolidBrush(this.ForeColor);

@@ -258,8 +258,8 @@ namespace Quaroza
 
             // The label font is half the column width less one pixel, capped at 26 px. A 200 px
             // control with 4 periods gives 24 px.
-            Font af = new Font("Arial", (float)this.Width / NumPeriods / 2 - 1, FontStyle.Regular, GraphicsUnit.Pixel);
-            Font smallaf = new Font("Arial", this.Height / 32, FontStyle.Regular, GraphicsUnit.Pixel);
+            Font af = new Font("Arial", Math.Max(1f, (float)this.Width / NumPeriods / 2 - 1), FontStyle.Regular, GraphicsUnit.Pixel);
+            Font smallaf = new Font("Arial", Math.Max(1, this.Height / 32), FontStyle.Regular, GraphicsUnit.Pixel);
             if (af.Size > 26) af = new Font("Arial", 26, FontStyle.Regular, GraphicsUnit.Pixel);
             Point BottomPoint = new Point(),
                 TopPoint = new Point();
@@ -441,6 +441,8 @@ namespace Quaroza
                 // leaving OnPaint.
                 g.DrawString(er.ToString(), smallaf, b1, 0, 0);
             }
+            b1.Dispose(); LinePen.Dispose(); LineSet.Dispose(); BlackPen.Dispose();
+            af.Dispose(); smallaf.Dispose(); sf.Dispose();
         }
 
         private void SetPointsSlider_MouseDown(object sender, MouseEventArgs e)
