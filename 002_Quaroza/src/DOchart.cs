@@ -2588,7 +2588,8 @@ namespace Quaroza
                 Graphics GR = pe.Graphics;
                 // Most fonts are scaled by 96 / DpiX. At 120 DPI the factor is 0.8, so a 9 pt label
                 // becomes 7.2 pt.
-                float DPIadjust = 96.0f / CreateGraphics().DpiX;
+                float DPIadjust;
+                using (Graphics screen = CreateGraphics()) DPIadjust = 96.0f / screen.DpiX;
                 DrawChart(GR, BackGroundColor, ClientRectangle, TimeStart, TimeRange, false, DPIadjust);
             }
             finally
