@@ -226,7 +226,7 @@ namespace Quaroza
             Enabled1.BackColor = Enabled2.BackColor = Enabled3.BackColor = timerSet1.TimerEnabledColor = timerSet2.TimerEnabledColor = timerSet3.TimerEnabledColor = color;
         }
 
-        void RefreshWindow()
+        bool RefreshWindow()
         {
             this.Cursor = Cursors.WaitCursor;
             string error = "";
@@ -238,11 +238,13 @@ namespace Quaroza
                 timerSet1.Invalidate();
                 timerSet2.Invalidate();
                 timerSet3.Invalidate();
+                return true;
             }
             else
             {
                 this.Cursor = Cursors.Default;
                 XtraMessageBox.Show(error);
+                return false;
             }
         }
 
@@ -280,10 +282,10 @@ namespace Quaroza
             // The copy must be taken before RefreshWindow, which replaces BoxSettings with what
             // the box sends back. The comparison below needs the values that were sent.
             var boxSettings = new ZALNENO.SolarMixers(BoxSettings.ArrayFromStruct(), 0);   // This is a dirty trick,
-            RefreshWindow();  // existing filters may reject settings that are otherwise valid.
-            // The form closes only when the write succeeded and the read-back equals what was
-            // sent. After a failed write it stays open with no mismatch message.
-            if (closeIfSuccess)
+            bool readOk = RefreshWindow();  // existing filters may reject settings that are otherwise valid.
+            // The form closes only when the write and the read-back succeeded and the read-back
+            // equals what was sent. After a failed write it stays open with no mismatch message.
+            if (closeIfSuccess && readOk)
                 if (BoxSettings.IsEqualTo(boxSettings))
                     Close();
                 else

@@ -43,11 +43,11 @@ namespace Quaroza
             // compares what was sent with what the window now holds. Moving this after
             // RefreshWindow would make the comparison meaningless.
             var WorkingResult = new Timers(BoxTimers.ArrayFromStruct(), 0);
-            RefreshWindow();
+            bool readOk = RefreshWindow();
 
-            // The form closes only when the write succeeded and every setting matches. A failed
-            // write leaves the form open with just the progress error.
-            if (OK)
+            // The form closes only when the write and the read-back succeeded and every setting
+            // matches. A failed write leaves the form open with just the progress error.
+            if (OK && readOk)
             {
                 if (BoxTimers.IsEqualTo(WorkingResult))
                     this.Close();

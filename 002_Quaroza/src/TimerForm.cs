@@ -643,7 +643,7 @@ namespace Quaroza
         }
 
 
-        private void RefreshWindow()
+        private bool RefreshWindow()
         {
             // The wait cursor stays on for the board read. It goes back to the default cursor on
             // both success and failure.
@@ -660,12 +660,14 @@ namespace Quaroza
                 timerSet4.Invalidate();
                 timerSet5.Invalidate();
                 timerSet6.Invalidate();
+                return true;
             }
             else
             {
                 Cursor = Cursors.Default;
                 // This shows the information text returned by the failed read.
                 XtraMessageBox.Show(Error);
+                return false;
             }
 
 
