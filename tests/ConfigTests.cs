@@ -47,6 +47,25 @@ namespace Quaroza.Tests
         }
 
         [Fact]
+        public void ADamagedSettingsFileIsRestoredFromItsBackup()
+        {
+            dbConfig.Init<AwConfig>();
+            AwConfig.Radio.Port1name = "/dev/ttyUSB3";
+            Assert.True(dbConfig.Save());
+            Assert.True(dbConfig.Backup());
+            // One changed letter in a setting's name: the file still opens, but its table and index
+            // no longer agree.
+            byte[] file = File.ReadAllBytes(dbConfig.dbFileName);
+            file[Encoding.ASCII.GetString(file).IndexOf("Port1name")] = (byte)'Q';
+            File.WriteAllBytes(dbConfig.dbFileName, file);
+
+            AwConfig.Radio.Port1name = "COM1";
+            Assert.Equal(dbConfig.dbStates.validBackup, dbConfig.Init<AwConfig>());
+            Assert.True(dbConfig.Load(false));
+            Assert.Equal("/dev/ttyUSB3", AwConfig.Radio.Port1name);
+        }
+
+        [Fact]
         public void OldIniFileIsImported()
         {
             var old = new ConfigSaver();

@@ -26,8 +26,8 @@ namespace Quaroza
     private static Type[] classTypes = null;
     /// <summary>
     /// Opens dbFile and reports empty when the schema version is 0, meaning no table has been
-    /// created yet, otherwise valid. The integrity_check result rows are not read, so only a thrown
-    /// exception gives corrupt.
+    /// created yet, otherwise valid; corrupt when integrity_check does not report ok or the check
+    /// throws.
     /// </summary>
     private static dbStates dbStatus(string dbFile)
     {
@@ -46,7 +46,10 @@ namespace Quaroza
           retval = dbStates.valid;
         }
         _dbCommand.CommandText = "pragma integrity_check";
-        _dbCommand.ExecuteNonQuery();
+        if (_dbCommand.ExecuteScalar().ToString() != "ok")
+        {
+          retval = dbStates.corrupt;
+        }
       }
       catch (SQLiteException e)
       {
