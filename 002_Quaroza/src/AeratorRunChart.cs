@@ -282,7 +282,7 @@ namespace Quaroza
             // The height leaves 20 px above and below for margins and tick marks.
             Size ChartSize = new Size(DrawSize.Width - LegendWidth - 30 - ChartTopLeft.X, DrawSize.Height - 40);
             Rectangle ChartRec = new Rectangle(ChartTopLeft, ChartSize);
-            GR.FillRectangle(new SolidBrush(Color.FromArgb(215, 215, 215)), ChartRec);
+            using (var fill = new SolidBrush(Color.FromArgb(215, 215, 215))) GR.FillRectangle(fill, ChartRec);
             GR.DrawRectangle(TickPen, ChartRec);
             
             float FPS;
@@ -404,7 +404,7 @@ namespace Quaroza
                         if (MinutesRec.Bottom > ChartRec.Bottom - 1)
                             MinutesRec.Height = ChartRec.Height - (MinutesRec.Top - ChartRec.Top) - 1;
                      
-                        GR.FillRectangle(new SolidBrush(LightHatch), MinutesRec);
+                        using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, MinutesRec);
                         TPFlag = false;
 
                         RetF.Y = HorzMins[i].X - 20;
@@ -416,7 +416,7 @@ namespace Quaroza
                         Rectangle MinutesRec = new Rectangle(new Point(ChartTopLeft.X + 1, HorzMins[i].X), TSize);
                         if (MinutesRec.Bottom > ChartRec.Bottom - 1)
                             MinutesRec.Height = ChartRec.Height - (MinutesRec.Top - ChartRec.Top) - 1;
-                        GR.FillRectangle(new SolidBrush(Hatch), MinutesRec);
+                        using (var fill = new SolidBrush(Hatch)) GR.FillRectangle(fill, MinutesRec);
 
                         TPFlag = true;
                         TPY = MinutesRec.Y;
@@ -433,7 +433,7 @@ namespace Quaroza
                 if (TPFlag)
                 {
                     Rectangle Last = new Rectangle(new Point(ChartTopLeft.X + 1, ChartTopLeft.Y + 1), new Size(ChartRec.Width - 2, (TPY - ChartRec.Y - 1)));
-                    GR.FillRectangle(new SolidBrush(LightHatch), Last);
+                    using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, Last);
                                         
                 }
             }
@@ -473,7 +473,7 @@ namespace Quaroza
             GraphicsPath LegendPath = RoundRect.Create(new Rectangle(LegendLoc,LegendSize),5);
 
             GR.SmoothingMode = SmoothingMode.AntiAlias;
-            GR.FillPath(new SolidBrush (Hatch), LegendPath);
+            using (var fill = new SolidBrush(Hatch)) GR.FillPath(fill, LegendPath);
             GR.DrawPath(BlackPen, LegendPath);
             GR.SmoothingMode = SmoothingMode.Default;
 

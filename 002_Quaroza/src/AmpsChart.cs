@@ -576,14 +576,14 @@ namespace Quaroza
             TickPen = GetPen(TickMarkColor, LineCap.Flat, 1);
             if (NumberAerators > 0)
             {
-                GR.FillRectangle(new SolidBrush(DarkH), AeratorRect);
+                using (var fill = new SolidBrush(DarkH)) GR.FillRectangle(fill, AeratorRect);
                 GR.DrawRectangle(TickPen, AeratorRect);
             }
 
             // Graph will be limited to this many spaces: (1-1023)
             Size ChartSize = new Size(AerRectSize.Width, DrawSize.Height - AeratorRect.Height - 70);// Max width is PixelSpacing*385
             Rectangle ChartRect = new Rectangle(AerRectLoc, ChartSize);// rectangle
-            GR.FillRectangle(new SolidBrush(Color.FromArgb(215, 215, 215)), ChartRect);
+            using (var fill = new SolidBrush(Color.FromArgb(215, 215, 215))) GR.FillRectangle(fill, ChartRect);
             GR.DrawRectangle(TickPen, ChartRect);
 
             // calculate spacings for pixel locations with seperate ranges for each axis
@@ -883,7 +883,7 @@ namespace Quaroza
                     Rectangle SmallMod = new Rectangle(new Point(AerRectLoc.X + 1, YPositions[DOY * 10]), ModSize);
                     if (SmallMod.Bottom > ChartRect.Bottom - 1)
                         SmallMod.Height = ChartRect.Height - (SmallMod.Top - ChartRect.Top) - 1;
-                    GR.FillRectangle(new SolidBrush(LightHatch), SmallMod);
+                    using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, SmallMod);
                     LastMod = false;
                     Temp.Y = YPositions[DOY * 10] - 20;
                     GR.DrawString(DOY.ToString(), LI, BB, Temp, RightF);
@@ -895,7 +895,7 @@ namespace Quaroza
                     Rectangle SmallMod = new Rectangle(new Point(AerRectLoc.X + 1, YPositions[DOY * 10]), ModSize);
                     if (SmallMod.Bottom > ChartRect.Bottom - 1)
                         SmallMod.Height = ChartRect.Height - (SmallMod.Top - ChartRect.Top) - 1;
-                    GR.FillRectangle(new SolidBrush(DarkH), SmallMod);
+                    using (var fill = new SolidBrush(DarkH)) GR.FillRectangle(fill, SmallMod);
                     LastMod = true;
                     LastModY = SmallMod.Y;
                     Temp.Y = YPositions[DOY * 10] - 20;
@@ -914,7 +914,7 @@ namespace Quaroza
             if (LastMod)
             {
                 Rectangle SmallMod = new Rectangle(new Point(AerRectLoc.X + 1, YPositions[MaxAmps - 1] + 1), new Size(ChartRect.Width - 1, (int)(LastModY - ChartRect.Y - 1)));
-                GR.FillRectangle(new SolidBrush(LightHatch), SmallMod);
+                using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, SmallMod);
             }
 
 
@@ -942,14 +942,14 @@ namespace Quaroza
                     Rectangle SmallMod2 = new Rectangle(new Point(AeratorLoc.X + 1, AerYPositions[AL]), ModSize);
                     if (SmallMod2.Bottom > AeratorRect.Bottom - 1)
                         SmallMod2.Height = AeratorRect.Height - (SmallMod2.Top - AeratorRect.Top) - 1;
-                    GR.FillRectangle(new SolidBrush(LightHatch), SmallMod2);
+                    using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, SmallMod2);
                 }
                 else
                 {
                     Rectangle SmallMod2 = new Rectangle(new Point(AeratorLoc.X + 1, AerYPositions[AL]), ModSize);
                     if (SmallMod2.Bottom > AeratorRect.Bottom - 1)
                         SmallMod2.Height = AeratorRect.Height - (SmallMod2.Top - AeratorRect.Top) - 1;
-                    GR.FillRectangle(new SolidBrush(DarkH), SmallMod2);
+                    using (var fill = new SolidBrush(DarkH)) GR.FillRectangle(fill, SmallMod2);
                 }
             }
 

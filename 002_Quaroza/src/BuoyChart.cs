@@ -263,7 +263,7 @@ namespace Quaroza
             FullMainChartRect = new Rectangle(AxisOffset, FullMainChartSize);
 
             // fill the background of main area
-            GR.FillRectangle(new SolidBrush(Color.FromArgb(215, 215, 215)), FullMainChartRect);
+            using (var fill = new SolidBrush(Color.FromArgb(215, 215, 215))) GR.FillRectangle(fill, FullMainChartRect);
             GR.DrawRectangle(TickMark, FullMainChartRect);
 
             // Pixels per reading unit; this also sizes the shade bands.
@@ -373,7 +373,7 @@ namespace Quaroza
                             ShadeRect.Height = FullMainChartRect.Height - (ShadeRect.Top - FullMainChartRect.Top) - 1;
                         }
 
-                        GR.FillRectangle(new SolidBrush(LightHatch), ShadeRect);
+                        using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, ShadeRect);
                         // A light band needs no top strip, so only a dark last band triggers the
                         // fill after the loop.
                         ShadingAdded = false;
@@ -390,7 +390,7 @@ namespace Quaroza
                             ShadeRect.Height = FullMainChartRect.Height - (ShadeRect.Top - FullMainChartRect.Top) - 1;
                         }
 
-                        GR.FillRectangle(new SolidBrush(hatchColor), ShadeRect);
+                        using (var fill = new SolidBrush(hatchColor)) GR.FillRectangle(fill, ShadeRect);
                         ShadingAdded = true;
                         LastShadeLine = ShadeRect.Y;
                         TempRectF.Y = YArray[Y] - 20;
@@ -404,7 +404,7 @@ namespace Quaroza
                 if (ShadingAdded)
                 {
                     var ShadeRect = new Rectangle(new Point(AxisOffset.X + 1, AxisOffset.Y + 1), new Size(FullMainChartRect.Width - 2, LastShadeLine - FullMainChartRect.Y - 1));
-                    GR.FillRectangle(new SolidBrush(LightHatch), ShadeRect);
+                    using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, ShadeRect);
                 }
             }
 
@@ -457,7 +457,7 @@ namespace Quaroza
             var LegendSize = new Size(LegendWidth, numLegends * 20);
             var LegendRect = RoundRect.Create(new Rectangle(LegendPos, LegendSize), 5);
             GR.SmoothingMode = SmoothingMode.AntiAlias;
-            GR.FillPath(new SolidBrush(hatchColor), LegendRect);
+            using (var fill = new SolidBrush(hatchColor)) GR.FillPath(fill, LegendRect);
             GR.DrawPath(TickMark, LegendRect);
             GR.SmoothingMode = SmoothingMode.Default;
 

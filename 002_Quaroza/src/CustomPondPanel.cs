@@ -297,7 +297,7 @@ namespace Quaroza
                     BackColor = Parent.BackColor;
             }
 
-            pevent.Graphics.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+            using (var fill = new SolidBrush(BackColor)) pevent.Graphics.FillRectangle(fill, ClientRectangle);
             pevent.Graphics.SmoothingMode = sm;
             // Outer ring fills the whole client area (distance 0), inset by half the border width
             // when BorderWidth is above 1, so the stroke stays inside the control.
@@ -309,7 +309,7 @@ namespace Quaroza
             if (ClientRectangle.Height == 0) clientRect.Height += 1;
 
 
-            pevent.Graphics.FillPath(new SolidBrush(_outerRingColor), borderPath);
+            using (var fill = new SolidBrush(_outerRingColor)) pevent.Graphics.FillPath(fill, borderPath);
 
 
 
@@ -318,14 +318,14 @@ namespace Quaroza
             if (rightIndicator)
             {
                 GraphicsPath gg = GetCornerPath(adjustedCurve, 0, cornerMark.right);
-                pevent.Graphics.FillPath(new SolidBrush(_rightCornerColor), gg);
+                using (var fill = new SolidBrush(_rightCornerColor)) pevent.Graphics.FillPath(fill, gg);
                 gg.Dispose();
             }
 
             if (leftIndicator)
             {
                 GraphicsPath gg = GetCornerPath(adjustedCurve, 0, cornerMark.left);
-                pevent.Graphics.FillPath(new SolidBrush(_leftCornerColor), gg);
+                using (var fill = new SolidBrush(_leftCornerColor)) pevent.Graphics.FillPath(fill, gg);
                 gg.Dispose();
             }
 
@@ -336,8 +336,9 @@ namespace Quaroza
 
 
             //draw Mini Pond
+            borderPath.Dispose();
             borderPath = GetOuterPath(adjustedCurve/4, (int)(clientRect.Width / 10));
-            pevent.Graphics.FillPath(new SolidBrush(_BackColour1), borderPath);
+            using (var fill = new SolidBrush(_BackColour1)) pevent.Graphics.FillPath(fill, borderPath);
             pevent.Graphics.DrawPath(borderPen, borderPath);
 
 

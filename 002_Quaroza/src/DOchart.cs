@@ -1130,14 +1130,14 @@ namespace Quaroza
             pen1 = GetPen(TickMarkColor, LineCap.Flat, 1);
             if (NumberAerators > 0)
             {
-                GR.FillRectangle(new SolidBrush(hatchColor), aerRect);
+                using (var fill = new SolidBrush(hatchColor)) GR.FillRectangle(fill, aerRect);
                 GR.DrawRectangle(pen1, aerRect);
             }
             // The chart takes what remains after the aerator area and 70 px of margins and label
             // space. With no aerators the aerator height is 0 and the chart uses that space.
             Size chartSize = new Size(aerSize.Width, DrawSize.Height - aerRect.Height - 70);
             Rectangle chartRect = new Rectangle(chartOrigin, chartSize);
-            GR.FillRectangle(new SolidBrush(Color.FromArgb(215, 215, 215)), chartRect);
+            using (var fill = new SolidBrush(Color.FromArgb(215, 215, 215))) GR.FillRectangle(fill, chartRect);
             GR.DrawRectangle(pen1, chartRect);
 
             // Scale label spacing.
@@ -1396,7 +1396,7 @@ namespace Quaroza
                     {
                         hatch.Height = chartRect.Height - (hatch.Top - chartRect.Top) - 1;
                     }
-                    GR.FillRectangle(new SolidBrush(LightHatch), hatch);
+                    using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, hatch);
                     lastWasDark = false;
                     scaleLabel.Y = (float)(doY[level * 10] - 20);
                     GR.DrawString(level.ToString(), labelFont, textBrush, scaleLabel, farFormat);
@@ -1409,7 +1409,7 @@ namespace Quaroza
                     {
                         hatch.Height = chartRect.Height - (hatch.Top - chartRect.Top) - 1;
                     }
-                    GR.FillRectangle(new SolidBrush(hatchColor), hatch);
+                    using (var fill = new SolidBrush(hatchColor)) GR.FillRectangle(fill, hatch);
                     lastWasDark = true;
                     lastDarkTop = hatch.Y;
                     scaleLabel.Y = (float)(doY[level * 10] - 20);
@@ -1431,7 +1431,7 @@ namespace Quaroza
                     top = chartOrigin.Y + 1;
                 }
                 Rectangle hatch = new Rectangle(new Point(chartOrigin.X + 1, top), new Size(chartRect.Width - 2, lastDarkTop - chartRect.Y - 1));
-                GR.FillRectangle(new SolidBrush(LightHatch), hatch);
+                using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, hatch);
             }
 
             // Temperature scale on the right.
@@ -1493,11 +1493,11 @@ namespace Quaroza
                 }
                 if (row % 2 == 0)
                 {
-                    GR.FillRectangle(new SolidBrush(LightHatch), hatch);
+                    using (var fill = new SolidBrush(LightHatch)) GR.FillRectangle(fill, hatch);
                 }
                 else
                 {
-                    GR.FillRectangle(new SolidBrush(DarkHatch), hatch);
+                    using (var fill = new SolidBrush(DarkHatch)) GR.FillRectangle(fill, hatch);
                 }
             }
 
@@ -1607,7 +1607,7 @@ namespace Quaroza
             Size legendSize = new Size(legendWidth, legendRows * 20);
             GraphicsPath legendPath = RoundRect.Create(new Rectangle(legendOrigin, legendSize), 5);
             GR.SmoothingMode = SmoothingMode.AntiAlias;
-            GR.FillPath(new SolidBrush(hatchColor), legendPath);
+            using (var fill = new SolidBrush(hatchColor)) GR.FillPath(fill, legendPath);
             GR.DrawPath(pen1, legendPath);
             GR.SmoothingMode = SmoothingMode.Default;
             Rectangle legend1 = new Rectangle(legendOrigin.X + 25, legendOrigin.Y, legendSize.Width - 35, 20);
