@@ -1,558 +1,2268 @@
-namespace Quaroza
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Management;
+using System.Windows.Forms;
+using DevExpress.Skins;
+using DevExpress.Utils;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.BandedGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using Rebex.Mail;
+using Rebex.Net;
+
+namespace Quaroza;
+
+public partial class SMSconfig : XtraForm
 {
-    using System;
-    using System.Collections;
-    using System.ComponentModel;
-    using System.Drawing;
-    using System.Windows.Forms;
-
-    using DevExpress.XtraTab;
-    using DevExpress.XtraEditors;
-    using DevExpress.XtraEditors.Repository;
-    using DevExpress.XtraEditors.Controls;
-    using DevExpress.XtraGrid.Views.Base;
-    using DevExpress.XtraGrid.Views.Grid;
-
-    public partial class SMSconfig : XtraForm
-    {
-        private void WebPage_CheckedChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            if (checkEditWebPage.Checked == false)
-            {
-                if (XtraMessageBox.Show("Disable WebAxess?", "Confirm change", MessageBoxButtons.OKCancel) != DialogResult.OK)
-                {
-                    checkEditWebPage.Checked = true;
-                    return;
-                }
-            }
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.Enabled = checkEditWebPage.Checked;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void PhoneUrl_EditValueChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.IVR.ThreadLock)
-            {
-                AwConfig.IVR.HostName = PhoneConnectUrl.Text;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void WebHostName_EditValueChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.HostName = WebHostName.Text;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void WebUserName_EditValueChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.Username = WebUserName.Text;
-            }
-            MP.Saveconfiguration();
-        }
-        private void WebPassWord_EditValueChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.Password = WebPassWord.Text;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void listBoxUpdateFreq_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.UpdateFreq = listBoxUpdateFreq.SelectedIndex;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void listBoxChartUpdateFreq_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.ChartUpdateFreq = (AwConfig.WebPage.ChartFreq)listBoxChartUpdateFreq.SelectedIndex;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void WebDisplayName_EditValueChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.FarmName = WebDisplayName.Text;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void ViaMailSecurityType_EditValueChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.Email.ThreadLock)
-            {
-                AwConfig.Email.Security = (AwConfig.Email.SecurityTypes)ViaMailSecurity.SelectedIndex;
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void ChartHours_EditValueChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.ChartHours = Convert.ToInt32(ChartHours.Value);
-            }
-            MP.Saveconfiguration();
-        }
-
-        private void checkEditDebugLog_CheckedChanged(object sender, EventArgs e)
-        {
-            if (IsLoading)
-                return;
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                AwConfig.WebPage.DebugToLog = checkEditDebugLog.Checked;
-            }
-            MP.Saveconfiguration();
-        }
-
-        void UploadSite_Click(object sender, EventArgs e)
-        {
-            this.Cursor = Cursors.WaitCursor;
-            string UserName;
-            string Password;
-            string HostName;
-            bool Debug;
-
-            lock (AwConfig.WebPage.ThreadLock)
-            {
-                UserName = AwConfig.WebPage.Username;
-                Password = AwConfig.WebPage.Password;
-                HostName = AwConfig.WebPage.HostName;
-                Debug = AwConfig.WebPage.DebugToLog;
-            }
-
-            HttpUploader s = new HttpUploader(UserName, Password, HostName);
-            s.Computer_ID = ComputerID.ToHex(ComputerID.ComputeID) + "-U";
-
-            s.LogToFile = true;
-            s.LogFileName = HTTPErrorLogPath;
-
-            UpdateProgress(0, "");
-            UploadProgress.Visible = true;
-            FileTransferring.Text = "";
-            FileTransferring.Visible = true;
-
-            ArrayList Actions = new ArrayList();
-            Actions.Add(new HttpUploader.ServerAction(Application.StartupPath + "\\Web\\PingPong1.flag", "PingPong1.flag"));
-            Actions.Add(new HttpUploader.ServerAction(Application.StartupPath + "\\Web\\PingPongPic1.flag", "PingPongPic1.flag"));
-            s.NewProgressEvent += new HttpUploader.NewProgressHandler(UL_NewProgressEvent);
-
-            string[] Results = s.PhpServerActions(Actions);
-            for (int i = 0; i < Results.Length; i++)
-            {
-                if (Results[i].Contains("Error"))
-                {
-                    XtraMessageBox.Show(Results[i]);
-                    break;
-                }
-            }
-
-            this.Cursor = Cursors.Default;
-            UploadProgress.Visible = false;
-            FileTransferring.Visible = false;
-        }
-        private void UL_NewProgressEvent(int Progress)
-        {
-            UpdateProgress(Progress, "");
-        }
-        public void UpdateProgress(int progress, string Name)
-        {
-            if (this.InvokeRequired)
-            {
-                ProgressUpdater d = new ProgressUpdater(UpdateProgress);
-                this.BeginInvoke(d, new object[] { progress, Name });
-                return;
-            }
-            UploadProgress.Position = progress;
-            FileTransferring.Text = "Transferring - " + Name;
-            Application.DoEvents();
-        }
-
-        private void SetupAlarms()
-        {
-            bool IVR;
-
-            lock (AwConfig.IVR.ThreadLock)
-            {
-                IVR = AwConfig.IVR.Enabled;
-            }
-
-            UpdateAL_IVR(IVR);
-
-            UpdateAL_Text(false);
-
-            lock (AwConfig.Alarm.ThreadLock)
-            {
-                for (int i = 0; i < AL.Count; i++)
-                {
-                    AL[i].PhoneConnect = AwConfig.Alarm.GetEnables(AL[i].AlName, AwConfig.Alarm.PositionType.Phone);
-                    AL[i].ViaMail = AwConfig.Alarm.GetEnables(AL[i].AlName, AwConfig.Alarm.PositionType.ViaMail);
-                    AL[i].ViaMail2 = AwConfig.Alarm.GetEnables(AL[i].AlName, AwConfig.Alarm.PositionType.ViaMail2);
-                    AL[i].ViaMail3 = AwConfig.Alarm.GetEnables(AL[i].AlName, AwConfig.Alarm.PositionType.ViaMail3);
-                    AL[i].ViaMail4 = AwConfig.Alarm.GetEnables(AL[i].AlName, AwConfig.Alarm.PositionType.ViaMail4);
-                    AL[i].HighTone = AwConfig.Alarm.GetEnables(AL[i].AlName, AwConfig.Alarm.PositionType.High);
-                    AL[i].LowTone = AwConfig.Alarm.GetEnables(AL[i].AlName, AwConfig.Alarm.PositionType.Low);
-                }
-            }
-            gridControl3.RefreshDataSource();
-            gridView4.RefreshData();
-        }
-
-        private void UpdateAL_IVR(bool IVR)
-        {
-            lock (AwConfig.Alarm.ThreadLock)
-            {
-                for (int i = 0; i < AL.Count; i++)
-                {
-                    AL[i].IVRenabled = IVR;
-                }
-            }
-        }
-        private void UpdateAL_Text(bool Text)
-        {
-            lock (AwConfig.Alarm.ThreadLock)
-            {
-                for (int i = 0; i < AL.Count; i++)
-                {
-                    AL[i].Textenabled = Text;
-                }
-            }
-        }
-
-        private void InitAL()
-        {
-            SetStruct.Level DispMode = SetStruct.Level.Critical;
-            AL.Add(new SetStruct(DispMode, "Line power off", ZALNENO.Names.Mains_Power_Loss, ref SD));
-            AL.Add(new SetStruct(DispMode, "Power Supply", ZALNENO.Names.Transformer_Fault, ref SD));
-            AL.Add(new SetStruct(DispMode, "Last Aerator Down", ZALNENO.Names.Last_Aerator, ref SD));
-            AL.Add(new SetStruct(DispMode, "Critical Aeration Loss", ZALNENO.Names.Aeration_Critical, ref SD));
-            AL.Add(new SetStruct(DispMode, "No Polls", ZALNENO.Names.Failures, ref SD));
-            AL.Add(new SetStruct(DispMode, "Low DO", ZALNENO.Names.DO_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "Re alarmed Low DO", ZALNENO.Names.DO_Relow, ref SD));
-            AL.Add(new SetStruct(DispMode, "Probe Unresponsive", ZALNENO.Names.Weak_Link, ref SD));
-            AL.Add(new SetStruct(DispMode, "Radio unplugged", ZALNENO.Names.Radio_Removed, ref SD));
-            AL.Add(new SetStruct(DispMode, "PC low battery", ZALNENO.Names.PC_Battery_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "Clock error", ZALNENO.Names.Computer_Time, ref SD));
-            AL.Add(new SetStruct(DispMode, "Hardware error", ZALNENO.Names.Electronics, ref SD));
-
-            DispMode = SetStruct.Level.Level1;
-            AL.Add(new SetStruct(DispMode, "Low Bromine", ZALNENO.Names.Bromine_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "Aerator High", ZALNENO.Names.Amp_User_High, ref SD));
-            AL.Add(new SetStruct(DispMode, "Aerator Low", ZALNENO.Names.Amp_User_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "Amp sensor", ZALNENO.Names.Amp_Hardware_Fault, ref SD));
-            AL.Add(new SetStruct(DispMode, "Unlinked remote", ZALNENO.Names.Remote_Lost, ref SD));
-            AL.Add(new SetStruct(DispMode, "Probe Range", ZALNENO.Names.DO_Hardware_Fault, ref SD));
-            AL.Add(new SetStruct(DispMode, "Seine mode", ZALNENO.Names.Seiner, ref SD));
-            AL.Add(new SetStruct(DispMode, "Service mode", ZALNENO.Names.NumberFormat, ref SD));
-            AL.Add(new SetStruct(DispMode, "Buoy pump Cal High", ZALNENO.Names.DO_Uncal_High, ref SD));
-            AL.Add(new SetStruct(DispMode, "Buoy pump Cal Low", ZALNENO.Names.DO_Uncal_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "Buoy pump Test High", ZALNENO.Names.Buoy_Bad_High, ref SD));
-            AL.Add(new SetStruct(DispMode, "Buoy pump Test Low", ZALNENO.Names.Buoy_Bad_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "Temp range", ZALNENO.Names.Temp_Range, ref SD));
-            AL.Add(new SetStruct(DispMode, "Cal change excessive", ZALNENO.Names.DO_Cal_Change, ref SD));
-            AL.Add(new SetStruct(DispMode, "Battery low", ZALNENO.Names.Battery_Low, ref SD));
-
-            DispMode = SetStruct.Level.Level2;
-            AL.Add(new SetStruct(DispMode, "Int low DO", ZALNENO.Names.Int_DO_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "Aerator on hand", ZALNENO.Names.Aerator_On_Hand, ref SD));
-            AL.Add(new SetStruct(DispMode, "Buoy service", ZALNENO.Names.Buoy_Service, ref SD));
-            AL.Add(new SetStruct(DispMode, "Probe unstable", ZALNENO.Names.DO_Wild, ref SD));
-            AL.Add(new SetStruct(DispMode, "Clock sync", ZALNENO.Names.Aer_TOD_Sync, ref SD));
-            AL.Add(new SetStruct(DispMode, "Aerator Mid", ZALNENO.Names.Amp_User_Middle, ref SD));
-            AL.Add(new SetStruct(DispMode, "Prior 24", ZALNENO.Names.Prior_24, ref SD));
-            AL.Add(new SetStruct(DispMode, "Rapid DO", ZALNENO.Names.Fast_DO, ref SD));
-            AL.Add(new SetStruct(DispMode, "New Configs", ZALNENO.Names.New_Config, ref SD));
-
-            DispMode = SetStruct.Level.Level3;
-            AL.Add(new SetStruct(DispMode, "Generator", ZALNENO.Names.Generator_Run, ref SD));
-            AL.Add(new SetStruct(DispMode, "Barometer", ZALNENO.Names.Baro_Range, ref SD));
-            AL.Add(new SetStruct(DispMode, "Water in buoy", ZALNENO.Names.Humidity, ref SD));
-            AL.Add(new SetStruct(DispMode, "Buoy pump Test Mid", ZALNENO.Names.Buoy_Bad_Mid, ref SD));
-            AL.Add(new SetStruct(DispMode, "Buoy pump Cal Mid", ZALNENO.Names.DO_Uncal_Middle, ref SD));
-            AL.Add(new SetStruct(DispMode, "CO2 probe", ZALNENO.Names.DO_Volts_Bad, ref SD));
-            AL.Add(new SetStruct(DispMode, "Cable temp", ZALNENO.Names.Temperature_Wire, ref SD));
-            AL.Add(new SetStruct(DispMode, "Cable probe", ZALNENO.Names.DO_Wire, ref SD));
-            AL.Add(new SetStruct(DispMode, "Test message", ZALNENO.Names.Force_Polls, ref SD));
-            AL.Add(new SetStruct(DispMode, "Line power on", ZALNENO.Names.Mains_OK, ref SD));
-            AL.Add(new SetStruct(DispMode, "Re Polls", ZALNENO.Names.Reset_Delay, ref SD));
-            AL.Add(new SetStruct(DispMode, "High Neutral", ZALNENO.Names.Neutral_High, ref SD));
-            AL.Add(new SetStruct(DispMode, "Low Clock Battery", ZALNENO.Names.Clock_Battery_Low, ref SD));
-
-            DispMode = SetStruct.Level.Norvizo;
-            AL.Add(new SetStruct(DispMode, "9300* Low DO", ZALNENO.Names.Norvizo_Low_DO, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* Int low DO", ZALNENO.Names.Norvizo_Int_DO_Low, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* Low Amps", ZALNENO.Names.Norvizo_Low_Amp, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* High amps", ZALNENO.Names.Norvizo_High_Amp, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* E1", ZALNENO.Names.Norvizo_RapidCal, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* E2", ZALNENO.Names.Norvizo_BuoyPump, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* E3", ZALNENO.Names.Norvizo_PhaseLow, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* E4", ZALNENO.Names.Norvizo_DO_Error, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* UOV", ZALNENO.Names.Norvizo_Surge, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* C1", ZALNENO.Names.Norvizo_Surge_PG, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* C2", ZALNENO.Names.Norvizo_ProbeBad, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* C3", ZALNENO.Names.Norvizo_Ref_Bad, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* ERSP", ZALNENO.Names.Norvizo_Low_RPM, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* ERCP", ZALNENO.Names.Norvizo_High_RPM, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* Digital input error", ZALNENO.Names.Norvizo_Digital, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* CABL", ZALNENO.Names.Cable_Error, ref SD));
-            AL.Add(new SetStruct(DispMode, "9300* Firmware glitch", ZALNENO.Names.Firmware_Glitch, ref SD));
-
-            gridControl3.DataSource = AL;
-
-            int GridIndex = 0;
-
-            this.gridView4.Bands.Clear();
-            var setBand = this.gridView4.Bands.Add();
-            setBand.Caption = "";
-            var soundBand = this.gridView4.Bands.Add();
-            soundBand.Caption = "Computer Volume";
-            var scrollBand = this.gridView4.Bands.Add();
-            scrollBand.Caption = "Outgoing Method";
-            gridView4.IndicatorWidth = 27;
-            this.gridView4.Columns["AlarmName"].Width = 150;
-            this.gridView4.Columns["AlarmName"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["AlarmName"].Caption = "Alarms - Alerts";
-            this.gridView4.Columns["AlarmName"].OwnerBand = setBand;
-
-            this.gridView4.Columns["HighTone"].Width = 70;
-            this.gridView4.Columns["HighTone"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["HighTone"].Caption = "High tone";
-            this.gridView4.Columns["HighTone"].AppearanceCell.BackColor = Color.FromArgb(195, 195, 195);
-            this.gridView4.Columns["HighTone"].OwnerBand = soundBand;
-
-            this.gridView4.Columns["LowTone"].Width = 70;
-            this.gridView4.Columns["LowTone"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["LowTone"].Caption = "Low tone";
-            this.gridView4.Columns["LowTone"].AppearanceCell.BackColor = Color.FromArgb(215, 215, 215);
-            this.gridView4.Columns["LowTone"].OwnerBand = soundBand;
-
-            this.gridView4.Columns["PhoneConnect"].Width = 70;
-            this.gridView4.Columns["PhoneConnect"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["PhoneConnect"].Caption = "Phone";
-            this.gridView4.Columns["PhoneConnect"].OwnerBand = scrollBand;
-
-            this.gridView4.Columns["ViaMail"].Width = 70;
-            this.gridView4.Columns["ViaMail"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["ViaMail"].Caption = "Via Mail";
-            this.gridView4.Columns["ViaMail"].OwnerBand = scrollBand;
-
-            this.gridView4.Columns["ViaMail2"].Width = 70;
-            this.gridView4.Columns["ViaMail2"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["ViaMail2"].Caption = "Via mail #2";
-            this.gridView4.Columns["ViaMail2"].OwnerBand = scrollBand;
-
-            this.gridView4.Columns["ViaMail3"].Width = 70;
-            this.gridView4.Columns["ViaMail3"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["ViaMail3"].Caption = "Via mail #3";
-            this.gridView4.Columns["ViaMail3"].OwnerBand = scrollBand;
-
-            this.gridView4.Columns["ViaMail4"].Width = 70;
-            this.gridView4.Columns["ViaMail4"].VisibleIndex = GridIndex++;
-            this.gridView4.Columns["ViaMail4"].Caption = "Via mail #4";
-            this.gridView4.Columns["ViaMail4"].OwnerBand = scrollBand;
-
-            // check box
-            RepositoryItemCheckEdit CE = new RepositoryItemCheckEdit();
-            CE.CheckBoxOptions.Style = CheckBoxStyle.SvgToggle2;
-            CE.CheckBoxOptions.SvgColorUnchecked = System.Drawing.Color.Transparent;
-
-            gridView4.Columns["PhoneConnect"].ColumnEdit = CE;
-            gridView4.Columns["ViaMail"].ColumnEdit = CE;
-            gridView4.Columns["ViaMail2"].ColumnEdit = CE;
-            gridView4.Columns["ViaMail3"].ColumnEdit = CE;
-            gridView4.Columns["ViaMail4"].ColumnEdit = CE;
-            gridView4.Columns["HighTone"].ColumnEdit = CE;
-            gridView4.Columns["LowTone"].ColumnEdit = CE;
-
-
-            CE.EditValueChanged += selectnew_CheckedChanged;
-
-            // sort and group
-
-            gridView4.BeginSort();
-            gridView4.ClearGrouping();
-            gridView4.Columns["Group"].GroupIndex = 0;
-            gridView4.EndSort();
-            gridView4.ExpandAllGroups();
-            gridView4.OptionsView.ShowGroupExpandCollapseButtons = true;
-            gridView4.GroupFormat = "{1}";
-        }
-        private void selectnew_CheckedChanged(object sender, EventArgs e)
-        {
-            this.gridView4.PostEditor();
-        }
-
-        private void updateRecipTab()
-        {
-            bool UseLight = false;
-
-            Color Dark = Color.FromArgb(195, 195, 195);
-            Color Light = Color.FromArgb(215, 215, 215);
-            Color Back = Color.FromArgb(240, 240, 240);
-
-            gridView4.Appearance.Row.BackColor = Back;
-            gridView4.Appearance.Empty.BackColor = Back;
-
-
-            lock (AwConfig.Email.ThreadLock)
-            {
-                gridView4.Columns["ViaMail"].Caption = AwConfig.Email.NickName[0] == "" ? "Via Mail" : AwConfig.Email.NickName[0];
-                gridView4.Columns["ViaMail2"].Caption = AwConfig.Email.NickName[1] == "" ? "Via Mail #2" : AwConfig.Email.NickName[1];
-                gridView4.Columns["ViaMail3"].Caption = AwConfig.Email.NickName[2] == "" ? "Via Mail #3" : AwConfig.Email.NickName[2];
-                gridView4.Columns["ViaMail4"].Caption = AwConfig.Email.NickName[3] == "" ? "Via Mail #4" : AwConfig.Email.NickName[3];
-            }
-
-            if (VoicePagingCheck.Checked || WebPagingCheck.Checked)
-            {
-                gridView4.Columns["PhoneConnect"].Visible = true;
-                gridView4.Columns["PhoneConnect"].AppearanceCell.BackColor = UseLight ? Light : Dark;
-                UseLight = !UseLight;
-            } else
-            {
-                gridView4.Columns["PhoneConnect"].Visible = false;
-            }
-            if (EmailEnable.Checked)
-            {
-                gridView4.Columns["ViaMail"].Visible = true;
-                gridView4.Columns["ViaMail"].AppearanceCell.BackColor = UseLight ? Light : Dark;
-                UseLight = !UseLight;
-                if (checkEditMail2.Checked)
-                {
-                    gridView4.Columns["ViaMail2"].Visible = true;
-                    gridView4.Columns["ViaMail2"].AppearanceCell.BackColor = UseLight ? Light : Dark;
-                    UseLight = !UseLight;
-                }
-                else
-                {
-                    gridView4.Columns["ViaMail2"].Visible = false;
-                }
-                if (checkEditMail3.Checked)
-                {
-                    gridView4.Columns["ViaMail3"].Visible = true;
-                    gridView4.Columns["ViaMail3"].AppearanceCell.BackColor = UseLight ? Light : Dark;
-                    UseLight = !UseLight;
-                }
-                else
-                {
-                    gridView4.Columns["ViaMail3"].Visible = false;
-                }
-                if (checkEditMail4.Checked)
-                {
-                    gridView4.Columns["ViaMail4"].Visible = true;
-                    gridView4.Columns["ViaMail4"].AppearanceCell.BackColor = UseLight ? Light : Dark;
-                    UseLight = !UseLight;
-                }
-                else
-                {
-                    gridView4.Columns["ViaMail4"].Visible = false;
-                }
-            }
-            else
-            {
-                gridView4.Columns["ViaMail"].Visible = false;
-                gridView4.Columns["ViaMail2"].Visible = false;
-                gridView4.Columns["ViaMail3"].Visible = false;
-                gridView4.Columns["ViaMail4"].Visible = false;
-            }
-        }
-        private void xtraTabControl1_Selected(object sender, TabPageEventArgs e)
-        {
-            if (e.Page == xtraTabSetup)
-            {
-                updateRecipTab();
-            }
-        }
-        private void gridView4_CellValueChanged(object sender, CellValueChangedEventArgs e)
-        {
-            this.gridControl3.RefreshDataSource();
-        }
-        private void gridView4_CustomDrawGroupRow(object sender, RowObjectCustomDrawEventArgs e) { }
-        private void gridView4_CustomRowFilter(object sender, RowFilterEventArgs e) { }
-        private void gridView4_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e)
-        {
-            if (e.RowHandle >= 0)
-            {
-                e.Info.DisplayText = (e.RowHandle + 1).ToString();
-            }
-        }
-
-        private void gridView4_CustomColumnDisplayText(object sender, CustomColumnDisplayTextEventArgs e)
-        {
-            if ((e.IsForGroupRow) && (((SetStruct.Level)e.Value) == SetStruct.Level.Critical))
-            {
-                e.DisplayText = "Critical Alarms";
-            }
-            else if ((e.IsForGroupRow) && (((SetStruct.Level)e.Value) == SetStruct.Level.Level1))
-            {
-                e.DisplayText =  "Level 1 Alarms";
-            }
-            else if ((e.IsForGroupRow) && (((SetStruct.Level)e.Value) == SetStruct.Level.Level2))
-            {
-                e.DisplayText = "Level 2 Alerts";
-            }
-            else if ((e.IsForGroupRow) && (((SetStruct.Level)e.Value) == SetStruct.Level.Level3))
-            {
-                e.DisplayText = "Notifications";
-            }
-            else if ((e.IsForGroupRow) && (((SetStruct.Level)e.Value) == SetStruct.Level.Norvizo))
-            {
-                e.DisplayText = "Norvizo System";
-            }
-        }
-
-        #region Component Designer generated code
-        /// <summary> 
-        /// Clean up any resources being used.
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-            {
-                if (components != null) {
-                    components.Dispose();
-                }
-            }
-            base.Dispose(disposing);
-        }
-
-        #endregion
-    }
+	private void InitializeComponent()
+	{
+		this.components = new System.ComponentModel.Container();
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SMSconfig));
+		this.label13 = new DevExpress.XtraEditors.LabelControl();
+		this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
+		this.label14 = new DevExpress.XtraEditors.LabelControl();
+		this.label15 = new DevExpress.XtraEditors.LabelControl();
+		this.label16 = new DevExpress.XtraEditors.LabelControl();
+		this.label17 = new DevExpress.XtraEditors.LabelControl();
+		this.label18 = new DevExpress.XtraEditors.LabelControl();
+		this.label19 = new DevExpress.XtraEditors.LabelControl();
+		this.label20 = new DevExpress.XtraEditors.LabelControl();
+		this.label21 = new DevExpress.XtraEditors.LabelControl();
+		this.label22 = new DevExpress.XtraEditors.LabelControl();
+		this.label23 = new DevExpress.XtraEditors.LabelControl();
+		this.label24 = new DevExpress.XtraEditors.LabelControl();
+		this.pictureBox1 = new System.Windows.Forms.PictureBox();
+		this.txtPort = new DevExpress.XtraEditors.TextEdit();
+		this.label44 = new DevExpress.XtraEditors.LabelControl();
+		this.txtPassword = new DevExpress.XtraEditors.TextEdit();
+		this.label45 = new DevExpress.XtraEditors.LabelControl();
+		this.txtUsername = new DevExpress.XtraEditors.TextEdit();
+		this.label46 = new DevExpress.XtraEditors.LabelControl();
+		this.txtServer = new DevExpress.XtraEditors.TextEdit();
+		this.label47 = new DevExpress.XtraEditors.LabelControl();
+		this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
+		this.bar3 = new DevExpress.XtraBars.Bar();
+		this.barLargeButtonItem1 = new DevExpress.XtraBars.BarLargeButtonItem();
+		this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
+		this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
+		this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
+		this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
+		this.simpleButton3 = new DevExpress.XtraEditors.SimpleButton();
+		this.listBoxControl1 = new DevExpress.XtraEditors.ListBoxControl();
+		this.tableLayoutPanel7 = new System.Windows.Forms.TableLayoutPanel();
+		this.textEdit2 = new DevExpress.XtraEditors.TextEdit();
+		this.textEdit3 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl20 = new DevExpress.XtraEditors.LabelControl();
+		this.tableLayoutPanel9 = new System.Windows.Forms.TableLayoutPanel();
+		this.textEdit4 = new DevExpress.XtraEditors.TextEdit();
+		this.textEdit5 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl26 = new DevExpress.XtraEditors.LabelControl();
+		this.tableLayoutPanel11 = new System.Windows.Forms.TableLayoutPanel();
+		this.comboBoxEdit1 = new DevExpress.XtraEditors.ComboBoxEdit();
+		this.labelControl32 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl33 = new DevExpress.XtraEditors.LabelControl();
+		this.textEdit1 = new DevExpress.XtraEditors.TextEdit();
+		this.textEdit6 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl11 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl12 = new DevExpress.XtraEditors.LabelControl();
+		this.textEdit7 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl13 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl15 = new DevExpress.XtraEditors.LabelControl();
+		this.textEdit8 = new DevExpress.XtraEditors.TextEdit();
+		this.textEdit9 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl17 = new DevExpress.XtraEditors.LabelControl();
+		this.textEdit10 = new DevExpress.XtraEditors.TextEdit();
+		this.textEdit12 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl18 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl23 = new DevExpress.XtraEditors.LabelControl();
+		this.textEdit15 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl25 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl35 = new DevExpress.XtraEditors.LabelControl();
+		this.textEdit16 = new DevExpress.XtraEditors.TextEdit();
+		this.textEdit17 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl36 = new DevExpress.XtraEditors.LabelControl();
+		this.xtraTabSetup = new DevExpress.XtraTab.XtraTabPage();
+		this.gridControl3 = new DevExpress.XtraGrid.GridControl();
+		this.gridView4 = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView();
+		this.gridBand1 = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
+		this.repositoryItemTextEdit16Limit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+		this.repositoryItemTextEdit12Limit = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+		this.xtraTabWebAxess = new DevExpress.XtraTab.XtraTabPage();
+		this.pictureBox4 = new System.Windows.Forms.PictureBox();
+		this.groupControl14 = new DevExpress.XtraEditors.GroupControl();
+		this.ChartHours = new DevExpress.XtraEditors.SpinEdit();
+		this.FileTransferring = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl40 = new DevExpress.XtraEditors.LabelControl();
+		this.UploadProgress = new DevExpress.XtraEditors.ProgressBarControl();
+		this.WebDisplayName = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl39 = new DevExpress.XtraEditors.LabelControl();
+		this.simpleButton2 = new DevExpress.XtraEditors.SimpleButton();
+		this.listBoxChartUpdateFreq = new DevExpress.XtraEditors.ListBoxControl();
+		this.listBoxUpdateFreq = new DevExpress.XtraEditors.ListBoxControl();
+		this.labelControl37 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl38 = new DevExpress.XtraEditors.LabelControl();
+		this.ServerSettingBox = new DevExpress.XtraEditors.GroupControl();
+		this.simpleButton4 = new DevExpress.XtraEditors.SimpleButton();
+		this.checkEditDebugLog = new DevExpress.XtraEditors.CheckEdit();
+		this.WebHostName = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl19 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl21 = new DevExpress.XtraEditors.LabelControl();
+		this.WebUserName = new DevExpress.XtraEditors.TextEdit();
+		this.WebPassWord = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl24 = new DevExpress.XtraEditors.LabelControl();
+		this.checkEditWebPage = new DevExpress.XtraEditors.CheckEdit();
+		this.Vpaging = new DevExpress.XtraTab.XtraTabPage();
+		this.PhoneConnectUrlGroup = new DevExpress.XtraEditors.GroupControl();
+		this.PhoneConnectUrl = new DevExpress.XtraEditors.TextEdit();
+		this.WebPagingCheck = new DevExpress.XtraEditors.CheckEdit();
+		this.IVRhelp = new DevExpress.XtraEditors.SimpleButton();
+		this.PhoneConnectPond = new DevExpress.XtraEditors.GroupControl();
+		this.ListenPond = new DevExpress.XtraEditors.SimpleButton();
+		this.gridControl2 = new DevExpress.XtraGrid.GridControl();
+		this.gridView2 = new DevExpress.XtraGrid.Views.Grid.GridView();
+		this.gridColumn1 = new DevExpress.XtraGrid.Columns.GridColumn();
+		this.gridColumn2 = new DevExpress.XtraGrid.Columns.GridColumn();
+		this.repositoryItemButtonEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
+		this.groupControl12 = new DevExpress.XtraEditors.GroupControl();
+		this.tableLayoutPanel10 = new System.Windows.Forms.TableLayoutPanel();
+		this.VoiceDetectChoice = new DevExpress.XtraEditors.ComboBoxEdit();
+		this.labelControl9 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl8 = new DevExpress.XtraEditors.LabelControl();
+		this.MaxCallPeriod = new DevExpress.XtraEditors.SpinEdit();
+		this.MaxCalls = new DevExpress.XtraEditors.SpinEdit();
+		this.labelControl5 = new DevExpress.XtraEditors.LabelControl();
+		this.OutBoundRings = new DevExpress.XtraEditors.SpinEdit();
+		this.AnswerType = new DevExpress.XtraEditors.ListBoxControl();
+		this.labelControl30 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl29 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl28 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl27 = new DevExpress.XtraEditors.LabelControl();
+		this.RingsNOIDAnswerEdit = new DevExpress.XtraEditors.SpinEdit();
+		this.labelControl34 = new DevExpress.XtraEditors.LabelControl();
+		this.IDAnswerEdit = new DevExpress.XtraEditors.SpinEdit();
+		this.EavesDropTextEdit = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl31 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl6 = new DevExpress.XtraEditors.LabelControl();
+		this.HearInbound = new DevExpress.XtraEditors.SimpleButton();
+		this.HearOutbound = new DevExpress.XtraEditors.SimpleButton();
+		this.OutBoundText = new DevExpress.XtraEditors.MemoEdit();
+		this.InBoundText = new DevExpress.XtraEditors.MemoEdit();
+		this.VoiceSelection = new DevExpress.XtraEditors.ComboBoxEdit();
+		this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+		this.VoiceRateEdit = new DevExpress.XtraEditors.SpinEdit();
+		this.PitchEdit = new DevExpress.XtraEditors.SpinEdit();
+		this.groupControl11 = new DevExpress.XtraEditors.GroupControl();
+		this.tableLayoutPanel6 = new System.Windows.Forms.TableLayoutPanel();
+		this.simpleButton8 = new DevExpress.XtraEditors.SimpleButton();
+		this.CID4 = new DevExpress.XtraEditors.TextEdit();
+		this.Nick4 = new DevExpress.XtraEditors.TextEdit();
+		this.CID3 = new DevExpress.XtraEditors.TextEdit();
+		this.CID2 = new DevExpress.XtraEditors.TextEdit();
+		this.CID1 = new DevExpress.XtraEditors.TextEdit();
+		this.labelCallerId = new DevExpress.XtraEditors.LabelControl();
+		this.labelPhoneAsDialed = new DevExpress.XtraEditors.LabelControl();
+		this.Phone1 = new DevExpress.XtraEditors.TextEdit();
+		this.Phone2 = new DevExpress.XtraEditors.TextEdit();
+		this.Phone3 = new DevExpress.XtraEditors.TextEdit();
+		this.Phone4 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl7 = new DevExpress.XtraEditors.LabelControl();
+		this.Nick1 = new DevExpress.XtraEditors.TextEdit();
+		this.Nick2 = new DevExpress.XtraEditors.TextEdit();
+		this.Nick3 = new DevExpress.XtraEditors.TextEdit();
+		this.Order1 = new DevExpress.XtraEditors.SimpleButton();
+		this.simpleButton6 = new DevExpress.XtraEditors.SimpleButton();
+		this.simpleButton7 = new DevExpress.XtraEditors.SimpleButton();
+		this.simpleButton9 = new DevExpress.XtraEditors.SimpleButton();
+		this.simpleButton10 = new DevExpress.XtraEditors.SimpleButton();
+		this.labelControl10 = new DevExpress.XtraEditors.LabelControl();
+		this.TestPC1 = new DevExpress.XtraEditors.CheckEdit();
+		this.TestPC2 = new DevExpress.XtraEditors.CheckEdit();
+		this.TestPC3 = new DevExpress.XtraEditors.CheckEdit();
+		this.TestPC4 = new DevExpress.XtraEditors.CheckEdit();
+		this.groupControl10 = new DevExpress.XtraEditors.GroupControl();
+		this.memoEdit1 = new DevExpress.XtraEditors.MemoEdit();
+		this.simpleButton5 = new DevExpress.XtraEditors.SimpleButton();
+		this.PhoneConnectModem = new DevExpress.XtraEditors.GroupControl();
+		this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+		this.FindModem = new DevExpress.XtraEditors.SimpleButton();
+		this.ModemStatusLabel = new DevExpress.XtraEditors.LabelControl();
+		this.ComBox2 = new DevExpress.XtraEditors.ListBoxControl();
+		this.VoicePagingCheck = new DevExpress.XtraEditors.CheckEdit();
+		this.pictureBox5 = new System.Windows.Forms.PictureBox();
+		this.Inet = new DevExpress.XtraTab.XtraTabPage();
+		this.pictureBox2 = new System.Windows.Forms.PictureBox();
+		this.EmailHelp = new DevExpress.XtraEditors.SimpleButton();
+		this.groupControl7 = new DevExpress.XtraEditors.GroupControl();
+		this.txtEmailNN4 = new DevExpress.XtraEditors.TextEdit();
+		this.txtEmailNN3 = new DevExpress.XtraEditors.TextEdit();
+		this.txtEmailNN2 = new DevExpress.XtraEditors.TextEdit();
+		this.txtEmailNN1 = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl2 = new DevExpress.XtraEditors.LabelControl();
+		this.checkEditT4 = new DevExpress.XtraEditors.CheckEdit();
+		this.checkEditT3 = new DevExpress.XtraEditors.CheckEdit();
+		this.checkEditT2 = new DevExpress.XtraEditors.CheckEdit();
+		this.labelControl1 = new DevExpress.XtraEditors.LabelControl();
+		this.checkEditT1 = new DevExpress.XtraEditors.CheckEdit();
+		this.checkEditMail4 = new DevExpress.XtraEditors.CheckEdit();
+		this.checkEditMail3 = new DevExpress.XtraEditors.CheckEdit();
+		this.checkEditMail2 = new DevExpress.XtraEditors.CheckEdit();
+		this.txtEmail4 = new DevExpress.XtraEditors.TextEdit();
+		this.txtEmail3 = new DevExpress.XtraEditors.TextEdit();
+		this.txtEmail2 = new DevExpress.XtraEditors.TextEdit();
+		this.txtTo = new DevExpress.XtraEditors.TextEdit();
+		this.label57 = new DevExpress.XtraEditors.LabelControl();
+		this.txtSubject = new DevExpress.XtraEditors.TextEdit();
+		this.label54 = new DevExpress.XtraEditors.LabelControl();
+		this.groupControl6 = new DevExpress.XtraEditors.GroupControl();
+		this.ViaMailSecurity = new DevExpress.XtraEditors.ListBoxControl();
+		this.InPort = new DevExpress.XtraEditors.TextEdit();
+		this.textServer = new DevExpress.XtraEditors.TextEdit();
+		this.label42 = new DevExpress.XtraEditors.LabelControl();
+		this.label51 = new DevExpress.XtraEditors.LabelControl();
+		this.textPort = new DevExpress.XtraEditors.TextEdit();
+		this.label50 = new DevExpress.XtraEditors.LabelControl();
+		this.label48 = new DevExpress.XtraEditors.LabelControl();
+		this.textUsername = new DevExpress.XtraEditors.TextEdit();
+		this.textPassword = new DevExpress.XtraEditors.TextEdit();
+		this.label49 = new DevExpress.XtraEditors.LabelControl();
+		this.button2 = new DevExpress.XtraEditors.SimpleButton();
+		this.EmailEnable = new DevExpress.XtraEditors.CheckEdit();
+		this.xtraTabControl1 = new DevExpress.XtraTab.XtraTabControl();
+		this.xtraTabMQTT = new DevExpress.XtraTab.XtraTabPage();
+		this.label1 = new System.Windows.Forms.Label();
+		this.groupControl2 = new DevExpress.XtraEditors.GroupControl();
+		this.labelMqttStatus = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl16 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl41 = new DevExpress.XtraEditors.LabelControl();
+		this.memoEditMqttLogs = new DevExpress.XtraEditors.MemoEdit();
+		this.groupControl1 = new DevExpress.XtraEditors.GroupControl();
+		this.textEditMqttServer = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl3 = new DevExpress.XtraEditors.LabelControl();
+		this.labelControl4 = new DevExpress.XtraEditors.LabelControl();
+		this.textEditMqttGUID = new DevExpress.XtraEditors.TextEdit();
+		this.labelControl14 = new DevExpress.XtraEditors.LabelControl();
+		this.textEditMqttToken = new DevExpress.XtraEditors.MemoEdit();
+		this.MqttEnable = new DevExpress.XtraEditors.CheckEdit();
+		this.tableLayoutPanel2.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtPort.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtPassword.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtUsername.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtServer.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.listBoxControl1)).BeginInit();
+		this.tableLayoutPanel7.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit3.Properties)).BeginInit();
+		this.tableLayoutPanel9.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit5.Properties)).BeginInit();
+		this.tableLayoutPanel11.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.comboBoxEdit1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit6.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit7.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit8.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit9.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit10.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit12.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit15.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit16.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit17.Properties)).BeginInit();
+		this.xtraTabSetup.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.gridControl3)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.gridView4)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit16Limit)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit12Limit)).BeginInit();
+		this.xtraTabWebAxess.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox4)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl14)).BeginInit();
+		this.groupControl14.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.ChartHours.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.UploadProgress.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebDisplayName.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.listBoxChartUpdateFreq)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.listBoxUpdateFreq)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.ServerSettingBox)).BeginInit();
+		this.ServerSettingBox.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditDebugLog.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebHostName.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebUserName.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebPassWord.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditWebPage.Properties)).BeginInit();
+		this.Vpaging.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectUrlGroup)).BeginInit();
+		this.PhoneConnectUrlGroup.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectUrl.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebPagingCheck.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectPond)).BeginInit();
+		this.PhoneConnectPond.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.gridControl2)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.gridView2)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.repositoryItemButtonEdit1)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl12)).BeginInit();
+		this.groupControl12.SuspendLayout();
+		this.tableLayoutPanel10.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.VoiceDetectChoice.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.MaxCallPeriod.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.MaxCalls.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.OutBoundRings.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.AnswerType)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.RingsNOIDAnswerEdit.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.IDAnswerEdit.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.EavesDropTextEdit.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.OutBoundText.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.InBoundText.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.VoiceSelection.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).BeginInit();
+		this.splitContainer1.Panel1.SuspendLayout();
+		this.splitContainer1.Panel2.SuspendLayout();
+		this.splitContainer1.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.VoiceRateEdit.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.PitchEdit.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl11)).BeginInit();
+		this.groupControl11.SuspendLayout();
+		this.tableLayoutPanel6.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.CID4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.CID3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.CID2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.CID1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl10)).BeginInit();
+		this.groupControl10.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.memoEdit1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectModem)).BeginInit();
+		this.PhoneConnectModem.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.ComBox2)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.VoicePagingCheck.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox5)).BeginInit();
+		this.Inet.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl7)).BeginInit();
+		this.groupControl7.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT1.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditMail4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditMail3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditMail2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmail4.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmail3.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmail2.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtTo.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtSubject.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl6)).BeginInit();
+		this.groupControl6.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.ViaMailSecurity)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.InPort.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textServer.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textPort.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textUsername.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textPassword.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.EmailEnable.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.xtraTabControl1)).BeginInit();
+		this.xtraTabControl1.SuspendLayout();
+		this.xtraTabMQTT.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl2)).BeginInit();
+		this.groupControl2.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.memoEditMqttLogs.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl1)).BeginInit();
+		this.groupControl1.SuspendLayout();
+		((System.ComponentModel.ISupportInitialize)(this.textEditMqttServer.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEditMqttGUID.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEditMqttToken.Properties)).BeginInit();
+		((System.ComponentModel.ISupportInitialize)(this.MqttEnable.Properties)).BeginInit();
+		base.SuspendLayout();
+		this.label13.Location = new System.Drawing.Point(441, 156);
+		this.label13.Name = "label13";
+		this.label13.Size = new System.Drawing.Size(63, 15);
+		this.label13.TabIndex = 5;
+		this.label13.Text = "Tone level";
+		this.tableLayoutPanel2.ColumnCount = 5;
+		this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100f));
+		this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50f));
+		this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50f));
+		this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50f));
+		this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50f));
+		this.tableLayoutPanel2.Controls.Add(this.label14, 0, 6);
+		this.tableLayoutPanel2.Controls.Add(this.label15, 4, 0);
+		this.tableLayoutPanel2.Controls.Add(this.label16, 2, 0);
+		this.tableLayoutPanel2.Controls.Add(this.label17, 0, 1);
+		this.tableLayoutPanel2.Controls.Add(this.label18, 0, 2);
+		this.tableLayoutPanel2.Controls.Add(this.label19, 0, 3);
+		this.tableLayoutPanel2.Controls.Add(this.label20, 0, 4);
+		this.tableLayoutPanel2.Controls.Add(this.label21, 0, 5);
+		this.tableLayoutPanel2.Controls.Add(this.label22, 1, 0);
+		this.tableLayoutPanel2.Controls.Add(this.label23, 3, 0);
+		this.tableLayoutPanel2.Location = new System.Drawing.Point(228, 174);
+		this.tableLayoutPanel2.Name = "tableLayoutPanel2";
+		this.tableLayoutPanel2.RowCount = 7;
+		this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25f));
+		this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25f));
+		this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25f));
+		this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25f));
+		this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25f));
+		this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25f));
+		this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 25f));
+		this.tableLayoutPanel2.Size = new System.Drawing.Size(304, 179);
+		this.tableLayoutPanel2.TabIndex = 2;
+		this.label14.Location = new System.Drawing.Point(3, 153);
+		this.label14.Name = "label14";
+		this.label14.Size = new System.Drawing.Size(62, 13);
+		this.label14.TabIndex = 11;
+		this.label14.Text = "Buoy Service";
+		this.label15.Location = new System.Drawing.Point(253, 3);
+		this.label15.Name = "label15";
+		this.label15.Size = new System.Drawing.Size(19, 13);
+		this.label15.TabIndex = 6;
+		this.label15.Text = "Low";
+		this.label16.Location = new System.Drawing.Point(153, 3);
+		this.label16.Name = "label16";
+		this.label16.Size = new System.Drawing.Size(30, 13);
+		this.label16.TabIndex = 4;
+		this.label16.Text = "Maint.";
+		this.label17.Location = new System.Drawing.Point(3, 28);
+		this.label17.Name = "label17";
+		this.label17.Size = new System.Drawing.Size(37, 13);
+		this.label17.TabIndex = 6;
+		this.label17.Text = "Low DO";
+		this.label18.Location = new System.Drawing.Point(3, 53);
+		this.label18.Name = "label18";
+		this.label18.Size = new System.Drawing.Size(70, 13);
+		this.label18.TabIndex = 7;
+		this.label18.Text = "Line power off";
+		this.label19.Location = new System.Drawing.Point(3, 78);
+		this.label19.Name = "label19";
+		this.label19.Size = new System.Drawing.Size(48, 13);
+		this.label19.TabIndex = 8;
+		this.label19.Text = "ADC error";
+		this.label20.Location = new System.Drawing.Point(3, 103);
+		this.label20.Name = "label20";
+		this.label20.Size = new System.Drawing.Size(69, 13);
+		this.label20.TabIndex = 9;
+		this.label20.Text = "Failing Battery";
+		this.label21.Location = new System.Drawing.Point(3, 128);
+		this.label21.Name = "label21";
+		this.label21.Size = new System.Drawing.Size(79, 13);
+		this.label21.TabIndex = 10;
+		this.label21.Text = "Over/under amp";
+		this.label22.Location = new System.Drawing.Point(103, 3);
+		this.label22.Name = "label22";
+		this.label22.Size = new System.Drawing.Size(27, 13);
+		this.label22.TabIndex = 3;
+		this.label22.Text = "Home";
+		this.label23.Location = new System.Drawing.Point(203, 3);
+		this.label23.Name = "label23";
+		this.label23.Size = new System.Drawing.Size(21, 13);
+		this.label23.TabIndex = 7;
+		this.label23.Text = "High";
+		this.label24.Location = new System.Drawing.Point(345, 156);
+		this.label24.Name = "label24";
+		this.label24.Size = new System.Drawing.Size(65, 15);
+		this.label24.TabIndex = 1;
+		this.label24.Text = "Recipients";
+		this.pictureBox1.BackColor = System.Drawing.Color.Transparent;
+		this.pictureBox1.BackgroundImage = (System.Drawing.Image)resources.GetObject("pictureBox1.BackgroundImage");
+		this.pictureBox1.Location = new System.Drawing.Point(328, 16);
+		this.pictureBox1.Name = "pictureBox1";
+		this.pictureBox1.Size = new System.Drawing.Size(160, 88);
+		this.pictureBox1.TabIndex = 9;
+		this.pictureBox1.TabStop = false;
+		this.txtPort.Location = new System.Drawing.Point(248, 24);
+		this.txtPort.Name = "txtPort";
+		this.txtPort.Size = new System.Drawing.Size(40, 20);
+		this.txtPort.TabIndex = 10;
+		this.label44.Location = new System.Drawing.Point(208, 24);
+		this.label44.Name = "label44";
+		this.label44.Size = new System.Drawing.Size(40, 24);
+		this.label44.TabIndex = 7;
+		this.label44.Text = "Port:";
+		this.txtPassword.Location = new System.Drawing.Point(64, 72);
+		this.txtPassword.Name = "txtPassword";
+		this.txtPassword.Size = new System.Drawing.Size(128, 20);
+		this.txtPassword.TabIndex = 30;
+		this.label45.Location = new System.Drawing.Point(8, 72);
+		this.label45.Name = "label45";
+		this.label45.Size = new System.Drawing.Size(56, 24);
+		this.label45.TabIndex = 5;
+		this.label45.Text = "Password:";
+		this.txtUsername.Location = new System.Drawing.Point(64, 48);
+		this.txtUsername.Name = "txtUsername";
+		this.txtUsername.Size = new System.Drawing.Size(128, 20);
+		this.txtUsername.TabIndex = 20;
+		this.label46.Location = new System.Drawing.Point(8, 48);
+		this.label46.Name = "label46";
+		this.label46.Size = new System.Drawing.Size(56, 24);
+		this.label46.TabIndex = 3;
+		this.label46.Text = "Username:";
+		this.txtServer.Location = new System.Drawing.Point(64, 24);
+		this.txtServer.Name = "txtServer";
+		this.txtServer.Size = new System.Drawing.Size(128, 20);
+		this.txtServer.TabIndex = 0;
+		this.label47.Location = new System.Drawing.Point(8, 24);
+		this.label47.Name = "label47";
+		this.label47.Size = new System.Drawing.Size(56, 24);
+		this.label47.TabIndex = 1;
+		this.label47.Text = "Server:";
+		this.barManager1.Bars.AddRange(new DevExpress.XtraBars.Bar[1] { this.bar3 });
+		this.barManager1.DockControls.Add(this.barDockControlTop);
+		this.barManager1.DockControls.Add(this.barDockControlBottom);
+		this.barManager1.DockControls.Add(this.barDockControlLeft);
+		this.barManager1.DockControls.Add(this.barDockControlRight);
+		this.barManager1.Form = this;
+		this.barManager1.Items.AddRange(new DevExpress.XtraBars.BarItem[1] { this.barLargeButtonItem1 });
+		this.barManager1.MaxItemId = 1;
+		this.barManager1.StatusBar = this.bar3;
+		this.bar3.BarName = "Status bar";
+		this.bar3.CanDockStyle = DevExpress.XtraBars.BarCanDockStyle.Bottom;
+		this.bar3.DockCol = 0;
+		this.bar3.DockRow = 0;
+		this.bar3.DockStyle = DevExpress.XtraBars.BarDockStyle.Bottom;
+		this.bar3.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[1] { new DevExpress.XtraBars.LinkPersistInfo(this.barLargeButtonItem1) });
+		this.bar3.OptionsBar.AllowQuickCustomization = false;
+		this.bar3.OptionsBar.DisableCustomization = true;
+		this.bar3.OptionsBar.DrawDragBorder = false;
+		this.bar3.OptionsBar.UseWholeRow = true;
+		this.bar3.Text = "Status bar";
+		this.barLargeButtonItem1.Alignment = DevExpress.XtraBars.BarItemLinkAlignment.Right;
+		this.barLargeButtonItem1.Border = DevExpress.XtraEditors.Controls.BorderStyles.Simple;
+		this.barLargeButtonItem1.Caption = "OK";
+		this.barLargeButtonItem1.CaptionAlignment = DevExpress.XtraBars.BarItemCaptionAlignment.Left;
+		this.barLargeButtonItem1.Id = 0;
+		this.barLargeButtonItem1.ItemAppearance.Normal.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.barLargeButtonItem1.ItemAppearance.Normal.Options.UseFont = true;
+		this.barLargeButtonItem1.MinSize = new System.Drawing.Size(100, 0);
+		this.barLargeButtonItem1.Name = "barLargeButtonItem1";
+		this.barLargeButtonItem1.PaintStyle = DevExpress.XtraBars.BarItemPaintStyle.CaptionGlyph;
+		this.barLargeButtonItem1.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(barLargeButtonItem1_ItemClick);
+		this.barDockControlTop.CausesValidation = false;
+		this.barDockControlTop.Dock = System.Windows.Forms.DockStyle.Top;
+		this.barDockControlTop.Location = new System.Drawing.Point(0, 0);
+		this.barDockControlTop.Manager = this.barManager1;
+		this.barDockControlTop.Size = new System.Drawing.Size(718, 0);
+		this.barDockControlBottom.CausesValidation = false;
+		this.barDockControlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+		this.barDockControlBottom.Location = new System.Drawing.Point(0, 541);
+		this.barDockControlBottom.Manager = this.barManager1;
+		this.barDockControlBottom.Size = new System.Drawing.Size(718, 29);
+		this.barDockControlLeft.CausesValidation = false;
+		this.barDockControlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+		this.barDockControlLeft.Location = new System.Drawing.Point(0, 0);
+		this.barDockControlLeft.Manager = this.barManager1;
+		this.barDockControlLeft.Size = new System.Drawing.Size(0, 541);
+		this.barDockControlRight.CausesValidation = false;
+		this.barDockControlRight.Dock = System.Windows.Forms.DockStyle.Right;
+		this.barDockControlRight.Location = new System.Drawing.Point(718, 0);
+		this.barDockControlRight.Manager = this.barManager1;
+		this.barDockControlRight.Size = new System.Drawing.Size(0, 541);
+		this.simpleButton3.Location = new System.Drawing.Point(35, 120);
+		this.simpleButton3.Name = "simpleButton3";
+		this.simpleButton3.Size = new System.Drawing.Size(100, 25);
+		this.simpleButton3.TabIndex = 45;
+		this.simpleButton3.Text = "Find Modem";
+		this.listBoxControl1.Items.AddRange(new object[1] { "COM" });
+		this.listBoxControl1.Location = new System.Drawing.Point(35, 25);
+		this.listBoxControl1.Name = "listBoxControl1";
+		this.listBoxControl1.Size = new System.Drawing.Size(101, 90);
+		this.listBoxControl1.TabIndex = 3;
+		this.tableLayoutPanel7.ColumnCount = 2;
+		this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25f));
+		this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 75f));
+		this.tableLayoutPanel7.Controls.Add(this.textEdit2, 1, 4);
+		this.tableLayoutPanel7.Controls.Add(this.textEdit3, 1, 3);
+		this.tableLayoutPanel7.Location = new System.Drawing.Point(0, 0);
+		this.tableLayoutPanel7.Name = "tableLayoutPanel7";
+		this.tableLayoutPanel7.RowCount = 5;
+		this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel7.Size = new System.Drawing.Size(200, 100);
+		this.tableLayoutPanel7.TabIndex = 0;
+		this.textEdit2.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.textEdit2.Location = new System.Drawing.Point(74, 83);
+		this.textEdit2.Name = "textEdit2";
+		this.textEdit2.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.textEdit2.Properties.Appearance.Options.UseFont = true;
+		this.textEdit2.Size = new System.Drawing.Size(101, 22);
+		this.textEdit2.TabIndex = 0;
+		this.textEdit3.AllowDrop = true;
+		this.textEdit3.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.textEdit3.Location = new System.Drawing.Point(74, 63);
+		this.textEdit3.Name = "textEdit3";
+		this.textEdit3.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.textEdit3.Properties.Appearance.Options.UseFont = true;
+		this.textEdit3.Size = new System.Drawing.Size(101, 22);
+		this.textEdit3.TabIndex = 0;
+		this.labelControl20.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl20.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl20.Appearance.Options.UseFont = true;
+		this.labelControl20.Location = new System.Drawing.Point(3, 14);
+		this.labelControl20.Name = "labelControl20";
+		this.labelControl20.Size = new System.Drawing.Size(16, 16);
+		this.labelControl20.TabIndex = 52;
+		this.labelControl20.Text = "#4";
+		this.tableLayoutPanel9.ColumnCount = 2;
+		this.tableLayoutPanel9.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 25f));
+		this.tableLayoutPanel9.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 75f));
+		this.tableLayoutPanel9.Controls.Add(this.textEdit4, 1, 4);
+		this.tableLayoutPanel9.Controls.Add(this.textEdit5, 1, 3);
+		this.tableLayoutPanel9.Location = new System.Drawing.Point(0, 0);
+		this.tableLayoutPanel9.Name = "tableLayoutPanel9";
+		this.tableLayoutPanel9.RowCount = 5;
+		this.tableLayoutPanel9.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel9.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel9.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel9.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel9.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel9.Size = new System.Drawing.Size(200, 100);
+		this.tableLayoutPanel9.TabIndex = 0;
+		this.textEdit4.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.textEdit4.Location = new System.Drawing.Point(74, 83);
+		this.textEdit4.Name = "textEdit4";
+		this.textEdit4.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.textEdit4.Properties.Appearance.Options.UseFont = true;
+		this.textEdit4.Size = new System.Drawing.Size(101, 22);
+		this.textEdit4.TabIndex = 0;
+		this.textEdit5.AllowDrop = true;
+		this.textEdit5.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.textEdit5.Location = new System.Drawing.Point(74, 63);
+		this.textEdit5.Name = "textEdit5";
+		this.textEdit5.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.textEdit5.Properties.Appearance.Options.UseFont = true;
+		this.textEdit5.Size = new System.Drawing.Size(101, 22);
+		this.textEdit5.TabIndex = 0;
+		this.labelControl26.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl26.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl26.Appearance.Options.UseFont = true;
+		this.labelControl26.Location = new System.Drawing.Point(3, 20);
+		this.labelControl26.Name = "labelControl26";
+		this.labelControl26.Size = new System.Drawing.Size(16, 16);
+		this.labelControl26.TabIndex = 52;
+		this.labelControl26.Text = "#4";
+		this.tableLayoutPanel11.ColumnCount = 2;
+		this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 47.34694f));
+		this.tableLayoutPanel11.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 52.65306f));
+		this.tableLayoutPanel11.Controls.Add(this.comboBoxEdit1, 1, 4);
+		this.tableLayoutPanel11.Controls.Add(this.labelControl32, 0, 4);
+		this.tableLayoutPanel11.Location = new System.Drawing.Point(0, 0);
+		this.tableLayoutPanel11.Name = "tableLayoutPanel11";
+		this.tableLayoutPanel11.RowCount = 5;
+		this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel11.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 20f));
+		this.tableLayoutPanel11.Size = new System.Drawing.Size(200, 100);
+		this.tableLayoutPanel11.TabIndex = 0;
+		this.comboBoxEdit1.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.comboBoxEdit1.EditValue = "Telephone ID";
+		this.comboBoxEdit1.Location = new System.Drawing.Point(97, 83);
+		this.comboBoxEdit1.Name = "comboBoxEdit1";
+		this.comboBoxEdit1.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
+		this.comboBoxEdit1.Properties.Items.AddRange(new object[4] { "Telephone ID", "Communication ID", "Recording", "Computer Voice" });
+		this.comboBoxEdit1.Size = new System.Drawing.Size(100, 20);
+		this.comboBoxEdit1.TabIndex = 59;
+		this.labelControl32.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl32.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl32.Appearance.Options.UseFont = true;
+		this.labelControl32.Location = new System.Drawing.Point(3, 83);
+		this.labelControl32.Name = "labelControl32";
+		this.labelControl32.Size = new System.Drawing.Size(77, 14);
+		this.labelControl32.TabIndex = 58;
+		this.labelControl32.Text = "Pond ID voice";
+		this.labelControl33.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl33.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl33.Appearance.Options.UseFont = true;
+		this.labelControl33.Location = new System.Drawing.Point(3, 9);
+		this.labelControl33.Name = "labelControl33";
+		this.labelControl33.Size = new System.Drawing.Size(92, 16);
+		this.labelControl33.TabIndex = 57;
+		this.labelControl33.Text = "Rings to answer";
+		this.textEdit1.EditValue = "110";
+		this.textEdit1.Location = new System.Drawing.Point(368, 58);
+		this.textEdit1.Name = "textEdit1";
+		this.textEdit1.Size = new System.Drawing.Size(40, 20);
+		this.textEdit1.TabIndex = 32;
+		this.textEdit6.Location = new System.Drawing.Point(90, 30);
+		this.textEdit6.Name = "textEdit6";
+		this.textEdit6.Size = new System.Drawing.Size(185, 20);
+		this.textEdit6.TabIndex = 0;
+		this.labelControl11.Location = new System.Drawing.Point(285, 62);
+		this.labelControl11.Name = "labelControl11";
+		this.labelControl11.Size = new System.Drawing.Size(67, 13);
+		this.labelControl11.TabIndex = 31;
+		this.labelControl11.Text = "Inbound Port:";
+		this.labelControl12.Location = new System.Drawing.Point(20, 30);
+		this.labelControl12.Name = "labelControl12";
+		this.labelControl12.Size = new System.Drawing.Size(36, 13);
+		this.labelControl12.TabIndex = 1;
+		this.labelControl12.Text = "Server:";
+		this.textEdit7.EditValue = "587";
+		this.textEdit7.Location = new System.Drawing.Point(368, 30);
+		this.textEdit7.Name = "textEdit7";
+		this.textEdit7.Size = new System.Drawing.Size(40, 20);
+		this.textEdit7.TabIndex = 10;
+		this.labelControl13.Location = new System.Drawing.Point(20, 60);
+		this.labelControl13.Name = "labelControl13";
+		this.labelControl13.Size = new System.Drawing.Size(52, 13);
+		this.labelControl13.TabIndex = 3;
+		this.labelControl13.Text = "Username:";
+		this.labelControl15.Location = new System.Drawing.Point(285, 30);
+		this.labelControl15.Name = "labelControl15";
+		this.labelControl15.Size = new System.Drawing.Size(75, 13);
+		this.labelControl15.TabIndex = 7;
+		this.labelControl15.Text = "Outbound Port:";
+		this.textEdit8.Location = new System.Drawing.Point(90, 60);
+		this.textEdit8.Name = "textEdit8";
+		this.textEdit8.Size = new System.Drawing.Size(185, 20);
+		this.textEdit8.TabIndex = 20;
+		this.textEdit9.Location = new System.Drawing.Point(90, 90);
+		this.textEdit9.Name = "textEdit9";
+		this.textEdit9.Size = new System.Drawing.Size(185, 20);
+		this.textEdit9.TabIndex = 30;
+		this.labelControl17.Location = new System.Drawing.Point(20, 90);
+		this.labelControl17.Name = "labelControl17";
+		this.labelControl17.Size = new System.Drawing.Size(50, 13);
+		this.labelControl17.TabIndex = 5;
+		this.labelControl17.Text = "Password:";
+		this.textEdit10.Location = new System.Drawing.Point(90, 60);
+		this.textEdit10.Name = "textEdit10";
+		this.textEdit10.Size = new System.Drawing.Size(315, 20);
+		this.textEdit10.TabIndex = 92;
+		this.textEdit12.Location = new System.Drawing.Point(90, 30);
+		this.textEdit12.Name = "textEdit12";
+		this.textEdit12.Size = new System.Drawing.Size(315, 20);
+		this.textEdit12.TabIndex = 50;
+		this.labelControl18.Location = new System.Drawing.Point(20, 60);
+		this.labelControl18.Name = "labelControl18";
+		this.labelControl18.Size = new System.Drawing.Size(65, 13);
+		this.labelControl18.TabIndex = 91;
+		this.labelControl18.Text = "Maintenance:";
+		this.labelControl23.Location = new System.Drawing.Point(20, 30);
+		this.labelControl23.Name = "labelControl23";
+		this.labelControl23.Size = new System.Drawing.Size(16, 13);
+		this.labelControl23.TabIndex = 6;
+		this.labelControl23.Text = "To:";
+		this.textEdit15.Location = new System.Drawing.Point(90, 150);
+		this.textEdit15.Name = "textEdit15";
+		this.textEdit15.Size = new System.Drawing.Size(315, 20);
+		this.textEdit15.TabIndex = 60;
+		this.labelControl25.Location = new System.Drawing.Point(20, 90);
+		this.labelControl25.Name = "labelControl25";
+		this.labelControl25.Size = new System.Drawing.Size(16, 13);
+		this.labelControl25.TabIndex = 8;
+		this.labelControl25.Text = "Cc:";
+		this.labelControl35.Location = new System.Drawing.Point(20, 150);
+		this.labelControl35.Name = "labelControl35";
+		this.labelControl35.Size = new System.Drawing.Size(55, 39);
+		this.labelControl35.TabIndex = 12;
+		this.labelControl35.Text = "Message\r\nidentifier or\r\nfarm name";
+		this.textEdit16.Location = new System.Drawing.Point(90, 90);
+		this.textEdit16.Name = "textEdit16";
+		this.textEdit16.Size = new System.Drawing.Size(315, 20);
+		this.textEdit16.TabIndex = 80;
+		this.textEdit16.ToolTip = "Carbon copy";
+		this.textEdit17.Location = new System.Drawing.Point(90, 120);
+		this.textEdit17.Name = "textEdit17";
+		this.textEdit17.Size = new System.Drawing.Size(315, 20);
+		this.textEdit17.TabIndex = 90;
+		this.textEdit17.ToolTip = "Blind carbon copy";
+		this.labelControl36.Location = new System.Drawing.Point(20, 120);
+		this.labelControl36.Name = "labelControl36";
+		this.labelControl36.Size = new System.Drawing.Size(20, 13);
+		this.labelControl36.TabIndex = 10;
+		this.labelControl36.Text = "Bcc:";
+		this.xtraTabSetup.Controls.Add(this.gridControl3);
+		this.xtraTabSetup.Name = "xtraTabSetup";
+		this.xtraTabSetup.Size = new System.Drawing.Size(716, 516);
+		this.xtraTabSetup.Text = "Recipients and Sounds";
+		this.gridControl3.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.gridControl3.Location = new System.Drawing.Point(0, 0);
+		this.gridControl3.MainView = this.gridView4;
+		this.gridControl3.Name = "gridControl3";
+		this.gridControl3.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[2] { this.repositoryItemTextEdit16Limit, this.repositoryItemTextEdit12Limit });
+		this.gridControl3.Size = new System.Drawing.Size(716, 516);
+		this.gridControl3.TabIndex = 54;
+		this.gridControl3.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1] { this.gridView4 });
+		this.gridView4.AppearancePrint.HeaderPanel.Options.UseTextOptions = true;
+		this.gridView4.AppearancePrint.HeaderPanel.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
+		this.gridView4.Bands.AddRange(new DevExpress.XtraGrid.Views.BandedGrid.GridBand[1] { this.gridBand1 });
+		this.gridView4.GridControl = this.gridControl3;
+		this.gridView4.Name = "gridView4";
+		this.gridView4.OptionsBehavior.AllowAddRows = DevExpress.Utils.DefaultBoolean.False;
+		this.gridView4.OptionsBehavior.AllowDeleteRows = DevExpress.Utils.DefaultBoolean.False;
+		this.gridView4.OptionsCustomization.AllowColumnMoving = false;
+		this.gridView4.OptionsCustomization.AllowColumnResizing = false;
+		this.gridView4.OptionsCustomization.AllowFilter = false;
+		this.gridView4.OptionsCustomization.AllowGroup = false;
+		this.gridView4.OptionsCustomization.AllowQuickHideColumns = false;
+		this.gridView4.OptionsCustomization.AllowSort = false;
+		this.gridView4.OptionsMenu.EnableColumnMenu = false;
+		this.gridView4.OptionsMenu.EnableFooterMenu = false;
+		this.gridView4.OptionsMenu.EnableGroupPanelMenu = false;
+		this.gridView4.OptionsMenu.ShowDateTimeGroupIntervalItems = false;
+		this.gridView4.OptionsMenu.ShowGroupSortSummaryItems = false;
+		this.gridView4.OptionsView.ColumnAutoWidth = false;
+		this.gridView4.OptionsView.ShowGroupExpandCollapseButtons = false;
+		this.gridView4.OptionsView.ShowGroupPanel = false;
+		this.gridView4.CustomDrawGroupRow += new DevExpress.XtraGrid.Views.Base.RowObjectCustomDrawEventHandler(gridView4_CustomDrawGroupRow);
+		this.gridView4.CustomRowFilter += new DevExpress.XtraGrid.Views.Base.RowFilterEventHandler(gridView4_CustomRowFilter);
+		this.gridView4.CustomColumnDisplayText += new DevExpress.XtraGrid.Views.Base.CustomColumnDisplayTextEventHandler(gridView4_CustomColumnDisplayText);
+		this.gridBand1.Caption = "gridBand1";
+		this.gridBand1.Name = "gridBand1";
+		this.gridBand1.VisibleIndex = 0;
+		this.repositoryItemTextEdit16Limit.AutoHeight = false;
+		this.repositoryItemTextEdit16Limit.MaxLength = 16;
+		this.repositoryItemTextEdit16Limit.Name = "repositoryItemTextEdit16Limit";
+		this.repositoryItemTextEdit12Limit.AutoHeight = false;
+		this.repositoryItemTextEdit12Limit.MaxLength = 12;
+		this.repositoryItemTextEdit12Limit.Name = "repositoryItemTextEdit12Limit";
+		this.xtraTabWebAxess.Controls.Add(this.pictureBox4);
+		this.xtraTabWebAxess.Controls.Add(this.groupControl14);
+		this.xtraTabWebAxess.Controls.Add(this.ServerSettingBox);
+		this.xtraTabWebAxess.Controls.Add(this.checkEditWebPage);
+		this.xtraTabWebAxess.Name = "xtraTabWebAxess";
+		this.xtraTabWebAxess.Size = new System.Drawing.Size(716, 516);
+		this.xtraTabWebAxess.Text = "WebAxess";
+		this.pictureBox4.Image = (System.Drawing.Image)resources.GetObject("pictureBox4.Image");
+		this.pictureBox4.Location = new System.Drawing.Point(155, 12);
+		this.pictureBox4.Name = "pictureBox4";
+		this.pictureBox4.Size = new System.Drawing.Size(420, 139);
+		this.pictureBox4.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+		this.pictureBox4.TabIndex = 18;
+		this.pictureBox4.TabStop = false;
+		this.groupControl14.Controls.Add(this.ChartHours);
+		this.groupControl14.Controls.Add(this.FileTransferring);
+		this.groupControl14.Controls.Add(this.labelControl40);
+		this.groupControl14.Controls.Add(this.UploadProgress);
+		this.groupControl14.Controls.Add(this.WebDisplayName);
+		this.groupControl14.Controls.Add(this.labelControl39);
+		this.groupControl14.Controls.Add(this.simpleButton2);
+		this.groupControl14.Controls.Add(this.listBoxChartUpdateFreq);
+		this.groupControl14.Controls.Add(this.listBoxUpdateFreq);
+		this.groupControl14.Controls.Add(this.labelControl37);
+		this.groupControl14.Controls.Add(this.labelControl38);
+		this.groupControl14.Location = new System.Drawing.Point(155, 330);
+		this.groupControl14.Name = "groupControl14";
+		this.groupControl14.Size = new System.Drawing.Size(420, 184);
+		this.groupControl14.TabIndex = 14;
+		this.groupControl14.Text = "Page setup";
+		this.ChartHours.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.ChartHours.EditValue = new decimal(new int[4] { 20, 0, 0, 0 });
+		this.ChartHours.Location = new System.Drawing.Point(307, 48);
+		this.ChartHours.Name = "ChartHours";
+		this.ChartHours.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 12f);
+		this.ChartHours.Properties.Appearance.Options.UseFont = true;
+		this.ChartHours.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.ChartHours.Properties.IsFloatValue = false;
+		this.ChartHours.Properties.Mask.EditMask = "N00";
+		this.ChartHours.Properties.MaxValue = new decimal(new int[4] { 168, 0, 0, 0 });
+		this.ChartHours.Properties.MinValue = new decimal(new int[4] { 20, 0, 0, 0 });
+		this.ChartHours.Size = new System.Drawing.Size(88, 26);
+		this.ChartHours.TabIndex = 98;
+		this.ChartHours.EditValueChanged += new System.EventHandler(ChartHours_EditValueChanged);
+		this.FileTransferring.Location = new System.Drawing.Point(23, 161);
+		this.FileTransferring.Name = "FileTransferring";
+		this.FileTransferring.Size = new System.Drawing.Size(16, 13);
+		this.FileTransferring.TabIndex = 17;
+		this.FileTransferring.Text = "File";
+		this.FileTransferring.Visible = false;
+		this.labelControl40.Location = new System.Drawing.Point(318, 25);
+		this.labelControl40.Name = "labelControl40";
+		this.labelControl40.Size = new System.Drawing.Size(57, 13);
+		this.labelControl40.TabIndex = 97;
+		this.labelControl40.Text = "Chart hours";
+		this.UploadProgress.EditValue = 100;
+		this.UploadProgress.Location = new System.Drawing.Point(212, 127);
+		this.UploadProgress.MenuManager = this.barManager1;
+		this.UploadProgress.Name = "UploadProgress";
+		this.UploadProgress.Size = new System.Drawing.Size(196, 27);
+		this.UploadProgress.TabIndex = 16;
+		this.UploadProgress.Visible = false;
+		this.WebDisplayName.Location = new System.Drawing.Point(105, 98);
+		this.WebDisplayName.Name = "WebDisplayName";
+		this.WebDisplayName.Size = new System.Drawing.Size(294, 20);
+		this.WebDisplayName.TabIndex = 96;
+		this.WebDisplayName.EditValueChanged += new System.EventHandler(WebDisplayName_EditValueChanged);
+		this.labelControl39.Location = new System.Drawing.Point(19, 101);
+		this.labelControl39.Name = "labelControl39";
+		this.labelControl39.Size = new System.Drawing.Size(75, 13);
+		this.labelControl39.TabIndex = 95;
+		this.labelControl39.Text = "Displayed name";
+		this.simpleButton2.Location = new System.Drawing.Point(19, 127);
+		this.simpleButton2.Name = "simpleButton2";
+		this.simpleButton2.Size = new System.Drawing.Size(187, 27);
+		this.simpleButton2.TabIndex = 94;
+		this.simpleButton2.Text = "Upload Site";
+		this.simpleButton2.Click += new System.EventHandler(UploadSite_Click);
+		this.listBoxChartUpdateFreq.Items.AddRange(new object[2] { "Each new", "Hourly" });
+		this.listBoxChartUpdateFreq.Location = new System.Drawing.Point(157, 44);
+		this.listBoxChartUpdateFreq.Name = "listBoxChartUpdateFreq";
+		this.listBoxChartUpdateFreq.Size = new System.Drawing.Size(117, 48);
+		this.listBoxChartUpdateFreq.TabIndex = 93;
+		this.listBoxChartUpdateFreq.SelectedIndexChanged += new System.EventHandler(listBoxChartUpdateFreq_SelectedIndexChanged);
+		this.listBoxUpdateFreq.Items.AddRange(new object[3] { "1 min", "5 min", "15 min" });
+		this.listBoxUpdateFreq.Location = new System.Drawing.Point(20, 44);
+		this.listBoxUpdateFreq.Name = "listBoxUpdateFreq";
+		this.listBoxUpdateFreq.Size = new System.Drawing.Size(117, 48);
+		this.listBoxUpdateFreq.TabIndex = 92;
+		this.listBoxUpdateFreq.SelectedIndexChanged += new System.EventHandler(listBoxUpdateFreq_SelectedIndexChanged);
+		this.labelControl37.Location = new System.Drawing.Point(155, 25);
+		this.labelControl37.Name = "labelControl37";
+		this.labelControl37.Size = new System.Drawing.Size(64, 13);
+		this.labelControl37.TabIndex = 91;
+		this.labelControl37.Text = "Chart update";
+		this.labelControl38.Location = new System.Drawing.Point(19, 25);
+		this.labelControl38.Name = "labelControl38";
+		this.labelControl38.Size = new System.Drawing.Size(87, 13);
+		this.labelControl38.TabIndex = 6;
+		this.labelControl38.Text = "Update frequency";
+		this.ServerSettingBox.Controls.Add(this.simpleButton4);
+		this.ServerSettingBox.Controls.Add(this.checkEditDebugLog);
+		this.ServerSettingBox.Controls.Add(this.WebHostName);
+		this.ServerSettingBox.Controls.Add(this.labelControl19);
+		this.ServerSettingBox.Controls.Add(this.labelControl21);
+		this.ServerSettingBox.Controls.Add(this.WebUserName);
+		this.ServerSettingBox.Controls.Add(this.WebPassWord);
+		this.ServerSettingBox.Controls.Add(this.labelControl24);
+		this.ServerSettingBox.Location = new System.Drawing.Point(155, 152);
+		this.ServerSettingBox.Name = "ServerSettingBox";
+		this.ServerSettingBox.Size = new System.Drawing.Size(420, 172);
+		this.ServerSettingBox.TabIndex = 13;
+		this.ServerSettingBox.Text = "Server settings";
+		this.simpleButton4.Location = new System.Drawing.Point(302, 31);
+		this.simpleButton4.Name = "simpleButton4";
+		this.simpleButton4.Size = new System.Drawing.Size(93, 48);
+		this.simpleButton4.TabIndex = 99;
+		this.simpleButton4.Text = "Email Log\r\nto support";
+		this.simpleButton4.Click += new System.EventHandler(SendFTPSupport_Click);
+		this.checkEditDebugLog.Location = new System.Drawing.Point(309, 88);
+		this.checkEditDebugLog.MenuManager = this.barManager1;
+		this.checkEditDebugLog.Name = "checkEditDebugLog";
+		this.checkEditDebugLog.Properties.Caption = "Debug log";
+		this.checkEditDebugLog.Size = new System.Drawing.Size(75, 20);
+		this.checkEditDebugLog.TabIndex = 104;
+		this.checkEditDebugLog.CheckedChanged += new System.EventHandler(checkEditDebugLog_CheckedChanged);
+		this.WebHostName.Location = new System.Drawing.Point(90, 30);
+		this.WebHostName.Name = "WebHostName";
+		this.WebHostName.Size = new System.Drawing.Size(184, 20);
+		this.WebHostName.TabIndex = 0;
+		this.WebHostName.EditValueChanged += new System.EventHandler(WebHostName_EditValueChanged);
+		this.labelControl19.Location = new System.Drawing.Point(20, 30);
+		this.labelControl19.Name = "labelControl19";
+		this.labelControl19.Size = new System.Drawing.Size(56, 13);
+		this.labelControl19.TabIndex = 1;
+		this.labelControl19.Text = "Host Name:";
+		this.labelControl21.Location = new System.Drawing.Point(20, 60);
+		this.labelControl21.Name = "labelControl21";
+		this.labelControl21.Size = new System.Drawing.Size(56, 13);
+		this.labelControl21.TabIndex = 3;
+		this.labelControl21.Text = "User Name:";
+		this.WebUserName.Location = new System.Drawing.Point(90, 60);
+		this.WebUserName.Name = "WebUserName";
+		this.WebUserName.Size = new System.Drawing.Size(184, 20);
+		this.WebUserName.TabIndex = 20;
+		this.WebUserName.EditValueChanged += new System.EventHandler(WebUserName_EditValueChanged);
+		this.WebPassWord.Location = new System.Drawing.Point(90, 90);
+		this.WebPassWord.Name = "WebPassWord";
+		this.WebPassWord.Size = new System.Drawing.Size(184, 20);
+		this.WebPassWord.TabIndex = 30;
+		this.WebPassWord.EditValueChanged += new System.EventHandler(WebPassWord_EditValueChanged);
+		this.labelControl24.Location = new System.Drawing.Point(20, 90);
+		this.labelControl24.Name = "labelControl24";
+		this.labelControl24.Size = new System.Drawing.Size(50, 13);
+		this.labelControl24.TabIndex = 5;
+		this.labelControl24.Text = "Password:";
+		this.checkEditWebPage.AllowDrop = true;
+		this.checkEditWebPage.Location = new System.Drawing.Point(10, 10);
+		this.checkEditWebPage.Name = "checkEditWebPage";
+		this.checkEditWebPage.Properties.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.18868f);
+		this.checkEditWebPage.Properties.Appearance.Options.UseFont = true;
+		this.checkEditWebPage.Properties.Caption = "Enable Web page";
+		this.checkEditWebPage.Size = new System.Drawing.Size(198, 21);
+		this.checkEditWebPage.TabIndex = 12;
+		this.checkEditWebPage.CheckedChanged += new System.EventHandler(WebPage_CheckedChanged);
+		this.Vpaging.Controls.Add(this.PhoneConnectUrlGroup);
+		this.Vpaging.Controls.Add(this.WebPagingCheck);
+		this.Vpaging.Controls.Add(this.IVRhelp);
+		this.Vpaging.Controls.Add(this.PhoneConnectPond);
+		this.Vpaging.Controls.Add(this.groupControl12);
+		this.Vpaging.Controls.Add(this.groupControl11);
+		this.Vpaging.Controls.Add(this.groupControl10);
+		this.Vpaging.Controls.Add(this.PhoneConnectModem);
+		this.Vpaging.Controls.Add(this.VoicePagingCheck);
+		this.Vpaging.Controls.Add(this.pictureBox5);
+		this.Vpaging.Name = "Vpaging";
+		this.Vpaging.Size = new System.Drawing.Size(716, 516);
+		this.Vpaging.Text = "PhoneConnect";
+		this.PhoneConnectUrlGroup.Controls.Add(this.PhoneConnectUrl);
+		this.PhoneConnectUrlGroup.Location = new System.Drawing.Point(185, 255);
+		this.PhoneConnectUrlGroup.Name = "PhoneConnectUrlGroup";
+		this.PhoneConnectUrlGroup.Size = new System.Drawing.Size(245, 130);
+		this.PhoneConnectUrlGroup.TabIndex = 56;
+		this.PhoneConnectUrlGroup.Text = "Web phone url";
+		this.PhoneConnectUrl.Location = new System.Drawing.Point(11, 30);
+		this.PhoneConnectUrl.Name = "PhoneConnectUrl";
+		this.PhoneConnectUrl.Size = new System.Drawing.Size(224, 20);
+		this.PhoneConnectUrl.TabIndex = 2;
+		this.PhoneConnectUrl.EditValueChanged += new System.EventHandler(PhoneUrl_EditValueChanged);
+		this.WebPagingCheck.Location = new System.Drawing.Point(244, 5);
+		this.WebPagingCheck.Name = "WebPagingCheck";
+		this.WebPagingCheck.Properties.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.18868f);
+		this.WebPagingCheck.Properties.Appearance.Options.UseFont = true;
+		this.WebPagingCheck.Properties.Caption = "Enable Web voice paging";
+		this.WebPagingCheck.Size = new System.Drawing.Size(228, 21);
+		this.WebPagingCheck.TabIndex = 55;
+		this.WebPagingCheck.CheckedChanged += new System.EventHandler(WebPagingCheck_CheckedChanged);
+		this.IVRhelp.ImageOptions.Image = (System.Drawing.Image)resources.GetObject("IVRhelp.ImageOptions.Image");
+		this.IVRhelp.ImageOptions.Location = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+		this.IVRhelp.Location = new System.Drawing.Point(677, 5);
+		this.IVRhelp.Name = "IVRhelp";
+		this.IVRhelp.Size = new System.Drawing.Size(24, 24);
+		this.IVRhelp.TabIndex = 53;
+		this.IVRhelp.Text = "simpleButton4";
+		this.PhoneConnectPond.Controls.Add(this.ListenPond);
+		this.PhoneConnectPond.Controls.Add(this.gridControl2);
+		this.PhoneConnectPond.Location = new System.Drawing.Point(185, 255);
+		this.PhoneConnectPond.Name = "PhoneConnectPond";
+		this.PhoneConnectPond.Size = new System.Drawing.Size(245, 250);
+		this.PhoneConnectPond.TabIndex = 52;
+		this.PhoneConnectPond.Text = "Pond Setup";
+		this.ListenPond.Location = new System.Drawing.Point(10, 210);
+		this.ListenPond.Name = "ListenPond";
+		this.ListenPond.Size = new System.Drawing.Size(215, 30);
+		this.ListenPond.TabIndex = 52;
+		this.ListenPond.Text = "Highlighted pond voice test";
+		this.ListenPond.Click += new System.EventHandler(simpleButton6_Click);
+		this.gridControl2.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+		this.gridControl2.Location = new System.Drawing.Point(10, 30);
+		this.gridControl2.MainView = this.gridView2;
+		this.gridControl2.Name = "gridControl2";
+		this.gridControl2.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[1] { this.repositoryItemButtonEdit1 });
+		this.gridControl2.Size = new System.Drawing.Size(225, 170);
+		this.gridControl2.TabIndex = 49;
+		this.gridControl2.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[1] { this.gridView2 });
+		this.gridView2.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[2] { this.gridColumn1, this.gridColumn2 });
+		this.gridView2.GridControl = this.gridControl2;
+		this.gridView2.Name = "gridView2";
+		this.gridView2.OptionsBehavior.AllowAddRows = DevExpress.Utils.DefaultBoolean.False;
+		this.gridView2.OptionsBehavior.AllowDeleteRows = DevExpress.Utils.DefaultBoolean.False;
+		this.gridView2.OptionsCustomization.AllowColumnMoving = false;
+		this.gridView2.OptionsCustomization.AllowColumnResizing = false;
+		this.gridView2.OptionsCustomization.AllowFilter = false;
+		this.gridView2.OptionsCustomization.AllowGroup = false;
+		this.gridView2.OptionsCustomization.AllowQuickHideColumns = false;
+		this.gridView2.OptionsCustomization.AllowSort = false;
+		this.gridView2.OptionsMenu.EnableColumnMenu = false;
+		this.gridView2.OptionsMenu.EnableFooterMenu = false;
+		this.gridView2.OptionsMenu.EnableGroupPanelMenu = false;
+		this.gridView2.OptionsMenu.ShowDateTimeGroupIntervalItems = false;
+		this.gridView2.OptionsMenu.ShowGroupSortSummaryItems = false;
+		this.gridView2.OptionsView.ShowGroupExpandCollapseButtons = false;
+		this.gridView2.OptionsView.ShowGroupPanel = false;
+		this.gridColumn1.Caption = "Name";
+		this.gridColumn1.Name = "gridColumn1";
+		this.gridColumn1.Visible = true;
+		this.gridColumn1.VisibleIndex = 0;
+		this.gridColumn2.Caption = "Telephone ID";
+		this.gridColumn2.Name = "gridColumn2";
+		this.gridColumn2.Visible = true;
+		this.gridColumn2.VisibleIndex = 1;
+		this.repositoryItemButtonEdit1.AutoHeight = false;
+		this.repositoryItemButtonEdit1.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.repositoryItemButtonEdit1.Name = "repositoryItemButtonEdit1";
+		this.repositoryItemButtonEdit1.Tag = "123";
+		this.repositoryItemButtonEdit1.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.HideTextEditor;
+		this.groupControl12.Controls.Add(this.tableLayoutPanel10);
+		this.groupControl12.Location = new System.Drawing.Point(436, 116);
+		this.groupControl12.Name = "groupControl12";
+		this.groupControl12.Size = new System.Drawing.Size(265, 389);
+		this.groupControl12.TabIndex = 51;
+		this.groupControl12.Text = "Phone interface setup";
+		this.tableLayoutPanel10.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+		this.tableLayoutPanel10.ColumnCount = 2;
+		this.tableLayoutPanel10.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50f));
+		this.tableLayoutPanel10.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50f));
+		this.tableLayoutPanel10.Controls.Add(this.VoiceDetectChoice, 1, 9);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl9, 0, 9);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl8, 0, 8);
+		this.tableLayoutPanel10.Controls.Add(this.MaxCallPeriod, 1, 6);
+		this.tableLayoutPanel10.Controls.Add(this.MaxCalls, 1, 5);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl5, 0, 5);
+		this.tableLayoutPanel10.Controls.Add(this.OutBoundRings, 1, 4);
+		this.tableLayoutPanel10.Controls.Add(this.AnswerType, 1, 0);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl30, 0, 3);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl29, 0, 2);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl28, 0, 1);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl27, 0, 0);
+		this.tableLayoutPanel10.Controls.Add(this.RingsNOIDAnswerEdit, 1, 3);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl34, 0, 4);
+		this.tableLayoutPanel10.Controls.Add(this.IDAnswerEdit, 1, 2);
+		this.tableLayoutPanel10.Controls.Add(this.EavesDropTextEdit, 1, 1);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl31, 0, 7);
+		this.tableLayoutPanel10.Controls.Add(this.labelControl6, 0, 6);
+		this.tableLayoutPanel10.Controls.Add(this.HearInbound, 0, 11);
+		this.tableLayoutPanel10.Controls.Add(this.HearOutbound, 1, 11);
+		this.tableLayoutPanel10.Controls.Add(this.OutBoundText, 1, 10);
+		this.tableLayoutPanel10.Controls.Add(this.InBoundText, 0, 10);
+		this.tableLayoutPanel10.Controls.Add(this.VoiceSelection, 1, 8);
+		this.tableLayoutPanel10.Controls.Add(this.splitContainer1, 1, 7);
+		this.tableLayoutPanel10.Location = new System.Drawing.Point(10, 30);
+		this.tableLayoutPanel10.Name = "tableLayoutPanel10";
+		this.tableLayoutPanel10.RowCount = 12;
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 14f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 11f));
+		this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 7.5f));
+		this.tableLayoutPanel10.Size = new System.Drawing.Size(245, 349);
+		this.tableLayoutPanel10.TabIndex = 53;
+		this.VoiceDetectChoice.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.VoiceDetectChoice.Location = new System.Drawing.Point(125, 259);
+		this.VoiceDetectChoice.MenuManager = this.barManager1;
+		this.VoiceDetectChoice.Name = "VoiceDetectChoice";
+		this.VoiceDetectChoice.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
+		this.VoiceDetectChoice.Properties.Items.AddRange(new object[2] { "OFF", "ON" });
+		this.VoiceDetectChoice.Size = new System.Drawing.Size(117, 20);
+		this.VoiceDetectChoice.TabIndex = 74;
+		this.VoiceDetectChoice.SelectedIndexChanged += new System.EventHandler(VoiceDetectSelection_SelectedIndexChanged);
+		this.labelControl9.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl9.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl9.Appearance.Options.UseFont = true;
+		this.labelControl9.Location = new System.Drawing.Point(3, 261);
+		this.labelControl9.Name = "labelControl9";
+		this.labelControl9.Size = new System.Drawing.Size(70, 16);
+		this.labelControl9.TabIndex = 68;
+		this.labelControl9.Text = "Voice detect";
+		this.labelControl8.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl8.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl8.Appearance.Options.UseFont = true;
+		this.labelControl8.Location = new System.Drawing.Point(3, 235);
+		this.labelControl8.Name = "labelControl8";
+		this.labelControl8.Size = new System.Drawing.Size(82, 16);
+		this.labelControl8.TabIndex = 66;
+		this.labelControl8.Text = "Selected voice";
+		this.MaxCallPeriod.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.MaxCallPeriod.EditValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.MaxCallPeriod.Location = new System.Drawing.Point(159, 181);
+		this.MaxCallPeriod.Name = "MaxCallPeriod";
+		this.MaxCallPeriod.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.MaxCallPeriod.Properties.Appearance.Options.UseFont = true;
+		this.MaxCallPeriod.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.MaxCallPeriod.Properties.IsFloatValue = false;
+		this.MaxCallPeriod.Properties.Mask.EditMask = "N00";
+		this.MaxCallPeriod.Properties.MaxValue = new decimal(new int[4] { 24, 0, 0, 0 });
+		this.MaxCallPeriod.Properties.MinValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.MaxCallPeriod.Size = new System.Drawing.Size(49, 22);
+		this.MaxCallPeriod.TabIndex = 64;
+		this.MaxCalls.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.MaxCalls.EditValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.MaxCalls.Location = new System.Drawing.Point(159, 155);
+		this.MaxCalls.Name = "MaxCalls";
+		this.MaxCalls.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.MaxCalls.Properties.Appearance.Options.UseFont = true;
+		this.MaxCalls.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.MaxCalls.Properties.IsFloatValue = false;
+		this.MaxCalls.Properties.Mask.EditMask = "N00";
+		this.MaxCalls.Properties.MaxValue = new decimal(new int[4] { 20, 0, 0, 0 });
+		this.MaxCalls.Properties.MinValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.MaxCalls.Size = new System.Drawing.Size(49, 22);
+		this.MaxCalls.TabIndex = 63;
+		this.MaxCalls.EditValueChanged += new System.EventHandler(IVRSettings_SelectedValueChanged);
+		this.labelControl5.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl5.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl5.Appearance.Options.UseFont = true;
+		this.labelControl5.Location = new System.Drawing.Point(3, 157);
+		this.labelControl5.Name = "labelControl5";
+		this.labelControl5.Size = new System.Drawing.Size(96, 16);
+		this.labelControl5.TabIndex = 61;
+		this.labelControl5.Text = "Max missed calls";
+		this.labelControl5.ToolTip = "This is the number of rings it will try before calling next on list.";
+		this.OutBoundRings.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.OutBoundRings.EditValue = new decimal(new int[4] { 3, 0, 0, 0 });
+		this.OutBoundRings.Location = new System.Drawing.Point(159, 129);
+		this.OutBoundRings.Name = "OutBoundRings";
+		this.OutBoundRings.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.OutBoundRings.Properties.Appearance.Options.UseFont = true;
+		this.OutBoundRings.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.OutBoundRings.Properties.IsFloatValue = false;
+		this.OutBoundRings.Properties.Mask.EditMask = "N00";
+		this.OutBoundRings.Properties.MaxValue = new decimal(new int[4] { 9, 0, 0, 0 });
+		this.OutBoundRings.Properties.MinValue = new decimal(new int[4] { 3, 0, 0, 0 });
+		this.OutBoundRings.Size = new System.Drawing.Size(49, 22);
+		this.OutBoundRings.TabIndex = 54;
+		this.OutBoundRings.EditValueChanged += new System.EventHandler(IVRSettings_SelectedValueChanged);
+		this.AnswerType.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.AnswerType.Items.AddRange(new object[3] { "ID Answer only", "Auto & ID answer", "Auto, Eavesdrop, & ID answer" });
+		this.AnswerType.Location = new System.Drawing.Point(125, 3);
+		this.AnswerType.Name = "AnswerType";
+		this.AnswerType.Size = new System.Drawing.Size(117, 42);
+		this.AnswerType.TabIndex = 53;
+		this.AnswerType.SelectedValueChanged += new System.EventHandler(IVRSettings_SelectedValueChanged);
+		this.labelControl30.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl30.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl30.Appearance.Options.UseFont = true;
+		this.labelControl30.Location = new System.Drawing.Point(3, 105);
+		this.labelControl30.Name = "labelControl30";
+		this.labelControl30.Size = new System.Drawing.Size(92, 16);
+		this.labelControl30.TabIndex = 57;
+		this.labelControl30.Text = "Rings to answer";
+		this.labelControl29.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl29.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl29.Appearance.Options.UseFont = true;
+		this.labelControl29.Location = new System.Drawing.Point(3, 79);
+		this.labelControl29.Name = "labelControl29";
+		this.labelControl29.Size = new System.Drawing.Size(108, 16);
+		this.labelControl29.TabIndex = 56;
+		this.labelControl29.Text = "Rings to ID answer";
+		this.labelControl28.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl28.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl28.Appearance.Options.UseFont = true;
+		this.labelControl28.Location = new System.Drawing.Point(3, 53);
+		this.labelControl28.Name = "labelControl28";
+		this.labelControl28.Size = new System.Drawing.Size(92, 16);
+		this.labelControl28.TabIndex = 55;
+		this.labelControl28.Text = "Eavesdrop Code";
+		this.labelControl28.ToolTip = "This code opens the menu in Eavesdrop mode.";
+		this.labelControl27.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl27.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl27.Appearance.Options.UseFont = true;
+		this.labelControl27.Location = new System.Drawing.Point(3, 16);
+		this.labelControl27.Name = "labelControl27";
+		this.labelControl27.Size = new System.Drawing.Size(92, 16);
+		this.labelControl27.TabIndex = 52;
+		this.labelControl27.Text = "Answering Type";
+		this.RingsNOIDAnswerEdit.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.RingsNOIDAnswerEdit.EditValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.RingsNOIDAnswerEdit.Location = new System.Drawing.Point(159, 103);
+		this.RingsNOIDAnswerEdit.Name = "RingsNOIDAnswerEdit";
+		this.RingsNOIDAnswerEdit.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.RingsNOIDAnswerEdit.Properties.Appearance.Options.UseFont = true;
+		this.RingsNOIDAnswerEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.RingsNOIDAnswerEdit.Properties.IsFloatValue = false;
+		this.RingsNOIDAnswerEdit.Properties.Mask.EditMask = "N00";
+		this.RingsNOIDAnswerEdit.Properties.MaxValue = new decimal(new int[4] { 9, 0, 0, 0 });
+		this.RingsNOIDAnswerEdit.Properties.MinValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.RingsNOIDAnswerEdit.Size = new System.Drawing.Size(49, 22);
+		this.RingsNOIDAnswerEdit.TabIndex = 53;
+		this.RingsNOIDAnswerEdit.EditValueChanged += new System.EventHandler(IVRSettings_SelectedValueChanged);
+		this.labelControl34.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl34.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl34.Appearance.Options.UseFont = true;
+		this.labelControl34.Location = new System.Drawing.Point(3, 131);
+		this.labelControl34.Name = "labelControl34";
+		this.labelControl34.Size = new System.Drawing.Size(87, 16);
+		this.labelControl34.TabIndex = 60;
+		this.labelControl34.Text = "Outbound rings";
+		this.labelControl34.ToolTip = "This is the number of rings it will try before calling next on list.";
+		this.IDAnswerEdit.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.IDAnswerEdit.EditValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.IDAnswerEdit.Location = new System.Drawing.Point(159, 77);
+		this.IDAnswerEdit.Name = "IDAnswerEdit";
+		this.IDAnswerEdit.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.IDAnswerEdit.Properties.Appearance.Options.UseFont = true;
+		this.IDAnswerEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.IDAnswerEdit.Properties.IsFloatValue = false;
+		this.IDAnswerEdit.Properties.Mask.EditMask = "N00";
+		this.IDAnswerEdit.Properties.MaxValue = new decimal(new int[4] { 9, 0, 0, 0 });
+		this.IDAnswerEdit.Properties.MinValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.IDAnswerEdit.Size = new System.Drawing.Size(49, 22);
+		this.IDAnswerEdit.TabIndex = 54;
+		this.IDAnswerEdit.EditValueChanged += new System.EventHandler(IVRSettings_SelectedValueChanged);
+		this.EavesDropTextEdit.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.EavesDropTextEdit.EditValue = "***";
+		this.EavesDropTextEdit.Location = new System.Drawing.Point(158, 51);
+		this.EavesDropTextEdit.MenuManager = this.barManager1;
+		this.EavesDropTextEdit.Name = "EavesDropTextEdit";
+		this.EavesDropTextEdit.Size = new System.Drawing.Size(50, 20);
+		this.EavesDropTextEdit.TabIndex = 8;
+		this.EavesDropTextEdit.EditValueChanged += new System.EventHandler(IVRSettings_SelectedValueChanged);
+		this.labelControl31.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl31.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl31.Appearance.Options.UseFont = true;
+		this.labelControl31.Location = new System.Drawing.Point(3, 209);
+		this.labelControl31.Name = "labelControl31";
+		this.labelControl31.Size = new System.Drawing.Size(90, 16);
+		this.labelControl31.TabIndex = 58;
+		this.labelControl31.Text = "Voice rate/pitch";
+		this.labelControl6.Anchor = System.Windows.Forms.AnchorStyles.Left;
+		this.labelControl6.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl6.Appearance.Options.UseFont = true;
+		this.labelControl6.Location = new System.Drawing.Point(3, 183);
+		this.labelControl6.Name = "labelControl6";
+		this.labelControl6.Size = new System.Drawing.Size(103, 16);
+		this.labelControl6.TabIndex = 62;
+		this.labelControl6.Text = "Max missed hours";
+		this.labelControl6.ToolTip = "This is the number of rings it will try before calling next on list.";
+		this.HearInbound.Appearance.Options.UseTextOptions = true;
+		this.HearInbound.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
+		this.HearInbound.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.HearInbound.Location = new System.Drawing.Point(3, 323);
+		this.HearInbound.Name = "HearInbound";
+		this.HearInbound.Size = new System.Drawing.Size(116, 23);
+		this.HearInbound.TabIndex = 52;
+		this.HearInbound.Text = "Hear inbound    greeting";
+		this.HearInbound.Click += new System.EventHandler(HearInbound_Click);
+		this.HearOutbound.Appearance.Options.UseTextOptions = true;
+		this.HearOutbound.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
+		this.HearOutbound.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.HearOutbound.Location = new System.Drawing.Point(125, 323);
+		this.HearOutbound.Name = "HearOutbound";
+		this.HearOutbound.Size = new System.Drawing.Size(117, 23);
+		this.HearOutbound.TabIndex = 54;
+		this.HearOutbound.Text = "Hear outbound greeting";
+		this.HearOutbound.Click += new System.EventHandler(HearOutbound_Click);
+		this.OutBoundText.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.OutBoundText.EditValue = "Aerware oxygen reporting a problem";
+		this.OutBoundText.Location = new System.Drawing.Point(125, 285);
+		this.OutBoundText.MenuManager = this.barManager1;
+		this.OutBoundText.Name = "OutBoundText";
+		this.OutBoundText.Size = new System.Drawing.Size(117, 32);
+		this.OutBoundText.TabIndex = 71;
+		this.OutBoundText.EditValueChanged += new System.EventHandler(OutBoundText_EditValueChanged);
+		this.InBoundText.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.InBoundText.EditValue = "Aerware oxygen reporting";
+		this.InBoundText.Location = new System.Drawing.Point(3, 285);
+		this.InBoundText.MenuManager = this.barManager1;
+		this.InBoundText.Name = "InBoundText";
+		this.InBoundText.Properties.EditValueChanged += new System.EventHandler(InBound_Properties_EditValueChanged);
+		this.InBoundText.Size = new System.Drawing.Size(116, 32);
+		this.InBoundText.TabIndex = 70;
+		this.VoiceSelection.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.VoiceSelection.Location = new System.Drawing.Point(125, 233);
+		this.VoiceSelection.MenuManager = this.barManager1;
+		this.VoiceSelection.Name = "VoiceSelection";
+		this.VoiceSelection.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo) });
+		this.VoiceSelection.Properties.Items.AddRange(new object[2] { "Helen", "ZiraPro" });
+		this.VoiceSelection.Size = new System.Drawing.Size(117, 20);
+		this.VoiceSelection.TabIndex = 72;
+		this.VoiceSelection.SelectedIndexChanged += new System.EventHandler(VoiceSelection_SelectedIndexChanged);
+		this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.splitContainer1.Location = new System.Drawing.Point(122, 204);
+		this.splitContainer1.Margin = new System.Windows.Forms.Padding(0);
+		this.splitContainer1.Name = "splitContainer1";
+		this.splitContainer1.Panel1.Controls.Add(this.VoiceRateEdit);
+		this.splitContainer1.Panel2.Controls.Add(this.PitchEdit);
+		this.splitContainer1.Size = new System.Drawing.Size(123, 26);
+		this.splitContainer1.SplitterDistance = 58;
+		this.splitContainer1.SplitterWidth = 5;
+		this.splitContainer1.TabIndex = 73;
+		this.VoiceRateEdit.EditValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.VoiceRateEdit.Location = new System.Drawing.Point(7, 3);
+		this.VoiceRateEdit.Name = "VoiceRateEdit";
+		this.VoiceRateEdit.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.VoiceRateEdit.Properties.Appearance.Options.UseFont = true;
+		this.VoiceRateEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.VoiceRateEdit.Properties.IsFloatValue = false;
+		this.VoiceRateEdit.Properties.Mask.EditMask = "N00";
+		this.VoiceRateEdit.Properties.MaxValue = new decimal(new int[4] { 5, 0, 0, 0 });
+		this.VoiceRateEdit.Size = new System.Drawing.Size(49, 22);
+		this.VoiceRateEdit.TabIndex = 65;
+		this.VoiceRateEdit.EditValueChanged += new System.EventHandler(VoiceRateEdit_Properties_EditValueChanged);
+		this.PitchEdit.EditValue = new decimal(new int[4] { 1, 0, 0, 0 });
+		this.PitchEdit.Location = new System.Drawing.Point(8, 3);
+		this.PitchEdit.Name = "PitchEdit";
+		this.PitchEdit.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.PitchEdit.Properties.Appearance.Options.UseFont = true;
+		this.PitchEdit.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[1] { new DevExpress.XtraEditors.Controls.EditorButton() });
+		this.PitchEdit.Properties.IsFloatValue = false;
+		this.PitchEdit.Properties.Mask.EditMask = "N00";
+		this.PitchEdit.Properties.MaxValue = new decimal(new int[4] { 6, 0, 0, 0 });
+		this.PitchEdit.Properties.MinValue = new decimal(new int[4] { 6, 0, 0, int.MinValue });
+		this.PitchEdit.Size = new System.Drawing.Size(49, 22);
+		this.PitchEdit.TabIndex = 66;
+		this.PitchEdit.EditValueChanged += new System.EventHandler(VoicePitchEdit_Properties_EditValueChanged);
+		this.groupControl11.Controls.Add(this.tableLayoutPanel6);
+		this.groupControl11.Location = new System.Drawing.Point(10, 35);
+		this.groupControl11.Name = "groupControl11";
+		this.groupControl11.Size = new System.Drawing.Size(420, 210);
+		this.groupControl11.TabIndex = 50;
+		this.groupControl11.Text = "Manager phone setup";
+		this.tableLayoutPanel6.ColumnCount = 6;
+		this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 23f));
+		this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 23f));
+		this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 34.0625f));
+		this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 32.5f));
+		this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 33.4375f));
+		this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 34f));
+		this.tableLayoutPanel6.Controls.Add(this.simpleButton8, 0, 4);
+		this.tableLayoutPanel6.Controls.Add(this.CID4, 4, 4);
+		this.tableLayoutPanel6.Controls.Add(this.Nick4, 2, 4);
+		this.tableLayoutPanel6.Controls.Add(this.CID3, 4, 3);
+		this.tableLayoutPanel6.Controls.Add(this.CID2, 4, 2);
+		this.tableLayoutPanel6.Controls.Add(this.CID1, 4, 1);
+		this.tableLayoutPanel6.Controls.Add(this.labelCallerId, 4, 0);
+		this.tableLayoutPanel6.Controls.Add(this.labelPhoneAsDialed, 3, 0);
+		this.tableLayoutPanel6.Controls.Add(this.Phone1, 3, 1);
+		this.tableLayoutPanel6.Controls.Add(this.Phone2, 3, 2);
+		this.tableLayoutPanel6.Controls.Add(this.Phone3, 3, 3);
+		this.tableLayoutPanel6.Controls.Add(this.Phone4, 3, 4);
+		this.tableLayoutPanel6.Controls.Add(this.labelControl7, 2, 0);
+		this.tableLayoutPanel6.Controls.Add(this.Nick1, 2, 1);
+		this.tableLayoutPanel6.Controls.Add(this.Nick2, 2, 2);
+		this.tableLayoutPanel6.Controls.Add(this.Nick3, 2, 3);
+		this.tableLayoutPanel6.Controls.Add(this.Order1, 1, 1);
+		this.tableLayoutPanel6.Controls.Add(this.simpleButton6, 0, 2);
+		this.tableLayoutPanel6.Controls.Add(this.simpleButton7, 0, 3);
+		this.tableLayoutPanel6.Controls.Add(this.simpleButton9, 1, 2);
+		this.tableLayoutPanel6.Controls.Add(this.simpleButton10, 1, 3);
+		this.tableLayoutPanel6.Controls.Add(this.labelControl10, 5, 0);
+		this.tableLayoutPanel6.Controls.Add(this.TestPC1, 5, 1);
+		this.tableLayoutPanel6.Controls.Add(this.TestPC2, 5, 2);
+		this.tableLayoutPanel6.Controls.Add(this.TestPC3, 5, 3);
+		this.tableLayoutPanel6.Controls.Add(this.TestPC4, 5, 4);
+		this.tableLayoutPanel6.Location = new System.Drawing.Point(10, 30);
+		this.tableLayoutPanel6.Name = "tableLayoutPanel6";
+		this.tableLayoutPanel6.RowCount = 5;
+		this.tableLayoutPanel6.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 12f));
+		this.tableLayoutPanel6.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22f));
+		this.tableLayoutPanel6.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22f));
+		this.tableLayoutPanel6.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22f));
+		this.tableLayoutPanel6.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 22f));
+		this.tableLayoutPanel6.Size = new System.Drawing.Size(400, 170);
+		this.tableLayoutPanel6.TabIndex = 0;
+		this.simpleButton8.Appearance.Font = new System.Drawing.Font("Arial", 8.25f);
+		this.simpleButton8.Appearance.Options.UseFont = true;
+		this.simpleButton8.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.simpleButton8.Location = new System.Drawing.Point(3, 134);
+		this.simpleButton8.Name = "simpleButton8";
+		this.simpleButton8.Size = new System.Drawing.Size(17, 33);
+		this.simpleButton8.TabIndex = 62;
+		this.simpleButton8.Tag = "4U";
+		this.simpleButton8.Text = "▲";
+		this.simpleButton8.Click += new System.EventHandler(OrderingClick);
+		this.CID4.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.CID4.Location = new System.Drawing.Point(265, 139);
+		this.CID4.Name = "CID4";
+		this.CID4.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.CID4.Properties.Appearance.Options.UseFont = true;
+		this.CID4.Properties.MaxLength = 10;
+		this.CID4.Size = new System.Drawing.Size(95, 22);
+		this.CID4.TabIndex = 12;
+		this.Nick4.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Nick4.Location = new System.Drawing.Point(50, 140);
+		this.Nick4.Name = "Nick4";
+		this.Nick4.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25f);
+		this.Nick4.Properties.Appearance.Options.UseFont = true;
+		this.Nick4.Size = new System.Drawing.Size(101, 20);
+		this.Nick4.TabIndex = 10;
+		this.CID3.AllowDrop = true;
+		this.CID3.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.CID3.Location = new System.Drawing.Point(265, 101);
+		this.CID3.Name = "CID3";
+		this.CID3.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.CID3.Properties.Appearance.Options.UseFont = true;
+		this.CID3.Properties.MaxLength = 10;
+		this.CID3.Size = new System.Drawing.Size(95, 22);
+		this.CID3.TabIndex = 9;
+		this.CID2.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.CID2.Location = new System.Drawing.Point(265, 64);
+		this.CID2.Name = "CID2";
+		this.CID2.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.CID2.Properties.Appearance.Options.UseFont = true;
+		this.CID2.Properties.MaxLength = 10;
+		this.CID2.Size = new System.Drawing.Size(95, 22);
+		this.CID2.TabIndex = 6;
+		this.CID1.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.CID1.Location = new System.Drawing.Point(265, 27);
+		this.CID1.Name = "CID1";
+		this.CID1.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.CID1.Properties.Appearance.Options.UseFont = true;
+		this.CID1.Properties.MaxLength = 10;
+		this.CID1.Size = new System.Drawing.Size(95, 22);
+		this.CID1.TabIndex = 3;
+		this.labelCallerId.Anchor = System.Windows.Forms.AnchorStyles.Top;
+		this.labelCallerId.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelCallerId.Appearance.Options.UseFont = true;
+		this.labelCallerId.Location = new System.Drawing.Point(281, 3);
+		this.labelCallerId.Name = "labelCallerId";
+		this.labelCallerId.Size = new System.Drawing.Size(62, 16);
+		this.labelCallerId.TabIndex = 33;
+		this.labelCallerId.Text = "Caller ID #";
+		this.labelCallerId.ToolTip = "Enter in as viewed in Caller ID - eg (8005558355)";
+		this.labelPhoneAsDialed.Anchor = System.Windows.Forms.AnchorStyles.Top;
+		this.labelPhoneAsDialed.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelPhoneAsDialed.Appearance.Options.UseFont = true;
+		this.labelPhoneAsDialed.Location = new System.Drawing.Point(158, 3);
+		this.labelPhoneAsDialed.Name = "labelPhoneAsDialed";
+		this.labelPhoneAsDialed.Size = new System.Drawing.Size(103, 16);
+		this.labelPhoneAsDialed.TabIndex = 33;
+		this.labelPhoneAsDialed.Text = "Phone # as dialed";
+		this.labelPhoneAsDialed.ToolTip = "This number needs to be entered as dialed from the phone.";
+		this.Phone1.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Phone1.Location = new System.Drawing.Point(159, 27);
+		this.Phone1.Name = "Phone1";
+		this.Phone1.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.Phone1.Properties.Appearance.Options.UseFont = true;
+		this.Phone1.Size = new System.Drawing.Size(95, 22);
+		this.Phone1.TabIndex = 2;
+		this.Phone2.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Phone2.Location = new System.Drawing.Point(159, 64);
+		this.Phone2.Name = "Phone2";
+		this.Phone2.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.Phone2.Properties.Appearance.Options.UseFont = true;
+		this.Phone2.Size = new System.Drawing.Size(95, 22);
+		this.Phone2.TabIndex = 5;
+		this.Phone3.AllowDrop = true;
+		this.Phone3.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Phone3.Location = new System.Drawing.Point(159, 101);
+		this.Phone3.Name = "Phone3";
+		this.Phone3.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.Phone3.Properties.Appearance.Options.UseFont = true;
+		this.Phone3.Size = new System.Drawing.Size(95, 22);
+		this.Phone3.TabIndex = 8;
+		this.Phone4.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Phone4.Location = new System.Drawing.Point(159, 139);
+		this.Phone4.Name = "Phone4";
+		this.Phone4.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.Phone4.Properties.Appearance.Options.UseFont = true;
+		this.Phone4.Size = new System.Drawing.Size(95, 22);
+		this.Phone4.TabIndex = 11;
+		this.labelControl7.Anchor = System.Windows.Forms.AnchorStyles.Top;
+		this.labelControl7.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl7.Appearance.Options.UseFont = true;
+		this.labelControl7.Location = new System.Drawing.Point(71, 3);
+		this.labelControl7.Name = "labelControl7";
+		this.labelControl7.Size = new System.Drawing.Size(59, 16);
+		this.labelControl7.TabIndex = 58;
+		this.labelControl7.Text = "Nick name";
+		this.labelControl7.ToolTip = "This number needs to be entered as dialed from the phone.";
+		this.Nick1.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Nick1.EditValue = "NickNameNickName";
+		this.Nick1.Location = new System.Drawing.Point(50, 28);
+		this.Nick1.Name = "Nick1";
+		this.Nick1.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25f);
+		this.Nick1.Properties.Appearance.Options.UseFont = true;
+		this.Nick1.Size = new System.Drawing.Size(101, 20);
+		this.Nick1.TabIndex = 1;
+		this.Nick2.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Nick2.Location = new System.Drawing.Point(50, 65);
+		this.Nick2.Name = "Nick2";
+		this.Nick2.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25f);
+		this.Nick2.Properties.Appearance.Options.UseFont = true;
+		this.Nick2.Size = new System.Drawing.Size(101, 20);
+		this.Nick2.TabIndex = 4;
+		this.Nick3.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.Nick3.Location = new System.Drawing.Point(50, 102);
+		this.Nick3.Name = "Nick3";
+		this.Nick3.Properties.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25f);
+		this.Nick3.Properties.Appearance.Options.UseFont = true;
+		this.Nick3.Size = new System.Drawing.Size(101, 20);
+		this.Nick3.TabIndex = 7;
+		this.Order1.Appearance.Font = new System.Drawing.Font("Arial", 8.25f);
+		this.Order1.Appearance.Options.UseFont = true;
+		this.Order1.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.Order1.Location = new System.Drawing.Point(26, 23);
+		this.Order1.Name = "Order1";
+		this.Order1.Size = new System.Drawing.Size(17, 31);
+		this.Order1.TabIndex = 54;
+		this.Order1.Tag = "1D";
+		this.Order1.Text = "▼";
+		this.Order1.Click += new System.EventHandler(OrderingClick);
+		this.simpleButton6.Appearance.Font = new System.Drawing.Font("Arial", 8.25f);
+		this.simpleButton6.Appearance.Options.UseFont = true;
+		this.simpleButton6.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.simpleButton6.Location = new System.Drawing.Point(3, 60);
+		this.simpleButton6.Name = "simpleButton6";
+		this.simpleButton6.Size = new System.Drawing.Size(17, 31);
+		this.simpleButton6.TabIndex = 60;
+		this.simpleButton6.Tag = "2U";
+		this.simpleButton6.Text = "▲";
+		this.simpleButton6.Click += new System.EventHandler(OrderingClick);
+		this.simpleButton7.Appearance.Font = new System.Drawing.Font("Arial", 8.25f);
+		this.simpleButton7.Appearance.Options.UseFont = true;
+		this.simpleButton7.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.simpleButton7.Location = new System.Drawing.Point(3, 97);
+		this.simpleButton7.Name = "simpleButton7";
+		this.simpleButton7.Size = new System.Drawing.Size(17, 31);
+		this.simpleButton7.TabIndex = 61;
+		this.simpleButton7.Tag = "3U";
+		this.simpleButton7.Text = "▲";
+		this.simpleButton7.Click += new System.EventHandler(OrderingClick);
+		this.simpleButton9.Appearance.Font = new System.Drawing.Font("Arial", 8.25f);
+		this.simpleButton9.Appearance.Options.UseFont = true;
+		this.simpleButton9.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.simpleButton9.Location = new System.Drawing.Point(26, 60);
+		this.simpleButton9.Name = "simpleButton9";
+		this.simpleButton9.Size = new System.Drawing.Size(17, 31);
+		this.simpleButton9.TabIndex = 63;
+		this.simpleButton9.Tag = "2D";
+		this.simpleButton9.Text = "▼";
+		this.simpleButton9.Click += new System.EventHandler(OrderingClick);
+		this.simpleButton10.Appearance.Font = new System.Drawing.Font("Arial", 8.25f);
+		this.simpleButton10.Appearance.Options.UseFont = true;
+		this.simpleButton10.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.simpleButton10.Location = new System.Drawing.Point(26, 97);
+		this.simpleButton10.Name = "simpleButton10";
+		this.simpleButton10.Size = new System.Drawing.Size(17, 31);
+		this.simpleButton10.TabIndex = 64;
+		this.simpleButton10.Tag = "3D";
+		this.simpleButton10.Text = "▼";
+		this.simpleButton10.Click += new System.EventHandler(OrderingClick);
+		this.labelControl10.Anchor = System.Windows.Forms.AnchorStyles.Top;
+		this.labelControl10.Appearance.Font = new System.Drawing.Font("Tahoma", 9.75f);
+		this.labelControl10.Appearance.Options.UseFont = true;
+		this.labelControl10.Location = new System.Drawing.Point(370, 3);
+		this.labelControl10.Name = "labelControl10";
+		this.labelControl10.Size = new System.Drawing.Size(25, 16);
+		this.labelControl10.TabIndex = 65;
+		this.labelControl10.Text = "Test";
+		this.labelControl10.ToolTip = "Enter in as viewed in Caller ID - eg (8005558355)";
+		this.TestPC1.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.TestPC1.EditValue = true;
+		this.TestPC1.Location = new System.Drawing.Point(372, 28);
+		this.TestPC1.MenuManager = this.barManager1;
+		this.TestPC1.Name = "TestPC1";
+		this.TestPC1.Properties.Caption = "";
+		this.TestPC1.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Default;
+		this.TestPC1.Properties.RadioGroupIndex = 1;
+		this.TestPC1.Size = new System.Drawing.Size(21, 20);
+		this.TestPC1.TabIndex = 66;
+		this.TestPC2.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.TestPC2.Location = new System.Drawing.Point(372, 65);
+		this.TestPC2.MenuManager = this.barManager1;
+		this.TestPC2.Name = "TestPC2";
+		this.TestPC2.Properties.Caption = "";
+		this.TestPC2.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Default;
+		this.TestPC2.Properties.RadioGroupIndex = 1;
+		this.TestPC2.Size = new System.Drawing.Size(21, 20);
+		this.TestPC2.TabIndex = 67;
+		this.TestPC2.TabStop = false;
+		this.TestPC3.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.TestPC3.Location = new System.Drawing.Point(372, 102);
+		this.TestPC3.MenuManager = this.barManager1;
+		this.TestPC3.Name = "TestPC3";
+		this.TestPC3.Properties.Caption = "";
+		this.TestPC3.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Default;
+		this.TestPC3.Properties.RadioGroupIndex = 1;
+		this.TestPC3.Size = new System.Drawing.Size(21, 20);
+		this.TestPC3.TabIndex = 68;
+		this.TestPC3.TabStop = false;
+		this.TestPC4.Anchor = System.Windows.Forms.AnchorStyles.None;
+		this.TestPC4.Location = new System.Drawing.Point(372, 140);
+		this.TestPC4.MenuManager = this.barManager1;
+		this.TestPC4.Name = "TestPC4";
+		this.TestPC4.Properties.Caption = "";
+		this.TestPC4.Properties.CheckStyle = DevExpress.XtraEditors.Controls.CheckStyles.Default;
+		this.TestPC4.Properties.RadioGroupIndex = 1;
+		this.TestPC4.Size = new System.Drawing.Size(21, 20);
+		this.TestPC4.TabIndex = 69;
+		this.TestPC4.TabStop = false;
+		this.groupControl10.Controls.Add(this.memoEdit1);
+		this.groupControl10.Controls.Add(this.simpleButton5);
+		this.groupControl10.Location = new System.Drawing.Point(10, 255);
+		this.groupControl10.Name = "groupControl10";
+		this.groupControl10.Size = new System.Drawing.Size(165, 130);
+		this.groupControl10.TabIndex = 49;
+		this.groupControl10.Text = "Voice page test";
+		this.memoEdit1.Location = new System.Drawing.Point(10, 30);
+		this.memoEdit1.Name = "memoEdit1";
+		this.memoEdit1.Size = new System.Drawing.Size(145, 60);
+		this.memoEdit1.TabIndex = 50;
+		this.simpleButton5.Location = new System.Drawing.Point(10, 95);
+		this.simpleButton5.Name = "simpleButton5";
+		this.simpleButton5.Size = new System.Drawing.Size(145, 25);
+		this.simpleButton5.TabIndex = 24;
+		this.simpleButton5.Text = "Test";
+		this.simpleButton5.Click += new System.EventHandler(TestCall_Click);
+		this.PhoneConnectModem.Controls.Add(this.simpleButton1);
+		this.PhoneConnectModem.Controls.Add(this.FindModem);
+		this.PhoneConnectModem.Controls.Add(this.ModemStatusLabel);
+		this.PhoneConnectModem.Controls.Add(this.ComBox2);
+		this.PhoneConnectModem.Location = new System.Drawing.Point(10, 395);
+		this.PhoneConnectModem.Name = "PhoneConnectModem";
+		this.PhoneConnectModem.Size = new System.Drawing.Size(165, 110);
+		this.PhoneConnectModem.TabIndex = 48;
+		this.PhoneConnectModem.Text = "Modem com port";
+		this.PhoneConnectModem.DoubleClick += new System.EventHandler(groupControl9_DoubleClick);
+		this.simpleButton1.Appearance.Options.UseTextOptions = true;
+		this.simpleButton1.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
+		this.simpleButton1.Location = new System.Drawing.Point(100, 65);
+		this.simpleButton1.Name = "simpleButton1";
+		this.simpleButton1.Size = new System.Drawing.Size(55, 20);
+		this.simpleButton1.TabIndex = 54;
+		this.simpleButton1.Text = "Retry";
+		this.simpleButton1.Click += new System.EventHandler(ComBox2_SelectedIndexChanged);
+		this.FindModem.Appearance.Options.UseTextOptions = true;
+		this.FindModem.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.NoWrap;
+		this.FindModem.Location = new System.Drawing.Point(100, 30);
+		this.FindModem.Name = "FindModem";
+		this.FindModem.Size = new System.Drawing.Size(55, 20);
+		this.FindModem.TabIndex = 53;
+		this.FindModem.Text = "Search";
+		this.FindModem.Click += new System.EventHandler(FindModem_Click);
+		this.ModemStatusLabel.Location = new System.Drawing.Point(10, 91);
+		this.ModemStatusLabel.Name = "ModemStatusLabel";
+		this.ModemStatusLabel.Size = new System.Drawing.Size(68, 13);
+		this.ModemStatusLabel.TabIndex = 5;
+		this.ModemStatusLabel.Text = "Modem Status";
+		this.ComBox2.Items.AddRange(new object[1] { "COM" });
+		this.ComBox2.Location = new System.Drawing.Point(10, 30);
+		this.ComBox2.Name = "ComBox2";
+		this.ComBox2.Size = new System.Drawing.Size(80, 55);
+		this.ComBox2.TabIndex = 3;
+		this.ComBox2.SelectedIndexChanged += new System.EventHandler(ComBox2_SelectedIndexChanged);
+		this.ComBox2.DoubleClick += new System.EventHandler(ComBox2_SelectedIndexChanged);
+		this.VoicePagingCheck.Location = new System.Drawing.Point(10, 5);
+		this.VoicePagingCheck.Name = "VoicePagingCheck";
+		this.VoicePagingCheck.Properties.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.18868f);
+		this.VoicePagingCheck.Properties.Appearance.Options.UseFont = true;
+		this.VoicePagingCheck.Properties.Caption = "Enable modem voice paging";
+		this.VoicePagingCheck.Size = new System.Drawing.Size(228, 21);
+		this.VoicePagingCheck.TabIndex = 9;
+		this.VoicePagingCheck.CheckedChanged += new System.EventHandler(VoicePagingCheck_CheckedChanged);
+		this.pictureBox5.Image = (System.Drawing.Image)resources.GetObject("pictureBox5.Image");
+		this.pictureBox5.Location = new System.Drawing.Point(437, 35);
+		this.pictureBox5.Name = "pictureBox5";
+		this.pictureBox5.Size = new System.Drawing.Size(264, 75);
+		this.pictureBox5.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+		this.pictureBox5.TabIndex = 54;
+		this.pictureBox5.TabStop = false;
+		this.Inet.Controls.Add(this.pictureBox2);
+		this.Inet.Controls.Add(this.EmailHelp);
+		this.Inet.Controls.Add(this.groupControl7);
+		this.Inet.Controls.Add(this.groupControl6);
+		this.Inet.Controls.Add(this.button2);
+		this.Inet.Controls.Add(this.EmailEnable);
+		this.Inet.Name = "Inet";
+		this.Inet.Size = new System.Drawing.Size(716, 516);
+		this.Inet.Text = "VIAmail";
+		this.pictureBox2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+		this.pictureBox2.Image = (System.Drawing.Image)resources.GetObject("pictureBox2.Image");
+		this.pictureBox2.Location = new System.Drawing.Point(155, 4);
+		this.pictureBox2.Name = "pictureBox2";
+		this.pictureBox2.Size = new System.Drawing.Size(420, 103);
+		this.pictureBox2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+		this.pictureBox2.TabIndex = 15;
+		this.pictureBox2.TabStop = false;
+		this.EmailHelp.ImageOptions.Image = (System.Drawing.Image)resources.GetObject("EmailHelp.ImageOptions.Image");
+		this.EmailHelp.ImageOptions.Location = DevExpress.XtraEditors.ImageLocation.MiddleCenter;
+		this.EmailHelp.Location = new System.Drawing.Point(684, 4);
+		this.EmailHelp.Name = "EmailHelp";
+		this.EmailHelp.Size = new System.Drawing.Size(24, 24);
+		this.EmailHelp.TabIndex = 13;
+		this.EmailHelp.Text = "simpleButton1";
+		this.groupControl7.Controls.Add(this.txtEmailNN4);
+		this.groupControl7.Controls.Add(this.txtEmailNN3);
+		this.groupControl7.Controls.Add(this.txtEmailNN2);
+		this.groupControl7.Controls.Add(this.txtEmailNN1);
+		this.groupControl7.Controls.Add(this.labelControl2);
+		this.groupControl7.Controls.Add(this.checkEditT4);
+		this.groupControl7.Controls.Add(this.checkEditT3);
+		this.groupControl7.Controls.Add(this.checkEditT2);
+		this.groupControl7.Controls.Add(this.labelControl1);
+		this.groupControl7.Controls.Add(this.checkEditT1);
+		this.groupControl7.Controls.Add(this.checkEditMail4);
+		this.groupControl7.Controls.Add(this.checkEditMail3);
+		this.groupControl7.Controls.Add(this.checkEditMail2);
+		this.groupControl7.Controls.Add(this.txtEmail4);
+		this.groupControl7.Controls.Add(this.txtEmail3);
+		this.groupControl7.Controls.Add(this.txtEmail2);
+		this.groupControl7.Controls.Add(this.txtTo);
+		this.groupControl7.Controls.Add(this.label57);
+		this.groupControl7.Controls.Add(this.txtSubject);
+		this.groupControl7.Controls.Add(this.label54);
+		this.groupControl7.Location = new System.Drawing.Point(89, 263);
+		this.groupControl7.Name = "groupControl7";
+		this.groupControl7.Size = new System.Drawing.Size(553, 212);
+		this.groupControl7.TabIndex = 12;
+		this.groupControl7.Text = "Message setup";
+		this.txtEmailNN4.Location = new System.Drawing.Point(449, 130);
+		this.txtEmailNN4.Name = "txtEmailNN4";
+		this.txtEmailNN4.Properties.MaxLength = 12;
+		this.txtEmailNN4.Size = new System.Drawing.Size(91, 20);
+		this.txtEmailNN4.TabIndex = 76;
+		this.txtEmailNN3.Location = new System.Drawing.Point(449, 101);
+		this.txtEmailNN3.Name = "txtEmailNN3";
+		this.txtEmailNN3.Properties.MaxLength = 12;
+		this.txtEmailNN3.Size = new System.Drawing.Size(91, 20);
+		this.txtEmailNN3.TabIndex = 75;
+		this.txtEmailNN2.Location = new System.Drawing.Point(449, 72);
+		this.txtEmailNN2.Name = "txtEmailNN2";
+		this.txtEmailNN2.Properties.MaxLength = 12;
+		this.txtEmailNN2.Size = new System.Drawing.Size(91, 20);
+		this.txtEmailNN2.TabIndex = 74;
+		this.txtEmailNN1.Location = new System.Drawing.Point(449, 43);
+		this.txtEmailNN1.Name = "txtEmailNN1";
+		this.txtEmailNN1.Properties.MaxLength = 12;
+		this.txtEmailNN1.Size = new System.Drawing.Size(91, 20);
+		this.txtEmailNN1.TabIndex = 73;
+		this.labelControl2.Location = new System.Drawing.Point(455, 26);
+		this.labelControl2.Name = "labelControl2";
+		this.labelControl2.Size = new System.Drawing.Size(45, 13);
+		this.labelControl2.TabIndex = 72;
+		this.labelControl2.Text = "Nickname";
+		this.checkEditT4.Location = new System.Drawing.Point(420, 128);
+		this.checkEditT4.MenuManager = this.barManager1;
+		this.checkEditT4.Name = "checkEditT4";
+		this.checkEditT4.Properties.Caption = "";
+		this.checkEditT4.Size = new System.Drawing.Size(23, 20);
+		this.checkEditT4.TabIndex = 71;
+		this.checkEditT3.Location = new System.Drawing.Point(420, 99);
+		this.checkEditT3.MenuManager = this.barManager1;
+		this.checkEditT3.Name = "checkEditT3";
+		this.checkEditT3.Properties.Caption = "";
+		this.checkEditT3.Size = new System.Drawing.Size(23, 20);
+		this.checkEditT3.TabIndex = 70;
+		this.checkEditT2.Location = new System.Drawing.Point(420, 70);
+		this.checkEditT2.MenuManager = this.barManager1;
+		this.checkEditT2.Name = "checkEditT2";
+		this.checkEditT2.Properties.Caption = "";
+		this.checkEditT2.Size = new System.Drawing.Size(23, 20);
+		this.checkEditT2.TabIndex = 69;
+		this.labelControl1.Location = new System.Drawing.Point(416, 26);
+		this.labelControl1.Name = "labelControl1";
+		this.labelControl1.Size = new System.Drawing.Size(21, 13);
+		this.labelControl1.TabIndex = 68;
+		this.labelControl1.Text = "Test";
+		this.checkEditT1.Location = new System.Drawing.Point(420, 41);
+		this.checkEditT1.MenuManager = this.barManager1;
+		this.checkEditT1.Name = "checkEditT1";
+		this.checkEditT1.Properties.Caption = "";
+		this.checkEditT1.Size = new System.Drawing.Size(22, 20);
+		this.checkEditT1.TabIndex = 67;
+		this.checkEditMail4.Location = new System.Drawing.Point(36, 128);
+		this.checkEditMail4.MenuManager = this.barManager1;
+		this.checkEditMail4.Name = "checkEditMail4";
+		this.checkEditMail4.Properties.Caption = "Email #4:";
+		this.checkEditMail4.Size = new System.Drawing.Size(67, 20);
+		this.checkEditMail4.TabIndex = 66;
+		this.checkEditMail3.Location = new System.Drawing.Point(36, 99);
+		this.checkEditMail3.MenuManager = this.barManager1;
+		this.checkEditMail3.Name = "checkEditMail3";
+		this.checkEditMail3.Properties.Caption = "Email #3:";
+		this.checkEditMail3.Size = new System.Drawing.Size(67, 20);
+		this.checkEditMail3.TabIndex = 65;
+		this.checkEditMail2.Location = new System.Drawing.Point(36, 70);
+		this.checkEditMail2.MenuManager = this.barManager1;
+		this.checkEditMail2.Name = "checkEditMail2";
+		this.checkEditMail2.Properties.Caption = "Email #2:";
+		this.checkEditMail2.Size = new System.Drawing.Size(67, 20);
+		this.checkEditMail2.TabIndex = 64;
+		this.txtEmail4.Location = new System.Drawing.Point(109, 130);
+		this.txtEmail4.Name = "txtEmail4";
+		this.txtEmail4.Size = new System.Drawing.Size(299, 20);
+		this.txtEmail4.TabIndex = 63;
+		this.txtEmail3.Location = new System.Drawing.Point(109, 101);
+		this.txtEmail3.Name = "txtEmail3";
+		this.txtEmail3.Size = new System.Drawing.Size(299, 20);
+		this.txtEmail3.TabIndex = 62;
+		this.txtEmail2.Location = new System.Drawing.Point(109, 72);
+		this.txtEmail2.Name = "txtEmail2";
+		this.txtEmail2.Size = new System.Drawing.Size(299, 20);
+		this.txtEmail2.TabIndex = 61;
+		this.txtTo.Location = new System.Drawing.Point(109, 43);
+		this.txtTo.Name = "txtTo";
+		this.txtTo.Size = new System.Drawing.Size(299, 20);
+		this.txtTo.TabIndex = 50;
+		this.txtTo.Leave += new System.EventHandler(SaveConfigValues);
+		this.label57.Location = new System.Drawing.Point(59, 46);
+		this.label57.Name = "label57";
+		this.label57.Size = new System.Drawing.Size(41, 13);
+		this.label57.TabIndex = 6;
+		this.label57.Text = "Email #1";
+		this.txtSubject.Location = new System.Drawing.Point(109, 178);
+		this.txtSubject.Name = "txtSubject";
+		this.txtSubject.Size = new System.Drawing.Size(299, 20);
+		this.txtSubject.TabIndex = 60;
+		this.txtSubject.Leave += new System.EventHandler(SaveConfigValues);
+		this.label54.Location = new System.Drawing.Point(36, 159);
+		this.label54.Name = "label54";
+		this.label54.Size = new System.Drawing.Size(55, 39);
+		this.label54.TabIndex = 12;
+		this.label54.Text = "Message\r\nidentifier or\r\nfarm name";
+		this.groupControl6.Controls.Add(this.ViaMailSecurity);
+		this.groupControl6.Controls.Add(this.InPort);
+		this.groupControl6.Controls.Add(this.textServer);
+		this.groupControl6.Controls.Add(this.label42);
+		this.groupControl6.Controls.Add(this.label51);
+		this.groupControl6.Controls.Add(this.textPort);
+		this.groupControl6.Controls.Add(this.label50);
+		this.groupControl6.Controls.Add(this.label48);
+		this.groupControl6.Controls.Add(this.textUsername);
+		this.groupControl6.Controls.Add(this.textPassword);
+		this.groupControl6.Controls.Add(this.label49);
+		this.groupControl6.Location = new System.Drawing.Point(89, 113);
+		this.groupControl6.Name = "groupControl6";
+		this.groupControl6.Size = new System.Drawing.Size(553, 144);
+		this.groupControl6.TabIndex = 11;
+		this.groupControl6.Text = "Server settings";
+		this.ViaMailSecurity.Items.AddRange(new object[2] { "None", "SMTP Secure" });
+		this.ViaMailSecurity.Location = new System.Drawing.Point(291, 92);
+		this.ViaMailSecurity.Name = "ViaMailSecurity";
+		this.ViaMailSecurity.Size = new System.Drawing.Size(117, 47);
+		this.ViaMailSecurity.TabIndex = 101;
+		this.ViaMailSecurity.SelectedIndexChanged += new System.EventHandler(ViaMailSecurityType_EditValueChanged);
+		this.InPort.EditValue = "110";
+		this.InPort.Location = new System.Drawing.Point(368, 60);
+		this.InPort.Name = "InPort";
+		this.InPort.Size = new System.Drawing.Size(40, 20);
+		this.InPort.TabIndex = 32;
+		this.textServer.Location = new System.Drawing.Point(90, 30);
+		this.textServer.Name = "textServer";
+		this.textServer.Size = new System.Drawing.Size(185, 20);
+		this.textServer.TabIndex = 0;
+		this.textServer.Leave += new System.EventHandler(SaveConfigValues);
+		this.label42.Location = new System.Drawing.Point(285, 64);
+		this.label42.Name = "label42";
+		this.label42.Size = new System.Drawing.Size(67, 13);
+		this.label42.TabIndex = 31;
+		this.label42.Text = "Inbound Port:";
+		this.label51.Location = new System.Drawing.Point(20, 30);
+		this.label51.Name = "label51";
+		this.label51.Size = new System.Drawing.Size(36, 13);
+		this.label51.TabIndex = 1;
+		this.label51.Text = "Server:";
+		this.textPort.EditValue = "587";
+		this.textPort.Location = new System.Drawing.Point(368, 30);
+		this.textPort.Name = "textPort";
+		this.textPort.Size = new System.Drawing.Size(40, 20);
+		this.textPort.TabIndex = 10;
+		this.textPort.Leave += new System.EventHandler(SaveConfigValues);
+		this.label50.Location = new System.Drawing.Point(20, 62);
+		this.label50.Name = "label50";
+		this.label50.Size = new System.Drawing.Size(52, 13);
+		this.label50.TabIndex = 3;
+		this.label50.Text = "Username:";
+		this.label48.Location = new System.Drawing.Point(285, 30);
+		this.label48.Name = "label48";
+		this.label48.Size = new System.Drawing.Size(75, 13);
+		this.label48.TabIndex = 7;
+		this.label48.Text = "Outbound Port:";
+		this.textUsername.Location = new System.Drawing.Point(90, 62);
+		this.textUsername.Name = "textUsername";
+		this.textUsername.Size = new System.Drawing.Size(185, 20);
+		this.textUsername.TabIndex = 20;
+		this.textUsername.Leave += new System.EventHandler(SaveConfigValues);
+		this.textPassword.Location = new System.Drawing.Point(90, 92);
+		this.textPassword.Name = "textPassword";
+		this.textPassword.Size = new System.Drawing.Size(185, 20);
+		this.textPassword.TabIndex = 30;
+		this.textPassword.Leave += new System.EventHandler(SaveConfigValues);
+		this.label49.Location = new System.Drawing.Point(20, 92);
+		this.label49.Name = "label49";
+		this.label49.Size = new System.Drawing.Size(50, 13);
+		this.label49.TabIndex = 5;
+		this.label49.Text = "Password:";
+		this.button2.Location = new System.Drawing.Point(294, 484);
+		this.button2.Name = "button2";
+		this.button2.Size = new System.Drawing.Size(145, 25);
+		this.button2.TabIndex = 10;
+		this.button2.Text = "Send test message";
+		this.button2.Click += new System.EventHandler(button2_Click);
+		this.EmailEnable.Location = new System.Drawing.Point(6, 6);
+		this.EmailEnable.Name = "EmailEnable";
+		this.EmailEnable.Properties.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.18868f);
+		this.EmailEnable.Properties.Appearance.Options.UseFont = true;
+		this.EmailEnable.Properties.Caption = "Enable Viamail *";
+		this.EmailEnable.Size = new System.Drawing.Size(146, 21);
+		this.EmailEnable.TabIndex = 9;
+		this.EmailEnable.CheckedChanged += new System.EventHandler(EmailEnable_CheckedChanged);
+		this.xtraTabControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+		this.xtraTabControl1.Location = new System.Drawing.Point(0, 0);
+		this.xtraTabControl1.Name = "xtraTabControl1";
+		this.xtraTabControl1.SelectedTabPage = this.Vpaging;
+		this.xtraTabControl1.Size = new System.Drawing.Size(718, 541);
+		this.xtraTabControl1.TabIndex = 28;
+		this.xtraTabControl1.TabPages.AddRange(new DevExpress.XtraTab.XtraTabPage[5] { this.Inet, this.xtraTabMQTT, this.Vpaging, this.xtraTabWebAxess, this.xtraTabSetup });
+		this.xtraTabControl1.Selected += new DevExpress.XtraTab.TabPageEventHandler(xtraTabControl1_Selected);
+		this.xtraTabMQTT.Controls.Add(this.label1);
+		this.xtraTabMQTT.Controls.Add(this.groupControl2);
+		this.xtraTabMQTT.Controls.Add(this.groupControl1);
+		this.xtraTabMQTT.Controls.Add(this.MqttEnable);
+		this.xtraTabMQTT.Name = "xtraTabMQTT";
+		this.xtraTabMQTT.Size = new System.Drawing.Size(716, 516);
+		this.xtraTabMQTT.Text = "MQTT";
+		this.label1.AutoSize = true;
+		this.label1.Font = new System.Drawing.Font("Tahoma", 12.25f);
+		this.label1.Location = new System.Drawing.Point(143, 6);
+		this.label1.Name = "label1";
+		this.label1.Size = new System.Drawing.Size(177, 21);
+		this.label1.TabIndex = 32;
+		this.label1.Text = "!Experimental feature!";
+		this.groupControl2.Controls.Add(this.labelMqttStatus);
+		this.groupControl2.Controls.Add(this.labelControl16);
+		this.groupControl2.Controls.Add(this.labelControl41);
+		this.groupControl2.Controls.Add(this.memoEditMqttLogs);
+		this.groupControl2.Location = new System.Drawing.Point(11, 273);
+		this.groupControl2.Name = "groupControl2";
+		this.groupControl2.Size = new System.Drawing.Size(694, 231);
+		this.groupControl2.TabIndex = 31;
+		this.groupControl2.Text = "Status";
+		this.labelMqttStatus.Location = new System.Drawing.Point(66, 42);
+		this.labelMqttStatus.Name = "labelMqttStatus";
+		this.labelMqttStatus.Size = new System.Drawing.Size(32, 13);
+		this.labelMqttStatus.TabIndex = 57;
+		this.labelMqttStatus.Text = "Offline";
+		this.labelControl16.Location = new System.Drawing.Point(11, 42);
+		this.labelControl16.Name = "labelControl16";
+		this.labelControl16.Size = new System.Drawing.Size(35, 13);
+		this.labelControl16.TabIndex = 56;
+		this.labelControl16.Text = "Status:";
+		this.labelControl41.Location = new System.Drawing.Point(11, 95);
+		this.labelControl41.Name = "labelControl41";
+		this.labelControl41.Size = new System.Drawing.Size(26, 13);
+		this.labelControl41.TabIndex = 5;
+		this.labelControl41.Text = "Logs:";
+		this.memoEditMqttLogs.Location = new System.Drawing.Point(48, 93);
+		this.memoEditMqttLogs.Name = "memoEditMqttLogs";
+		this.memoEditMqttLogs.Size = new System.Drawing.Size(631, 133);
+		this.memoEditMqttLogs.TabIndex = 30;
+		this.groupControl1.Controls.Add(this.textEditMqttServer);
+		this.groupControl1.Controls.Add(this.labelControl3);
+		this.groupControl1.Controls.Add(this.labelControl4);
+		this.groupControl1.Controls.Add(this.textEditMqttGUID);
+		this.groupControl1.Controls.Add(this.labelControl14);
+		this.groupControl1.Controls.Add(this.textEditMqttToken);
+		this.groupControl1.Location = new System.Drawing.Point(11, 42);
+		this.groupControl1.Name = "groupControl1";
+		this.groupControl1.Size = new System.Drawing.Size(694, 216);
+		this.groupControl1.TabIndex = 14;
+		this.groupControl1.Text = "Server settings";
+		this.textEditMqttServer.Location = new System.Drawing.Point(90, 30);
+		this.textEditMqttServer.Name = "textEditMqttServer";
+		this.textEditMqttServer.Size = new System.Drawing.Size(589, 20);
+		this.textEditMqttServer.TabIndex = 0;
+		this.textEditMqttServer.Leave += new System.EventHandler(SaveMqttValues);
+		this.labelControl3.Location = new System.Drawing.Point(20, 30);
+		this.labelControl3.Name = "labelControl3";
+		this.labelControl3.Size = new System.Drawing.Size(58, 13);
+		this.labelControl3.TabIndex = 1;
+		this.labelControl3.Text = "Server URL:";
+		this.labelControl4.Location = new System.Drawing.Point(20, 64);
+		this.labelControl4.Name = "labelControl4";
+		this.labelControl4.Size = new System.Drawing.Size(29, 13);
+		this.labelControl4.TabIndex = 3;
+		this.labelControl4.Text = "GUID:";
+		this.textEditMqttGUID.Location = new System.Drawing.Point(90, 60);
+		this.textEditMqttGUID.Name = "textEditMqttGUID";
+		this.textEditMqttGUID.Size = new System.Drawing.Size(589, 20);
+		this.textEditMqttGUID.TabIndex = 20;
+		this.textEditMqttGUID.Leave += new System.EventHandler(SaveMqttValues);
+		this.labelControl14.Location = new System.Drawing.Point(20, 97);
+		this.labelControl14.Name = "labelControl14";
+		this.labelControl14.Size = new System.Drawing.Size(33, 13);
+		this.labelControl14.TabIndex = 5;
+		this.labelControl14.Text = "Token:";
+		this.textEditMqttToken.Location = new System.Drawing.Point(90, 93);
+		this.textEditMqttToken.Name = "textEditMqttToken";
+		this.textEditMqttToken.Size = new System.Drawing.Size(589, 107);
+		this.textEditMqttToken.TabIndex = 30;
+		this.textEditMqttToken.Leave += new System.EventHandler(SaveMqttValues);
+		this.MqttEnable.Location = new System.Drawing.Point(11, 6);
+		this.MqttEnable.Name = "MqttEnable";
+		this.MqttEnable.Properties.Appearance.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.18868f);
+		this.MqttEnable.Properties.Appearance.Options.UseFont = true;
+		this.MqttEnable.Properties.Caption = "Enable MQTT";
+		this.MqttEnable.Size = new System.Drawing.Size(146, 21);
+		this.MqttEnable.TabIndex = 10;
+		this.MqttEnable.CheckedChanged += new System.EventHandler(MqttEnable_CheckedChanged);
+		base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+		base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+		base.ClientSize = new System.Drawing.Size(718, 570);
+		base.Controls.Add(this.xtraTabControl1);
+		base.Controls.Add(this.barDockControlLeft);
+		base.Controls.Add(this.barDockControlRight);
+		base.Controls.Add(this.barDockControlBottom);
+		base.Controls.Add(this.barDockControlTop);
+		base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+		base.IconOptions.Image = Quaroza.Properties.Resources.favicon;
+		base.KeyPreview = true;
+		base.MaximizeBox = false;
+		base.MinimizeBox = false;
+		base.Name = "SMSconfig";
+		base.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+		this.Text = "Configuration";
+		base.FormClosing += new System.Windows.Forms.FormClosingEventHandler(SMSconfig_FormClosing);
+		this.tableLayoutPanel2.ResumeLayout(false);
+		this.tableLayoutPanel2.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtPort.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtPassword.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtUsername.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtServer.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.listBoxControl1)).EndInit();
+		this.tableLayoutPanel7.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.textEdit2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit3.Properties)).EndInit();
+		this.tableLayoutPanel9.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.textEdit4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit5.Properties)).EndInit();
+		this.tableLayoutPanel11.ResumeLayout(false);
+		this.tableLayoutPanel11.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.comboBoxEdit1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit6.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit7.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit8.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit9.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit10.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit12.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit15.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit16.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEdit17.Properties)).EndInit();
+		this.xtraTabSetup.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.gridControl3)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.gridView4)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit16Limit)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit12Limit)).EndInit();
+		this.xtraTabWebAxess.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox4)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl14)).EndInit();
+		this.groupControl14.ResumeLayout(false);
+		this.groupControl14.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.ChartHours.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.UploadProgress.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebDisplayName.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.listBoxChartUpdateFreq)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.listBoxUpdateFreq)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.ServerSettingBox)).EndInit();
+		this.ServerSettingBox.ResumeLayout(false);
+		this.ServerSettingBox.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditDebugLog.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebHostName.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebUserName.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebPassWord.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditWebPage.Properties)).EndInit();
+		this.Vpaging.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectUrlGroup)).EndInit();
+		this.PhoneConnectUrlGroup.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectUrl.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.WebPagingCheck.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectPond)).EndInit();
+		this.PhoneConnectPond.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.gridControl2)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.gridView2)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.repositoryItemButtonEdit1)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl12)).EndInit();
+		this.groupControl12.ResumeLayout(false);
+		this.tableLayoutPanel10.ResumeLayout(false);
+		this.tableLayoutPanel10.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.VoiceDetectChoice.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.MaxCallPeriod.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.MaxCalls.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.OutBoundRings.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.AnswerType)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.RingsNOIDAnswerEdit.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.IDAnswerEdit.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.EavesDropTextEdit.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.OutBoundText.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.InBoundText.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.VoiceSelection.Properties)).EndInit();
+		this.splitContainer1.Panel1.ResumeLayout(false);
+		this.splitContainer1.Panel2.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();
+		this.splitContainer1.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.VoiceRateEdit.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.PitchEdit.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl11)).EndInit();
+		this.groupControl11.ResumeLayout(false);
+		this.tableLayoutPanel6.ResumeLayout(false);
+		this.tableLayoutPanel6.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.CID4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.CID3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.CID2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.CID1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Phone4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.Nick3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.TestPC4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl10)).EndInit();
+		this.groupControl10.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.memoEdit1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.PhoneConnectModem)).EndInit();
+		this.PhoneConnectModem.ResumeLayout(false);
+		this.PhoneConnectModem.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.ComBox2)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.VoicePagingCheck.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox5)).EndInit();
+		this.Inet.ResumeLayout(false);
+		((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl7)).EndInit();
+		this.groupControl7.ResumeLayout(false);
+		this.groupControl7.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmailNN1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditT1.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditMail4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditMail3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.checkEditMail2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmail4.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmail3.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtEmail2.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtTo.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.txtSubject.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl6)).EndInit();
+		this.groupControl6.ResumeLayout(false);
+		this.groupControl6.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.ViaMailSecurity)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.InPort.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textServer.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textPort.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textUsername.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textPassword.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.EmailEnable.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.xtraTabControl1)).EndInit();
+		this.xtraTabControl1.ResumeLayout(false);
+		this.xtraTabMQTT.ResumeLayout(false);
+		this.xtraTabMQTT.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl2)).EndInit();
+		this.groupControl2.ResumeLayout(false);
+		this.groupControl2.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.memoEditMqttLogs.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.groupControl1)).EndInit();
+		this.groupControl1.ResumeLayout(false);
+		this.groupControl1.PerformLayout();
+		((System.ComponentModel.ISupportInitialize)(this.textEditMqttServer.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEditMqttGUID.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.textEditMqttToken.Properties)).EndInit();
+		((System.ComponentModel.ISupportInitialize)(this.MqttEnable.Properties)).EndInit();
+		base.ResumeLayout(false);
+		base.PerformLayout();
+	}
 }
