@@ -134,14 +134,14 @@ namespace ZALNENO
         }
 
         [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(Boolean A_0)
+        protected virtual void Dispose(Boolean disposing)
         {
             if (LogItem == null)
             {
                 return;
             }
 
-            if (A_0 == true)
+            if (disposing == true)
             {
                 {
                     System.Runtime.InteropServices.Marshal.FreeHGlobal(new IntPtr((void*)LogItem));

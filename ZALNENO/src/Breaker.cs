@@ -204,9 +204,9 @@ public unsafe class Breaker : IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (A_0)
+		if (disposing)
 		{
 			Module1.delete((void *)this.BR);
 			this.BR = null;

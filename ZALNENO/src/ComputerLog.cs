@@ -227,9 +227,9 @@ namespace ZALNENO
 
 		[HandleProcessCorruptedStateExceptions]
 		unsafe 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0) {
+			if (disposing) {
 				if (Ptr != null) {
 					Module1.ie((void *)Ptr);
 					GC.KeepAlive(this);

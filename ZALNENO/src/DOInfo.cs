@@ -140,13 +140,13 @@ public unsafe class DOInfo : IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		if (this.DOS == null)
 		{
 			return;
 		}
-		if (A_0)
+		if (disposing)
 		{
 			Module1.ie((void *)this.DOS);
 			GC.KeepAlive(this);

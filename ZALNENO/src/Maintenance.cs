@@ -241,9 +241,9 @@ public unsafe class Maintenance : IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (A_0)
+		if (disposing)
 		{
 			// The Aerator views point into this block and are invalid once it is released.
 			if (this.MT != null)

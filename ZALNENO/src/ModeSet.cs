@@ -61,9 +61,9 @@ public class ModeSet : IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (!A_0)
+		if (!disposing)
 		{
 			this.ReleaseOnFinalize();
 		}

@@ -52,9 +52,9 @@ public class SetTest : IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (!A_0)
+		if (!disposing)
 		{
 			this.ReleaseOnFinalize();
 		}

@@ -325,9 +325,9 @@ public unsafe class SolarMixers : IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (A_0)
+		if (disposing)
 		{
 			// The _OOPTimer views hold raw pointers into this block and must not be used after it
 			// is freed.

@@ -147,9 +147,9 @@ namespace ZALNENO
 		}
 		[HandleProcessCorruptedStateExceptions]
 		unsafe 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0) {
+			if (disposing) {
 				if (TA != null) {
 					Module1.delete((void *)TA);
 					GC.KeepAlive(this);

@@ -101,9 +101,9 @@ public unsafe class Vdata : IDisposable
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
-		if (A_0)
+		if (disposing)
 		{
 			Module1.delete((void *)this.VD);
 			this.VD = null;

@@ -86,7 +86,7 @@ namespace ZALNENO
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Both branches free the same native block. The flag only changes where GC.KeepAlive
 			// runs.
@@ -94,7 +94,7 @@ namespace ZALNENO
 			{
 				return;
 			}
-			if (A_0)
+			if (disposing)
 			{
 				Module1.delete((void*)this.rxPacket);
 				this.rxPacket = null;

@@ -192,13 +192,13 @@ namespace ZALNENO
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			if (this.txPacket == null)
 			{
 				return;
 			}
-			if (A_0)
+			if (disposing)
 			{
 				Module1.delete((void*)this.txPacket);
 				this.txPacket = null;

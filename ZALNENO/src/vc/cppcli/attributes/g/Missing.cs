@@ -12,7 +12,7 @@ namespace vc.cppcli.attributes.g
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
@@ -23,7 +23,7 @@ namespace vc.cppcli.attributes.f
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
@@ -34,7 +34,7 @@ namespace vc.cppcli.attributes.k
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
@@ -45,7 +45,7 @@ namespace vc.cppcli.attributes.l
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
@@ -56,7 +56,7 @@ namespace vc.cppcli.attributes.e
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
@@ -282,7 +282,7 @@ namespace vc.cppcli.attributes.c
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
@@ -293,7 +293,7 @@ namespace vc.cppcli.attributes.j
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
@@ -304,7 +304,7 @@ namespace vc.cppcli.attributes.h
 [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
 internal class CppInlineNamespaceAttribute : System.Attribute
 {
-public CppInlineNamespaceAttribute(string A_0)
+public CppInlineNamespaceAttribute(string name)
 {
 }
 
