@@ -119,9 +119,9 @@ namespace Quaroza
                         break;
                     }
                 }
-                // Line 104 only takes the stored graph position when it falls inside some screen's
-                // working area; otherwise the graph keeps its current position. AmpsGraphView gets
-                // the same test, then this line sets it to (10, 10).
+                // The first loop above takes the stored graph position only when it falls inside some
+                // screen's working area; otherwise the graph keeps its current position. AmpsGraphView
+                // gets the same test, then this line sets it to (10, 10).
                 Pond_home.AmpsGraphView.Location = new Point(10, 10);
             }
         } //end of load_config_values

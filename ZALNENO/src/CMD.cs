@@ -215,8 +215,8 @@ namespace ZALNENO
             RH_G2_SETPOINTS = 160,
             RH_G2_SYSTEM,
             RH_G2_SP_ALERTS,
-            // Names used by callers written against another generation (see
-            // docs-name-judgements.md). Declared last so the implicit codes above do not move.
+            // Names used by callers written against another generation (see the
+            // README, "Name judgements"). Declared last so the implicit codes above do not move.
             Test = SetMode, xModeChange = SetTest, Limits = LocalSet, Mode = MainSettings,
             Points = SetPoints, Times = Timers, Exstatus = Status, Unixtime = GMT_Time,
             Checked_Breaker = Breaker, Syslog = SysLog, Alarms = Alarm, Alerts = Alert,

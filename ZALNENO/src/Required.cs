@@ -69,7 +69,7 @@ RockStep6 = 25,
 RockStep7 = 26,
 RockStep8 = 27,
 ProbeCheck = 50,
-// Spellings used by callers written against other generations (see docs-name-judgements.md).
+// Spellings used by callers written against other generations (see the README, "Name judgements").
 STOPPED = stop, Stopped = stop,
 START_TEST = startT, StartTest = startT,
 TEST_RELAY = RelayTest, TestDoRelay = RelayTest,
@@ -220,7 +220,7 @@ CoinCell = 69,
 configErr = 70,
 future3 = 71,
 // Spellings used by callers written against other generations, joined by meaning to the
-// member above that they name (see docs-name-judgements.md).
+// member above that they name (see the README, "Name judgements").
 LowAmp = AeratorLow, HighLow = AeratorLow, Lowamp = AeratorLow, HIGH_LOW_NO_RELAY_AMPS_PRIOR_0 = AeratorLow, AL_aeratorFail01Limit = AeratorLow, Amp_User_Low = AeratorLow,
 HighAmp = AeratorHigh, HighOver = AeratorHigh, Aerator_RM_Overamp = AeratorHigh, OVER_AMPS_PRIOR_1 = AeratorHigh, AL_aeratorOverAmpLimit = AeratorHigh, Amp_User_High = AeratorHigh,
 TestLowAmp = TestLow, HighLow3 = TestLow, Test_Lowamp = TestLow, Buoy_Bad_Low = TestLow,
@@ -348,7 +348,7 @@ seineMode_L5 = 9,
 critical_flash_L6 = 10,
 critical_super_L7 = 11,
 maintenance_L8 = 12,
-// Spellings used by callers written against other generations (see docs-name-judgements.md).
+// Spellings used by callers written against other generations (see the README, "Name judgements").
 bit_alert = cornerYellow_L0,
 bit_alarm = cornerRed_L0,
 bit_lowox_alarm = cornerLed_L0_ACK, HIGH_RISK_03 = cornerLed_L0_ACK,

@@ -24,7 +24,7 @@ namespace ZALNENO
             SplitMult    = 5,
             DailyWkd     = 6,
             User         = 7,
-            // Names used by callers written against other generations (see docs-name-judgements.md).
+            // Names used by callers written against other generations (see the README, "Name judgements").
             Frequency = Single, Day = Daily, Week = Multi, BiWeek = SplitDaily, Month = SplitMult,
             Weekdays = DailyWkd, SplitPondDaily = SplitDaily, SplitPondMulti = SplitMult, DailyDays = DailyWkd
         }
