@@ -101,7 +101,7 @@ public unsafe class Breaker : IDisposable
 
 	public unsafe Breaker(byte[] ByteArray, int offset)
 	{
-		this.BR = (BREAKER *)(void *)Module1.@new(16u);
+		this.BR = (BREAKER *)Module1.@new(16u);
 		this.Aerator = new _BRTP[12];
 		this.BuoyTestPump = new _BRTP[2];
 		this.BuoyCalPump = new _BRTP[2];
@@ -128,7 +128,7 @@ public unsafe class Breaker : IDisposable
 
 	public unsafe Breaker()
 	{
-		this.BR = (BREAKER *)(void *)Module1.@new(16u);
+		this.BR = (BREAKER *)Module1.@new(16u);
 		this.Aerator = new _BRTP[12];
 		this.BuoyTestPump = new _BRTP[2];
 		this.BuoyCalPump = new _BRTP[2];
@@ -152,13 +152,13 @@ public unsafe class Breaker : IDisposable
 
 	private unsafe void ReleaseOnDispose()
 	{
-		Module1.delete((void *)this.BR);
+		Module1.delete(this.BR);
 		GC.KeepAlive(this);
 	}
 
 	private unsafe void ReleaseOnFinalize()
 	{
-		Module1.delete((void *)this.BR);
+		Module1.delete(this.BR);
 		GC.KeepAlive(this);
 	}
 
@@ -208,7 +208,7 @@ public unsafe class Breaker : IDisposable
 	{
 		if (disposing)
 		{
-			Module1.delete((void *)this.BR);
+			Module1.delete(this.BR);
 			this.BR = null;
 			GC.KeepAlive(this);
 		}

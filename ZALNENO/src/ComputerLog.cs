@@ -38,7 +38,7 @@ namespace ZALNENO
 		:base()
 		{
 			
-			Ptr =  (COMP_AMP_LOG*)Module1.id(147456);
+			Ptr =  (COMP_AMP_LOG*)Module1.@new(147456);
 			Log = new _LogView[3*1024];
 			LogOrd = new _LogView[ 3*1024 ];
 			
@@ -61,7 +61,7 @@ namespace ZALNENO
 		unsafe 
 		private void _dispose()
 		{
-			Module1.ie((void *)Ptr);
+			Module1.delete(Ptr);
 			GC.KeepAlive(this);
 		}
 
@@ -74,7 +74,7 @@ namespace ZALNENO
 		unsafe 
 		private void _ldispose()
 		{
-			Module1.ie((void *)Ptr);
+			Module1.delete(Ptr);
 			GC.KeepAlive(this);
 		}
 
@@ -231,7 +231,7 @@ namespace ZALNENO
 		{
 			if (disposing) {
 				if (Ptr != null) {
-					Module1.ie((void *)Ptr);
+					Module1.delete(Ptr);
 					GC.KeepAlive(this);
 					// Clearing Ptr makes a second Dispose(true) do nothing.
 					Ptr = (COMP_AMP_LOG*)null;

@@ -98,7 +98,7 @@ public unsafe class DOInfo : IDisposable
 
 	public unsafe DOInfo()
 	{
-		void* value = (void *)Module1.id(32u);
+		void* value = Module1.@new(32u);
 		this.DOS = (DOStruct*)value;
 		this.DO = new _DO[2];
 		_DO first = new _DO((DOStruct*)value);
@@ -109,13 +109,13 @@ public unsafe class DOInfo : IDisposable
 
 	private unsafe void ReleaseOnDispose()
 	{
-		Module1.ie((void *)this.DOS);
+		Module1.delete(this.DOS);
 		GC.KeepAlive(this);
 	}
 
 	private unsafe void ReleaseOnFinalize()
 	{
-		Module1.ie((void *)this.DOS);
+		Module1.delete(this.DOS);
 		GC.KeepAlive(this);
 	}
 
@@ -148,7 +148,7 @@ public unsafe class DOInfo : IDisposable
 		}
 		if (disposing)
 		{
-			Module1.ie((void *)this.DOS);
+			Module1.delete(this.DOS);
 			GC.KeepAlive(this);
 		}
 		else

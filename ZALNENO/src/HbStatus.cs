@@ -35,7 +35,7 @@ namespace ZALNENO
 
         unsafe void HbStatus_()
         {
-            Module1.delete((void*)HBinfo);
+            Module1.delete(HBinfo);
             GC.KeepAlive(this);
         }
 
@@ -113,7 +113,7 @@ namespace ZALNENO
                 return;
             }
             {
-                Module1.delete((void*)HBinfo);
+                Module1.delete(HBinfo);
                 HBinfo = null;
                 GC.KeepAlive(this);
                 return;

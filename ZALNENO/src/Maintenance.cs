@@ -155,7 +155,7 @@ public unsafe class Maintenance : IDisposable
 
 	public unsafe Maintenance(byte[] ByteArray, int offset)
 	{
-		this.MT = (MAINTENANCE *)(void *)Module1.id(192u);
+		this.MT = (MAINTENANCE *)Module1.@new(192u);
 		this.Aerator = new _Item[12];
 		uint num = 0u;
 		byte b = 0;
@@ -173,7 +173,7 @@ public unsafe class Maintenance : IDisposable
 
 	public unsafe Maintenance()
 	{
-		this.MT = (MAINTENANCE *)(void *)Module1.id(192u);
+		this.MT = (MAINTENANCE *)Module1.@new(192u);
 		this.Aerator = new _Item[12];
 		uint num = 0u;
 		byte b = 0;
@@ -190,13 +190,13 @@ public unsafe class Maintenance : IDisposable
 
 	private unsafe void ReleaseOnDispose()
 	{
-		Module1.ie((void *)this.MT);
+		Module1.delete(this.MT);
 		GC.KeepAlive(this);
 	}
 
 	private unsafe void ReleaseOnFinalize()
 	{
-		Module1.ie((void *)this.MT);
+		Module1.delete(this.MT);
 		GC.KeepAlive(this);
 	}
 
@@ -248,7 +248,7 @@ public unsafe class Maintenance : IDisposable
 			// The Aerator views point into this block and are invalid once it is released.
 			if (this.MT != null)
 			{
-				Module1.ie((void *)this.MT);
+				Module1.delete(this.MT);
 				this.MT = null;
 			}
 			GC.KeepAlive(this);

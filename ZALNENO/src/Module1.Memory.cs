@@ -17,9 +17,5 @@ namespace ZALNENO
             return block;
         }
         public static void delete(void* block) { Marshal.FreeHGlobal((IntPtr)block); }
-        public static void* new_(uint size) { return @new(size); }
-        public static void Do_Delete(void* block) { delete(block); }
-        public static void* id(uint size) { return @new(size); }
-        public static void ie(void* block) { delete(block); }
     }
 }

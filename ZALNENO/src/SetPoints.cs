@@ -535,7 +535,7 @@ namespace ZALNENO
 
 		private unsafe void ReleaseNative()
 		{
-			Module1.delete((void*)this.MySetPoints);
+			Module1.delete(this.MySetPoints);
 			GC.KeepAlive(this);
 		}
 
@@ -609,7 +609,7 @@ namespace ZALNENO
 		{
 			if (disposing)
 			{
-				Module1.delete((void*)this.MySetPoints);
+				Module1.delete(this.MySetPoints);
 				this.MySetPoints = null;
 				GC.KeepAlive(this);
 				return;

@@ -29,7 +29,7 @@ namespace ZALNENO
 
 		private unsafe void ReleaseNative()
 		{
-			Module1.delete((void*)this.smartStats);
+			Module1.delete(this.smartStats);
 			GC.KeepAlive(this);
 		}
 
@@ -123,7 +123,7 @@ namespace ZALNENO
 		{
 			if (disposing)
 			{
-				Module1.delete((void*)this.smartStats);
+				Module1.delete(this.smartStats);
 				this.smartStats = null;
 				GC.KeepAlive(this);
 				return;

@@ -173,7 +173,7 @@ public unsafe class SolarMixers : IDisposable
 
 	public unsafe SolarMixers(byte[] ByteArray, int offset)
 	{
-		this.TMR = (config_SolarMixer_t *)(void *)Module1.@new(50u);
+		this.TMR = (config_SolarMixer_t *)Module1.@new(50u);
 		this.Mixer = new SolarMixers._OOPTimer[3];
 		byte i = 0;
 		uint num = 0u;
@@ -191,7 +191,7 @@ public unsafe class SolarMixers : IDisposable
 
 	public unsafe SolarMixers()
 	{
-		this.TMR = (config_SolarMixer_t *)(void *)Module1.@new(50u);
+		this.TMR = (config_SolarMixer_t *)Module1.@new(50u);
 		this.Mixer = new SolarMixers._OOPTimer[3];
 		byte i = 0;
 		uint num = 0u;
@@ -208,13 +208,13 @@ public unsafe class SolarMixers : IDisposable
 
 	private unsafe void ReleaseOnDispose()
 	{
-		Module1.delete((void *)this.TMR);
+		Module1.delete(this.TMR);
 		GC.KeepAlive(this);
 	}
 
 	private unsafe void ReleaseOnFinalize()
 	{
-		Module1.delete((void *)this.TMR);
+		Module1.delete(this.TMR);
 		GC.KeepAlive(this);
 	}
 
@@ -331,7 +331,7 @@ public unsafe class SolarMixers : IDisposable
 		{
 			// The _OOPTimer views hold raw pointers into this block and must not be used after it
 			// is freed.
-			Module1.delete((void *)this.TMR);
+			Module1.delete(this.TMR);
 			this.TMR = null;
 			GC.KeepAlive(this);
 		}

@@ -81,7 +81,7 @@ namespace ZALNENO
 		private void _dispose()
 		{
 
-			Module1.delete((void *)TA);
+			Module1.delete(TA);
 			GC.KeepAlive(this);
 		}
 
@@ -94,7 +94,7 @@ namespace ZALNENO
 		unsafe 
 		private void _ldispose()
 		{
-			Module1.delete((void *)TA);
+			Module1.delete(TA);
 			GC.KeepAlive(this);
 		}
 
@@ -151,7 +151,7 @@ namespace ZALNENO
 		{
 			if (disposing) {
 				if (TA != null) {
-					Module1.delete((void *)TA);
+					Module1.delete(TA);
 					GC.KeepAlive(this);
 					// Clearing TA makes a repeated Dispose(true) do nothing.
 					TA = (TempAdjustment *)null;

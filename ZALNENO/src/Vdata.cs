@@ -58,26 +58,26 @@ public unsafe class Vdata : IDisposable
 
 	public unsafe Vdata(byte[] ByteArray, int offset)
 	{
-		this.VD = (VDATA *)(void *)Module1.@new(68u);
+		this.VD = (VDATA *)Module1.@new(68u);
 		this.FillFromArray(ByteArray, offset);
 		GC.KeepAlive(this);
 	}
 
 	public unsafe Vdata()
 	{
-		this.VD = (VDATA *)(void *)Module1.@new(68u);
+		this.VD = (VDATA *)Module1.@new(68u);
 		GC.KeepAlive(this);
 	}
 
 	private unsafe void ReleaseOnDispose()
 	{
-		Module1.delete((void *)this.VD);
+		Module1.delete(this.VD);
 		GC.KeepAlive(this);
 	}
 
 	private unsafe void ReleaseOnFinalize()
 	{
-		Module1.delete((void *)this.VD);
+		Module1.delete(this.VD);
 		GC.KeepAlive(this);
 	}
 
@@ -105,7 +105,7 @@ public unsafe class Vdata : IDisposable
 	{
 		if (disposing)
 		{
-			Module1.delete((void *)this.VD);
+			Module1.delete(this.VD);
 			this.VD = null;
 			GC.KeepAlive(this);
 		}

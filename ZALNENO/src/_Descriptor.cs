@@ -27,10 +27,10 @@ namespace ZALNENO
 
         unsafe void Descriptor_()
         {
-            if (Ptr != null) { Module1.Do_Delete((void*)Ptr); Ptr = null; }
-            if (Index != null) { Module1.Do_Delete((void*)Index); Index = null; }
-            if (LengthIndex != null) { Module1.Do_Delete((void*)LengthIndex); LengthIndex = null; }
-            if (PriorityBits != null) { Module1.Do_Delete((void*)PriorityBits); PriorityBits = null; }
+            if (Ptr != null) { Module1.delete(Ptr); Ptr = null; }
+            if (Index != null) { Module1.delete(Index); Index = null; }
+            if (LengthIndex != null) { Module1.delete(LengthIndex); LengthIndex = null; }
+            if (PriorityBits != null) { Module1.delete(PriorityBits); PriorityBits = null; }
             // Keeps this reachable until all four buffers are released.
             GC.KeepAlive(this);
         }
@@ -40,10 +40,10 @@ namespace ZALNENO
             // Each buffer is 1024 bytes. Ptr is read as uint, giving 256 entries, so the lengths
             // must sum to no more than 256. Index and LengthIndex are int arrays indexed by
             // (int)Name, so Names values must stay below 256, which matches the 8-bit name field.
-            Ptr = (_BitPtr*)Module1.new_(1024);
-            Index = (int*)Module1.new_(1024);
-            LengthIndex = (int*)Module1.new_(1024);
-            PriorityBits = (byte*)Module1.new_(13 * 256);
+            Ptr = (_BitPtr*)Module1.@new(1024);
+            Index = (int*)Module1.@new(1024);
+            LengthIndex = (int*)Module1.@new(1024);
+            PriorityBits = (byte*)Module1.@new(13 * 256);
 
             BitPosition = 0;
 

@@ -62,7 +62,7 @@ namespace ZALNENO
 
 		private unsafe void ReleaseNative()
 		{
-			Module1.delete((void*)this.rxPacket);
+			Module1.delete(this.rxPacket);
 			this.rxPacket = null;
 			GC.KeepAlive(this);
 		}
@@ -96,7 +96,7 @@ namespace ZALNENO
 			}
 			if (disposing)
 			{
-				Module1.delete((void*)this.rxPacket);
+				Module1.delete(this.rxPacket);
 				this.rxPacket = null;
 				GC.KeepAlive(this);
 				return;

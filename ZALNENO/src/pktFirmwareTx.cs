@@ -132,7 +132,7 @@ namespace ZALNENO
 
 		private unsafe void ReleaseNative()
 		{
-			Module1.delete((void*)this.txPacket);
+			Module1.delete(this.txPacket);
 			this.txPacket = null;
 			GC.KeepAlive(this);
 		}
@@ -200,7 +200,7 @@ namespace ZALNENO
 			}
 			if (disposing)
 			{
-				Module1.delete((void*)this.txPacket);
+				Module1.delete(this.txPacket);
 				this.txPacket = null;
 				GC.KeepAlive(this);
 				return;
