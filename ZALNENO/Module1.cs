@@ -11,19 +11,19 @@ internal partial class Module1
 {
     /* fields */
     [FixedAddressValueType]
-    internal static b.Progress InitializedVtables;
+    internal static CrtImplementationDetails.Progress InitializedVtables;
     [FixedAddressValueType]
     internal static Int32 Uninitialized;
     [FixedAddressValueType]
-    internal static b.Progress InitializedNative;
+    internal static CrtImplementationDetails.Progress InitializedNative;
     [FixedAddressValueType]
     internal static Int32 Initialized;
     [FixedAddressValueType]
-    internal static b.Progress InitializedPerProcess;
+    internal static CrtImplementationDetails.Progress InitializedPerProcess;
     [FixedAddressValueType]
     internal static Boolean InitializedNativeFromCctor;
     [FixedAddressValueType]
-    internal static b.Progress InitializedPerAppDomain;
+    internal static CrtImplementationDetails.Progress InitializedPerAppDomain;
 
     [FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitend_app_domain;
@@ -2735,22 +2735,22 @@ internal partial class Module1
 
     internal static void ThrowNestedModuleLoadException(Exception innerException, Exception nestedException)
     {
-        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void ThrowModuleLoadException(String errorMessage)
     {
-        throw new b.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
 
     internal static void ThrowModuleLoadException(String errorMessage, Exception innerException)
     {
-        throw new b.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void RegisterModuleUninitializer(EventHandler handler)
     {
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [SecuritySafeCritical]
@@ -2803,26 +2803,26 @@ internal partial class Module1
 
     internal static void ResetInitializedPerAppDomain()
     {
-        InitializedPerAppDomain = b.Progress.NotStarted;
+        InitializedPerAppDomain = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetInitializedPerProcess()
     {
-        InitializedPerProcess = b.Progress.NotStarted;
+        InitializedPerProcess = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetInitializedVtables()
     {
-        InitializedVtables = b.Progress.NotStarted;
+        InitializedVtables = CrtImplementationDetails.Progress.NotStarted;
     }
 
     internal static void ResetInitializedNative()
     {
-        InitializedNative = b.Progress.NotStarted;
+        InitializedNative = CrtImplementationDetails.Progress.NotStarted;
     }
 
     [SecuritySafeCritical]
-    internal static unsafe void InitializeDefaultAppDomain(b.LanguageSupport* c)
+    internal static unsafe void InitializeDefaultAppDomain(CrtImplementationDetails.LanguageSupport* c)
     {
         SetErrorMessage((mf*)c, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         apa();
@@ -2830,7 +2830,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void InitializeUninitializer(b.LanguageSupport* c)
+    internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* c)
     {
         SetErrorMessage((mf*)c, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new EventHandler(DomainUnload));
@@ -2876,7 +2876,7 @@ internal partial class Module1
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal static unsafe void Cleanup(b.LanguageSupport* c, Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* c, Exception innerException)
     {
         try
         {
@@ -2894,14 +2894,14 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe b.LanguageSupport* ConstructLanguageSupport(b.LanguageSupport* c)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* ConstructLanguageSupport(CrtImplementationDetails.LanguageSupport* c)
     {
         AllocateHandle((mf*)c);
         return c;
     }
 
     [SecurityCritical]
-    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* c)
+    internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* c)
     {
         FreeHandle((mf*)c);
     }
@@ -2909,7 +2909,7 @@ internal partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal static unsafe void Initialize(b.LanguageSupport* c)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* c)
     {
         Boolean counted = false;
         RuntimeHelpers.PrepareConstrainedRegions();
@@ -3192,7 +3192,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]
