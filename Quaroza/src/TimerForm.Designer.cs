@@ -698,7 +698,7 @@ namespace Quaroza
             this.labelControl1.Appearance.Options.UseFont = true;
             this.labelControl1.Location = new System.Drawing.Point(437, 251);
             this.labelControl1.Name = "labelControl1";
-            this.labelControl1.Size = new System.Drawing.Size(67, Cmulti2);
+            this.labelControl1.Size = new System.Drawing.Size(67, 32);
             this.labelControl1.TabIndex = 17;
             this.labelControl1.Text = "Timer type:\r\n One shot";
             // 
@@ -1190,7 +1190,7 @@ namespace Quaroza
             this.labelControl2.Appearance.Options.UseFont = true;
             this.labelControl2.Location = new System.Drawing.Point(437, 251);
             this.labelControl2.Name = "labelControl2";
-            this.labelControl2.Size = new System.Drawing.Size(67, Cmulti2);
+            this.labelControl2.Size = new System.Drawing.Size(67, 32);
             this.labelControl2.TabIndex = 18;
             this.labelControl2.Text = "Timer type:\r\n One shot";
             // 
@@ -1360,7 +1360,7 @@ namespace Quaroza
             this.labelControl3.Appearance.Options.UseFont = true;
             this.labelControl3.Location = new System.Drawing.Point(437, 251);
             this.labelControl3.Name = "labelControl3";
-            this.labelControl3.Size = new System.Drawing.Size(67, Cmulti2);
+            this.labelControl3.Size = new System.Drawing.Size(67, 32);
             this.labelControl3.TabIndex = 18;
             this.labelControl3.Text = "Timer type:\r\n     Daily";
             // 
@@ -1496,7 +1496,7 @@ namespace Quaroza
             this.labelControl4.Appearance.Options.UseFont = true;
             this.labelControl4.Location = new System.Drawing.Point(437, 251);
             this.labelControl4.Name = "labelControl4";
-            this.labelControl4.Size = new System.Drawing.Size(67, Cmulti2);
+            this.labelControl4.Size = new System.Drawing.Size(67, 32);
             this.labelControl4.TabIndex = 19;
             this.labelControl4.Text = "Timer type:\r\n     Daily";
             // 
