@@ -506,7 +506,7 @@ namespace Quaroza
             {
                 Point OldV = new Point(0);
                 Point V1;
-                bool LogFain;
+                bool OffChart;
                 bool FirstPoint = true;
                 VertPen = GetPen (ErrorRunColor, LineCap.Round, TempLineWidth);
                 Pen LineOut;
@@ -529,18 +529,18 @@ namespace Quaroza
                     {
                         // Bit greater than maximum allowed on chart
                         V1 = new Point(VertMins[i].X, ChartRec.Top + 2);
-                        LogFain = true;
+                        OffChart = true;
                     }
                     else if (Bit <= 0 || Bit <= AmpsBottom)
                     {
                         // Bit smaller than lowest allowed on chart
                         V1 = new Point(VertMins[i].X, ChartRec.Bottom - 2);
-                        LogFain = true;
+                        OffChart = true;
                     }
                     else
                     {
                         V1 = new Point(VertMins[i].X, HorzMins[Bit].X);
-                        LogFain = false;
+                        OffChart = false;
                     }
                     // OldV is Point(0) only before the first sample of each log, so no segment is
                     // drawn into the first point. Later points carry a column X inside the chart,
@@ -549,7 +549,7 @@ namespace Quaroza
                     {
                         // The pen is chosen by the end point alone. A segment leading into a
                         // clamped reading is drawn off-chart, whatever its start was.
-                        if (LogFain)
+                        if (OffChart)
                             GR.DrawLine(LineOut, OldV, V1);
                         else
                             GR.DrawLine(VertPen, OldV, V1);
@@ -576,22 +576,22 @@ namespace Quaroza
                     {
                         // Bit greater than maximum allowed on chart
                         V1 = new Point(VertMins[i].X, ChartRec.Top + 2);
-                        LogFain = true;
+                        OffChart = true;
                     }
                     else if (Bit <= 0 || Bit <= AmpsBottom)
                     {
                         // Bit smaller than lowest allowed on chart
                         V1 = new Point(VertMins[i].X, ChartRec.Bottom - 2);
-                        LogFain = true;
+                        OffChart = true;
                     }
                     else
                     {
                         V1 = new Point(VertMins[i].X, HorzMins[Bit].X);
-                        LogFain = false;
+                        OffChart = false;
                     }
                     if (!OldV.IsEmpty)
                     {
-                        if (LogFain)
+                        if (OffChart)
                             GR.DrawLine(LineOut, OldV, V1);
                         else
                             GR.DrawLine(BlackPen, OldV, V1);

@@ -264,12 +264,12 @@ namespace Quaroza
                     if (buffer.Length != ((50 * sz_ms) + 8)) throw new Exception("File length incorrect");
                     // File records are parsed into this separate 50-slot set first, so the live
                     // PondConfig is only touched in the second loop.
-                    ZALNENO.PondConfig pshared = new ZALNENO.PondConfig(50);
+                    ZALNENO.PondConfig imported = new ZALNENO.PondConfig(50);
 
                     for (x = 0; x < 50; x++)
                     {
                         Buffer.BlockCopy(buffer, x * 1024, pond, 0, size_pond);
-                        lock (Datalock[x]) pshared.Pond[x].CopyIn = pond;
+                        lock (Datalock[x]) imported.Pond[x].CopyIn = pond;
                     }
                     // Copying stops at the first disabled record in the file, and only 50 - t
                     // slots are available. With t = 30 and 25 enabled records, records 0 to 19
@@ -279,8 +279,8 @@ namespace Quaroza
                         lock (Datalock[i])
                         {
                             int x1 = i - t;
-                            if (pshared.Pond[x1].Enabled == false) break;
-                            PondConfig.Pond[i].CopyIn = pshared.Pond[x1].CopyOut;
+                            if (imported.Pond[x1].Enabled == false) break;
+                            PondConfig.Pond[i].CopyIn = imported.Pond[x1].CopyOut;
                             My_info.Pond[i].Maint_Time = DateTime.Now;
                             My_info.Pond[i].LastPoll = DateTime.Now;
                         }

@@ -228,21 +228,21 @@ namespace Quaroza
         {
             try
             {
-                int Ponder = Convert.ToInt32(c);
+                int pond = Convert.ToInt32(c);
                 // Index rules match PondContextMenu: only 0..124 is accepted, and errors are
                 // swallowed.
-                if (Ponder < 0 || Ponder > 124)
+                if (pond < 0 || pond > 124)
                     return;
-                lock (Datalock[Ponder])
+                lock (Datalock[pond])
                 {
-                    PondIcon[Ponder].SetTip(
-                        My_info.Pond[Ponder].get_DO24(0),
-                        My_info.Pond[Ponder].get_DO24(1),
-                        PondConfig.Pond[Ponder].Logging,
-                        My_info.Pond[Ponder].ActiveDDO
+                    PondIcon[pond].SetTip(
+                        My_info.Pond[pond].get_DO24(0),
+                        My_info.Pond[pond].get_DO24(1),
+                        PondConfig.Pond[pond].Logging,
+                        My_info.Pond[pond].ActiveDDO
                         );
-                    PondIcon[Ponder].SetInfo(GetPondHoverInfo(Ponder));
-                    PondIcon[Ponder].Refresh();
+                    PondIcon[pond].SetInfo(GetPondHoverInfo(pond));
+                    PondIcon[pond].Refresh();
                 }
             }
             catch { }
@@ -385,7 +385,7 @@ namespace Quaroza
                                         DoWorkEventArgs e)
         {
             Volume.VolumeControl vc = new Volume.VolumeControl();
-            bool lofi = true;
+            bool soundWarning = true;
 
             // A thread's Name can be set only once, and a second assignment throws, so a pooled
             // thread that already has a name keeps it.
@@ -398,9 +398,9 @@ namespace Quaroza
                 // minute.
                 lock (AwConfig.Alarm.ThreadLock)
                 {
-                    lofi = AwConfig.Alarm.SoundWarning;
+                    soundWarning = AwConfig.Alarm.SoundWarning;
                 }
-                if (lofi)
+                if (soundWarning)
                 {
                     // Master mute only raises a warning, while the application mute is cleared
                     // here. A low level on either volume warns.

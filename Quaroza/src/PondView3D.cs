@@ -238,16 +238,16 @@ namespace Quaroza
             {
                 progressBarBatt.Visible = false;
                 // A second page exists only if one of aerators 6-11 is enabled.
-                bool doalt = false;
+                bool hasSecondPage = false;
                 for (int j = 6; j < 12; j++)
                 {
                     if (AeratorEnables[j] == true)
                     {
-                        doalt = true;
+                        hasSecondPage = true;
                         break;
                     }
                 }
-                if (doalt == true)
+                if (hasSecondPage == true)
                 {
                     if (Toggle == true)
                     {
@@ -427,22 +427,22 @@ namespace Quaroza
                 this.progressBarBatt.Invalidate();
             }
         }
-        int hbcalwat=0;
+        int harvestBuoyCalWT=0;
         public int HarvestBuoyCalWT
         {
             get
             {
-                return this.hbcalwat;
+                return this.harvestBuoyCalWT;
             }
             set
             {
-                hbcalwat = value;
+                harvestBuoyCalWT = value;
 
 
                 string s;
                 // Tenths of a degree, e.g. 215 gives "21.5°", shown on IND6 and its hover tip.
-                s = (hbcalwat/10).ToString();
-                s += "." + (hbcalwat % 10).ToString();
+                s = (harvestBuoyCalWT/10).ToString();
+                s += "." + (harvestBuoyCalWT % 10).ToString();
                 s += "°";
                 this.IND6.TextValue = s;
                 IND6.HoverTip = "Cal Water Temp " + s;

@@ -259,7 +259,7 @@ namespace Quaroza
             // The label font is half the column width less one pixel, capped at 26 px. A 200 px
             // control with 4 periods gives 24 px.
             Font af = new Font("Arial", Math.Max(1f, (float)this.Width / NumPeriods / 2 - 1), FontStyle.Regular, GraphicsUnit.Pixel);
-            Font smallaf = new Font("Arial", Math.Max(1, this.Height / 32), FontStyle.Regular, GraphicsUnit.Pixel);
+            Font smallFont = new Font("Arial", Math.Max(1, this.Height / 32), FontStyle.Regular, GraphicsUnit.Pixel);
             if (af.Size > 26) af = new Font("Arial", 26, FontStyle.Regular, GraphicsUnit.Pixel);
             Point BottomPoint = new Point(),
                 TopPoint = new Point();
@@ -332,7 +332,7 @@ namespace Quaroza
                         {
                             Rectangle rl = new Rectangle(PeriodStart[i].X, rb.Height + rb.Y + 2, Width[i] - 1, (int)(Height * AdjustSpace));
                             b2 = new SolidBrush(this.ForeColor);
-                            g.DrawString("#" + (CurPeriod + 1), smallaf, b2, rl, sf);
+                            g.DrawString("#" + (CurPeriod + 1), smallFont, b2, rl, sf);
                         }
                     }
                 }
@@ -439,10 +439,10 @@ namespace Quaroza
             {
                 // Any exception while drawing is written onto the control as text instead of
                 // leaving OnPaint.
-                g.DrawString(er.ToString(), smallaf, b1, 0, 0);
+                g.DrawString(er.ToString(), smallFont, b1, 0, 0);
             }
             b1.Dispose(); LinePen.Dispose(); LineSet.Dispose(); BlackPen.Dispose();
-            af.Dispose(); smallaf.Dispose(); sf.Dispose();
+            af.Dispose(); smallFont.Dispose(); sf.Dispose();
         }
 
         private void SetPointsSlider_MouseDown(object sender, MouseEventArgs e)

@@ -18,7 +18,7 @@ namespace Quaroza.Radio_Communication
         public int baudrate2 = 115200;
 
         public bool Comenable2;
-        private int MarkmyOK;
+        private int LastCarriageReturn;
 
 
         private CRC MyCrc = new CRC(0xffff);
@@ -553,7 +553,7 @@ namespace Quaroza.Radio_Communication
                     ProgramData[rxpcnt] = Data[i];
 
                     if (Data[i] == 13)
-                    { MarkmyOK = i; }
+                    { LastCarriageReturn = i; }
 
                     rxpcnt++;
                 }
