@@ -373,7 +373,7 @@ namespace Quaroza
             string Error = "";
             // The read-back refreshes Settings and the screen from the unit. The comparison below
             // then checks the unit took every value.
-            if ((bool)!GetInformation(CurrentID, ref Error))
+            if (!GetInformation(CurrentID, ref Error))
                 XtraMessageBox.Show(Error);
             // The form closes only when the read-back succeeds and matches. Otherwise it stays open;
             // after a mismatch the edited values are discarded in favour of what the unit holds.
@@ -392,7 +392,7 @@ namespace Quaroza
             Cursor = Cursors.WaitCursor;
             string Error = "";
 
-            if ((bool)!GetInformation(CurrentID, ref Error))
+            if (!GetInformation(CurrentID, ref Error))
                 XtraMessageBox.Show(Error);
             // GetInformation already reloads the screen on success. This extra call repaints from
             // the existing Settings when the read fails.

@@ -101,7 +101,7 @@ namespace ZALNENO
                 [return: MarshalAs(UnmanagedType.U1)]
                 get {return ((*((byte*)MyPtr + 12)) != 0 ? true : false); }
                 [param: MarshalAs(UnmanagedType.U1)]
-                set {*(bool*)((byte*)MyPtr+12) = ((bool)value) ; }
+                set {*(bool*)((byte*)MyPtr+12) = value; }
             }
             /// <summary>
             /// The type of the timer schedule.
@@ -122,7 +122,7 @@ namespace ZALNENO
                 [return: MarshalAs(UnmanagedType.U1)]
                 get {return ((*((byte*)MyPtr + 14)) != 0 ? true : false); }
                 [param: MarshalAs(UnmanagedType.U1)]
-                set {*(bool*)((byte*)MyPtr+14) = ((bool)value) ; }
+                set {*(bool*)((byte*)MyPtr+14) = value; }
             }
 
             /// <summary>
