@@ -17,7 +17,7 @@ namespace Quaroza
 {
     public partial class TimerForm : XtraForm
     {
-        #region Helper Functions
+        #region Windows Form Designer generated code
         /// <summary>
         /// Builds the six timer tabs and status bar; each BeginInit or SuspendLayout must stay
         /// paired with its EndInit or ResumeLayout below.
@@ -2375,6 +2375,6 @@ namespace Quaroza
 
         }
 
-        #endregion //Helper Functions
+        #endregion
     }
 }
