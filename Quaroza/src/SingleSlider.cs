@@ -251,8 +251,8 @@ namespace Quaroza
             SolidBrush b1 = new SolidBrush(Color.Black);
             SolidBrush b2;
             Pen LinePen = new Pen(b1);
-            Pen LineSet = new Pen(new SolidBrush(linecolor));
-            Pen BlackPen = new Pen(new SolidBrush(Color.Black));
+            Pen LineSet = new Pen(linecolor);
+            Pen BlackPen = new Pen(Color.Black);
             BlackPen.Width = 1;
             LinePen.Width = 1;
 
@@ -260,7 +260,7 @@ namespace Quaroza
             // control with 4 periods gives 24 px.
             Font af = new Font("Arial", Math.Max(1f, (float)this.Width / NumPeriods / 2 - 1), FontStyle.Regular, GraphicsUnit.Pixel);
             Font smallFont = new Font("Arial", Math.Max(1, this.Height / 32), FontStyle.Regular, GraphicsUnit.Pixel);
-            if (af.Size > 26) af = new Font("Arial", 26, FontStyle.Regular, GraphicsUnit.Pixel);
+            if (af.Size > 26) { af.Dispose(); af = new Font("Arial", 26, FontStyle.Regular, GraphicsUnit.Pixel); }
             Point BottomPoint = new Point(),
                 TopPoint = new Point();
 
@@ -327,12 +327,14 @@ namespace Quaroza
                         rb.X = PeriodStart[i].X;
                         rb.Width = Width[i] - 1;
                         g.FillRectangle(b4, rb);
+                        b4.Dispose();
                         g.DrawRectangle(BlackPen, rb);
                         if (this.ShowPeriod)
                         {
                             Rectangle rl = new Rectangle(PeriodStart[i].X, rb.Height + rb.Y + 2, Width[i] - 1, (int)(Height * AdjustSpace));
                             b2 = new SolidBrush(this.ForeColor);
                             g.DrawString("#" + (CurPeriod + 1), smallFont, b2, rl, sf);
+                            b2.Dispose();
                         }
                     }
                 }
@@ -396,18 +398,18 @@ namespace Quaroza
                         // The ON label sits just below its line, offset by the height of the
                         // triangle markers.
                         rb.Location = new Point(rb.Location.X, rb.Location.Y + extra);
-                        LinePen.Brush = new SolidBrush(Color.Black);
+                        LinePen.Color = Color.Black;
                         LinePen.Width = (int)(Width[i] / 50);
                         g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
                         g.DrawLine(LinePen, TopPoint, BottomPoint);
                         g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
-                        g.FillPolygon(new SolidBrush(Color.Black), new Point[] { TopPoint, new Point(TopPoint.X + inset, TopPoint.Y), new Point(TopPoint.X + inset, TopPoint.Y + extra) });
-                        g.FillPolygon(new SolidBrush(Color.Black), new Point[] { BottomPoint, new Point(BottomPoint.X - inset, BottomPoint.Y), new Point(BottomPoint.X - inset, BottomPoint.Y + extra) });
+                        using (var fill = new SolidBrush(Color.Black)) g.FillPolygon(fill, new Point[] { TopPoint, new Point(TopPoint.X + inset, TopPoint.Y), new Point(TopPoint.X + inset, TopPoint.Y + extra) });
+                        using (var fill = new SolidBrush(Color.Black)) g.FillPolygon(fill, new Point[] { BottomPoint, new Point(BottomPoint.X - inset, BottomPoint.Y), new Point(BottomPoint.X - inset, BottomPoint.Y + extra) });
 
                         // Set values are shown in tenths, so 52 is drawn as "5.2".
                         st = Pon[CurPeriod] / 10 + "." + Pon[CurPeriod] % 10;
-                        LinePen.Brush = new SolidBrush(Color.Black);
+                        LinePen.Color = Color.Black;
 
                         g.DrawString(st, af, b1, rb, sf);
                         TopPoint.Y = BottomPoint.Y = Ypoints[Poff[CurPeriod]];
@@ -417,16 +419,16 @@ namespace Quaroza
                         // The OFF label sits above its line, so the OFF grab area extends upward
                         // from the line and the ON grab area extends downward.
                         rb.Y = rb.Y - rb.Height;
-                        LinePen.Brush = new SolidBrush(Color.Red);
+                        LinePen.Color = Color.Red;
                         LinePen.Width = (int)(Width[i] / 50);
                         g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
                         g.DrawLine(LinePen, TopPoint, BottomPoint);
                         g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-                        g.FillPolygon(new SolidBrush(Color.Red), new Point[] { TopPoint, new Point(TopPoint.X + inset, TopPoint.Y), new Point(TopPoint.X + inset, TopPoint.Y - extra) });
-                        g.FillPolygon(new SolidBrush(Color.Red), new Point[] { BottomPoint, new Point(BottomPoint.X - inset, BottomPoint.Y), new Point(BottomPoint.X - inset, BottomPoint.Y - extra) });
+                        using (var fill = new SolidBrush(Color.Red)) g.FillPolygon(fill, new Point[] { TopPoint, new Point(TopPoint.X + inset, TopPoint.Y), new Point(TopPoint.X + inset, TopPoint.Y - extra) });
+                        using (var fill = new SolidBrush(Color.Red)) g.FillPolygon(fill, new Point[] { BottomPoint, new Point(BottomPoint.X - inset, BottomPoint.Y), new Point(BottomPoint.X - inset, BottomPoint.Y - extra) });
                         HandleRectOFF[CurPeriod] = rb;
                         rb.Location = new Point(rb.Location.X, rb.Location.Y - extra);
-                        LinePen.Brush = new SolidBrush(Color.Black);
+                        LinePen.Color = Color.Black;
                         st = Poff[CurPeriod] / 10 + "." + Poff[CurPeriod] % 10;
                         g.DrawString(st, af, b1, rb, sf);
                     }
