@@ -575,9 +575,9 @@ namespace Quaroza.Radio_Communication
         }
 
         /// <summary>
-        /// An empty packet, and length 1 as a presence byte, are ignored. Anything else counts if its length
-        /// matches a log record or is 256, or if its first or second byte is one of the known start
-        /// characters.
+        /// An empty packet, and length 1 as a presence byte, are ignored. Anything else counts if
+        /// its length matches a log record or is 256, or if its first or second byte is one of the
+        /// known start characters.
         /// </summary>
         private bool IsQuarozaPacket(Packet.API_RX PacketInfo)
         {
