@@ -144,6 +144,28 @@ namespace Quaroza.Tests
             gmt.SetUtcTime(when, 5, true);
             Assert.Equal(when, gmt.TimeDate());
             Assert.Equal(when.AddHours(-4), gmt.TimeDateBox());
+
+            // A log entry keeps the time it is given in its own base, on a machine whose zone is
+            // not UTC: local when not flagged UTC; flagged, it takes UTC and shows local time.
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "America/Chicago");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                using (var log = new ComputerLog())
+                {
+                    log.Log[0].TimeDate = when;
+                    Assert.Equal(when, log.Log[0].TimeDate);
+                    log.Log[1].UTC = true;
+                    log.Log[1].TimeDate = when;
+                    Assert.Equal(when.AddHours(-5), log.Log[1].TimeDate);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
         }
 
         [Fact]

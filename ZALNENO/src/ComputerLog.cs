@@ -983,13 +983,10 @@ namespace ZALNENO
 					return UTLS.TimeConversion(*(DATETIME *)tptr);
 				}
 				set {
-					var tptr = UpPtr;
-					if ((*(int *)((nint)tptr + (3*16-4)) & 2) != 0)
-					{
-						UTLS.TimeConversion( value, (DATETIME *)tptr);
-					}
-					else
-						UTLS.UtcTimeConversion(value, (DATETIME *)tptr);
+					// Callers give the time in the entry's own base, UTC when the flag is set (the
+					// ring log's UtcNow, the record time of firmware 2055 and later) and local when
+					// it is clear, so it is stored as given either way.
+					UTLS.TimeConversion(value, (DATETIME *)UpPtr);
 				}
 			}
 			
