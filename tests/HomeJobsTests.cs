@@ -9,7 +9,7 @@ namespace Quaroza.Tests
     /// <summary>Jobs of the main window: the startup wizard's pond list, the alarm tone tests.</summary>
     public class HomeJobsTests
     {
-        static object Field(object owner, string name)
+        internal static object Field(object owner, string name)
         {
             return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
         }

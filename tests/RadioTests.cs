@@ -122,6 +122,7 @@ namespace Quaroza.Tests
                 var points = (SetPoints)read.data;
                 Assert.NotEqual(45, points.Aerator[0].Period[0].ON);
                 points.Aerator[0].Period[0].ON = 45;
+                points.set_TractorSetDownMain(0, 3);
 
                 Wireless.WriteInfo write = Job(() => host.Home.CommsProcess.Write26x0(0, points));
                 Assert.True(write.Result, write.Info);
@@ -130,6 +131,22 @@ namespace Quaroza.Tests
                 read = Job(() => host.Home.CommsProcess.Read26x0<SetPoints>(0, 0, 0));
                 Assert.True(read.Result, read.Info + "\n" + deviceLog);
                 Assert.Equal(45, ((SetPoints)read.data).Aerator[0].Period[0].ON);
+
+                // Opened for a controller older than the rolling set points, the form shows the
+                // stored tractor set-down choice.
+                int shown = host.Ui(() =>
+                {
+                    Setpointsform form = host.Home.Pond_home.SetPointsForm;
+                    string error = "";
+                    Assert.True(form.GetInformation(0, ref error), error);
+                    lock (host.Home.Datalock[0])
+                    {
+                        host.Home.My_info.Pond[0].FirmWare = FIRMWARE.MIN_ROLLOVER_SUPPORT - 1;
+                        form.LoadData(0);
+                    }
+                    return ((DevExpress.XtraEditors.ListBoxControl)HomeJobsTests.Field(form, "ListBoxMain1")).SelectedIndex;
+                });
+                Assert.Equal(3, shown);
             }
         }
 

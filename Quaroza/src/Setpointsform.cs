@@ -310,26 +310,6 @@ namespace Quaroza
                         // arrays are filled for all four periods whatever that count is.
                         AeratorSlides[a].NumberPeriods = setpointclock1.NumPeriods;
                     }
-                    // Tractor timings and set-down or backup choices are read only for firmware
-                    // older than MIN_ROLLOVER_SUPPORT. On newer firmware these controls keep
-                    // whatever they showed before.
-                    if (MP.My_info.Pond[ID].FirmWare < FIRMWARE.MIN_ROLLOVER_SUPPORT)
-                    {
-                        for (int i = 0; i < 3; i++)
-                        {
-                            TractorSlides[i].P1ON = BoxSetPoints.Tractor[i].ON;
-                            TractorSlides[i].P1OFF = BoxSetPoints.Tractor[i].OFF;
-                        }
-                        // The selected index is set before the list boxes are cleared and refilled
-                        // below. Clearing the items can therefore drop the selection that was just
-                        // made.
-                        ListBoxMain1.SelectedIndex = BoxSetPoints.get_TractorSetDownMain(0);
-                        ListBoxMain2.SelectedIndex = BoxSetPoints.get_TractorSetDownMain(1);
-                        ListBoxMain3.SelectedIndex = BoxSetPoints.get_TractorSetDownMain(2);
-                        ListBoxBackup1.SelectedIndex = BoxSetPoints.get_TractorAeratorBackup(0);
-                        ListBoxBackup2.SelectedIndex = BoxSetPoints.get_TractorAeratorBackup(1);
-                        ListBoxBackup3.SelectedIndex = BoxSetPoints.get_TractorAeratorBackup(2);
-                    }
                     // Each of the six boxes holds "Off" at index 0, followed by aerators 1 to 12
                     // at indexes 1 to 12. Index n therefore stands for aerator n, and 0 means
                     // none.
@@ -344,6 +324,24 @@ namespace Quaroza
                         {
                             BoxFill[i].Items.Add("#" + (a + 1) + " " + MP.PondConfig.Pond[ID].get_AeratorName(a));
                         }
+                    }
+                    // Tractor timings and set-down or backup choices are read only for firmware
+                    // older than MIN_ROLLOVER_SUPPORT. On newer firmware the sliders keep whatever
+                    // they showed before, and the refilled boxes select nothing.
+                    if (MP.My_info.Pond[ID].FirmWare < FIRMWARE.MIN_ROLLOVER_SUPPORT)
+                    {
+                        for (int i = 0; i < 3; i++)
+                        {
+                            TractorSlides[i].P1ON = BoxSetPoints.Tractor[i].ON;
+                            TractorSlides[i].P1OFF = BoxSetPoints.Tractor[i].OFF;
+                        }
+                        // The list boxes are filled above, so each index selects its item.
+                        ListBoxMain1.SelectedIndex = BoxSetPoints.get_TractorSetDownMain(0);
+                        ListBoxMain2.SelectedIndex = BoxSetPoints.get_TractorSetDownMain(1);
+                        ListBoxMain3.SelectedIndex = BoxSetPoints.get_TractorSetDownMain(2);
+                        ListBoxBackup1.SelectedIndex = BoxSetPoints.get_TractorAeratorBackup(0);
+                        ListBoxBackup2.SelectedIndex = BoxSetPoints.get_TractorAeratorBackup(1);
+                        ListBoxBackup3.SelectedIndex = BoxSetPoints.get_TractorAeratorBackup(2);
                     }
                 }//lock
                 checkEditBuoy1.Text = "Buoy 1 - " + MP.PondConfig.Pond[ID].Buoy1;
