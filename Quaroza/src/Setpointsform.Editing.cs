@@ -688,9 +688,9 @@ namespace Quaroza
             {
                 return;
             }
-            byte[] array = System.IO.File.ReadAllBytes(this.openFileDialog.FileName);
             try
             {
+                byte[] array = System.IO.File.ReadAllBytes(this.openFileDialog.FileName);
                 // The CRC is checked on a separate SetPoints first, so a corrupt file never
                 // overwrites BoxSetPoints.
                 SetPoints setPoints = new SetPoints(array, 0);
