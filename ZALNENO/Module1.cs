@@ -3131,7 +3131,7 @@ internal partial class Module1
                         }
                         catch (OutOfMemoryException)
                         {
-                            IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((Int32)(*__pexit_list_size * 4 + 8)));
+                            IntPtr grown = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((Int32)(*__pexit_list_size * 4 + 16)));
                             end = (delegate*<void>*)((Int64)grown.ToPointer() - (Int64)begin + (Int64)end);
                             begin = (delegate*<void>*)grown.ToPointer();
                             *__pexit_list_size = *__pexit_list_size + 4;
